@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class ShowViewIndex : MonoBehaviour {
+
+	private int SiblingIndex;
+
+	// Use this for initialization
+	void Start () {
+		// Recorded once in Start; Reset puts the parent back at this index.
+		SiblingIndex = gameObject.GetComponent<RectTransform> ().GetSiblingIndex ();
+	}
+	
+	public void SetPositionOnTop()
+	{
+		// A higher sibling index draws later, so on top. This moves the parent, not this object.
+		this.gameObject.transform.parent.gameObject.GetComponent<RectTransform> ().SetSiblingIndex (26);
+	}
+
+	public void Reset()
+	{
+		this.gameObject.transform.parent.gameObject.GetComponent<RectTransform> ().SetSiblingIndex (SiblingIndex);
+	}
+}

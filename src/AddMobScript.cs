@@ -3,7 +3,6 @@ using System.Collections;
 using AssemblyCSharp;
 using JsonData;
 using JsonFx.Json;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

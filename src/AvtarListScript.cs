@@ -4,7 +4,6 @@ using UnityEngine.UI;
 
 using UnityEngine.Purchasing;
 using JsonData;
-using Stores;
 
 using AssemblyCSharp;
 

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using InputField = UnityEngine.UI.InputField;
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using AssemblyCSharp;
 
 /// <summary>

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using Button = UnityEngine.UI.Button;
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using System.Linq;
 using InputField = UnityEngine.UI.InputField;
 using AssemblyCSharp;

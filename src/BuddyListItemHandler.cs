@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using JsonData;
+using static JsonData.JsonUtils;
 using UnityEngine.Events;
 using System.Linq;
 using AssemblyCSharp;

@@ -1,8 +1,6 @@
-using Assets.Script.DralaTia.facebookscrpt;
 using AssemblyCSharp;
 using DG.Tweening;
 using JsonData;
-using Stores;
 using ExitGames.Client.Photon;
 using UnityEngine;
 using UnityEngine.UI;

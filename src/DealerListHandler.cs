@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using AssemblyCSharp;
 using UnityEngine.Events;
 using JsonData;
+using static JsonData.JsonUtils;
 
 /// <summary>
 /// Builds one item per dealer from the list received through SET_ADD_DEALERI_IMAGE_LIST.

@@ -1,8 +1,6 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using UnityEngine.Networking;
 using JsonData;
 using JsonFx;
 using JsonFx.Json;

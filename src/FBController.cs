@@ -1,5 +1,4 @@
 using Facebook.MiniJSON;
-using Assets.Script.DralaTia.facebookscrpt;
 using UnityEngine;
 using Facebook.Unity;
 using System.Collections.Generic;

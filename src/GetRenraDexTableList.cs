@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using AssemblyCSharp;
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using UnityEngine;
 using UnityEngine.UI;
 

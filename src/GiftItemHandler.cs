@@ -1,4 +1,4 @@
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,7 +15,7 @@ public class GiftItemHandler : MonoBehaviour
     public Image GiftImage;
     public GameObject Loader;
 
-    public void SetGiftInfo(GiftData giftData,string type)
+    public void SetGiftInfo(JsonData.JsonUtils.GiftData giftData,string type)
     {
         GiftAmount = giftData.GiftAmount;
         GiftId = giftData.GiftID;

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using AssemblyCSharp;
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
@@ -117,7 +117,7 @@ public class GiftPopupHandler : MonoBehaviour
                 obj.transform.SetParent(PrefabGiftTypeParent.transform, false);
                 obj.GetComponent<GiftTypeHandler>().SetGiftType(giftDataList.GiftTitle, giftDataList.GiftType);
                 giftTypeBtns.Add(obj.GetComponent<Button>());
-                foreach (GiftData giftData in giftDataList.data)
+                foreach (JsonData.JsonUtils.GiftData giftData in giftDataList.data)
                 {
                     GameObject giftObject = Instantiate(GiftItemPrefab);
                     giftObject.transform.SetParent(GiftItemPrefabParent.transform, false);
@@ -178,7 +178,7 @@ public class GiftPopupHandler : MonoBehaviour
                 }
                 foreach (GiftDataList giftList in listGifts.list)
                 {
-                    foreach (GiftData gdata in giftList.data)
+                    foreach (JsonData.JsonUtils.GiftData gdata in giftList.data)
                     {
                         if (giftcontainer.GetComponent<GiftItemHandler>().giftType == giftList.GiftType &&
                             giftcontainer.GetComponent<GiftItemHandler>().GiftId == gdata.GiftID)

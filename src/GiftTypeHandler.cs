@@ -1,4 +1,4 @@
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using UnityEngine;
 using UnityEngine.UI;
 

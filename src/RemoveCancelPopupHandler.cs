@@ -3,7 +3,6 @@ using UnityEngine.UI;
 
 
 using AssemblyCSharp;
-using Stores;
 
 
 public class RemoveCancelPopupHandler : MonoBehaviour {

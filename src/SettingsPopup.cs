@@ -4,10 +4,8 @@ using UnityEngine.Events;
 using JsonData;
 using Facebook;
 using Facebook.MiniJSON;
-using com.ootii.Cameras;
 using System;
 using JsonFx.Json;
-using ConnectToLobby;
 using AssemblyCSharp;
 
 public class SettingsPopup : MonoBehaviour

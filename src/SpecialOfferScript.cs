@@ -1,6 +1,5 @@
 using AssemblyCSharp;
 using JsonData;
-using Stores;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;

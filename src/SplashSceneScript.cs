@@ -28,7 +28,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
     void OnEnable() {
         this.AddObserver(TableInfoFetched, "PhotonManager.InfoDataReceived");
     }
-    void onDisable() {
+    void OnDisable() {
         this.RemoveObserver(TableInfoFetched, "PhotonManager.InfoDataReceived");
     }
       void Start ()
@@ -39,7 +39,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
           // -1 is SleepTimeout.NeverSleep. It keeps the screen on for the rest of the session, not
           // only on this scene.
           Screen.sleepTimeout=-1;
-          OneSignal.StartInit("YOUR_ONESIGNAL_APP_ID").HandleNotificationOpened(HandleNotificationOpened).EndInit();
+          OneSignal.StartInit("YOUR_ONESIGNAL_APP_ID").HandleNotificationOpened(HandleNotificationOpened).HandleNotificationReceived(HandleNotificationReceived).EndInit();
 
           StartCoroutine (AnimateLoadingProgress ());// To Play Bottom Animation
           StartCoroutine (AnimateLoadingText ()); // To Play Text Animation

@@ -9,7 +9,7 @@ using Random = UnityEngine.Random;
 
 namespace AssemblyCSharp
 {
-    public class CommonUtils
+    public static class CommonUtils
     {
         // used to load image from url
         public static IEnumerator SetImageFromURL (string pictureURL, Image imageView, bool alphaTransparent = false, GameObject loader = null) {
@@ -60,7 +60,7 @@ namespace AssemblyCSharp
         /// "123" then "12.3 Cr". Four to seven characters are grouped, e.g. 123456 to "123,456";
         /// shorter values return unchanged.
         /// </summary>
-        public static String getCoinsInWord(decimal amount)
+        public static String getCoinsInWord(this decimal amount)
         {
             var text = String.Empty;
             text = amount.ToString();
@@ -135,7 +135,7 @@ namespace AssemblyCSharp
             return www;
         }
 
-        internal static List<string> SplitCommaSapratedValue(string CommaString)
+        internal static List<string> SplitCommaSapratedValue(this string CommaString)
         {
             // Null or empty input gives an empty list; empty items between commas are kept, e.g.
             // "a,,b" gives "a", "", "b".

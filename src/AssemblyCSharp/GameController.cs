@@ -1,6 +1,6 @@
 using Facebook.Unity;
 using JsonFx.Json;
-using JsonData.JsonUtils;
+using static JsonData.JsonUtils;
 using Photon;
 using UnityEngine;
 using System;
@@ -8,7 +8,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.SceneManagement;
-using TeenPattiGame;
 using UnityEngine.UI;
 
 

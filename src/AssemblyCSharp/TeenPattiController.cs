@@ -11,7 +11,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using DragonUnityEngineCore;
 using ExitGames.Client.Photon;
 
 namespace AssemblyCSharp
@@ -873,9 +872,9 @@ namespace AssemblyCSharp
 						StandUpButtonProgress.SetActive(true);
 						return;
 					}
-					foreach (var data in PlayerContainer.GetAllAvailablePlayers())
+					foreach (var seat in PlayerContainer.GetAllAvailablePlayers())
 					{
-						data.reciverGiftPos.gameObject.SetActive(false);
+						seat.reciverGiftPos.gameObject.SetActive(false);
 					}
 					JsonWriter writer = new JsonWriter();
 

@@ -1,4 +1,3 @@
-using Complete;
 using System.Collections.Generic;
 
 namespace model

@@ -1,0 +1,260 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Host
+{
+	/// <summary>
+	/// Does the engine player's part and no more: builds each scene from the scene table, fills the
+	/// serialized references a scene file would hold, runs frames, and turns typed commands into touches.
+	/// </summary>
+	public static class Game
+	{
+		static readonly Assembly Scripts = typeof(SplashSceneScript).Assembly;
+		static Dictionary<Type, Component> sceneInstances = new Dictionary<Type, Component>();
+		static Dictionary<Type, Array> sharedArrays = new Dictionary<Type, Array>();
+		static GameObject prefabRoot;
+		public static TextWriter Out = Console.Out;
+
+		/// <summary>Starts the first scene (the splash).</summary>
+		public static void Start()
+		{
+			EngineHost.Reset();
+			EngineHost.BuildScenes = Scenes.BuildOrder;
+			EngineHost.BuildScene = Build;
+			EngineHost.LoadFirstScene(Scenes.First);
+		}
+
+		public static string Scene => Application.loadedLevelName;
+
+		static void Build(string name)
+		{
+			Out.WriteLine("[scene] " + name);
+			sceneInstances = new Dictionary<Type, Component>();
+			sharedArrays = new Dictionary<Type, Array>();
+			foreach (var c in EngineHost.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()))
+				if (c != null && !sceneInstances.ContainsKey(c.GetType())) sceneInstances[c.GetType()] = c;
+			SceneObject[] objects;
+			if (!Scenes.Table.TryGetValue(name, out objects)) { Out.WriteLine("[scene] not in the scene table: " + name); return; }
+			prefabRoot = new GameObject("Prefabs");
+			prefabRoot.SetActive(false);
+			var built = new List<KeyValuePair<GameObject, bool>>();
+			var added = new List<Component>();
+			foreach (var o in objects)
+			{
+				var go = new GameObject(o.Name);
+				go.SetActive(false);
+				foreach (var t in o.Scripts)
+				{
+					var c = go.AddComponent(t);
+					sceneInstances[t] = c;
+					added.Add(c);
+				}
+				built.Add(new KeyValuePair<GameObject, bool>(go, o.Active));
+			}
+			foreach (var c in added) Fill(c);
+			foreach (var b in built) if (b.Value) b.Key.SetActive(true);
+		}
+
+		static bool IsScript(Type t) => t.Assembly == Scripts && typeof(Component).IsAssignableFrom(t);
+
+		static IEnumerable<FieldInfo> SerializedFields(Type t)
+		{
+			for (; t != null && t.Assembly == Scripts; t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.IsPublic || f.IsDefined(typeof(SerializeField), false))
+						yield return f;
+		}
+
+		/// <summary>Gives each null serialized reference of a scene script what the scene file would.</summary>
+		static void Fill(Component owner)
+		{
+			foreach (var f in SerializedFields(owner.GetType()))
+			{
+				if (f.IsInitOnly || f.GetValue(owner) != null && !(f.GetValue(owner) is UnityEngine.Object u && u == null)) continue;
+				string key = owner.GetType().Name + "." + f.Name;
+				var ft = f.FieldType;
+				if (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+				{
+					int n;
+					if (!Scenes.ArrayLengths.TryGetValue(key, out n)) continue;
+					var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+					var arr = SharedArray(et, n, owner, key);
+					if (ft.IsArray) f.SetValue(owner, arr);
+					else { var list = (IList)Activator.CreateInstance(ft); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
+					continue;
+				}
+				if (!typeof(UnityEngine.Object).IsAssignableFrom(ft)) continue;
+				Type prefab;
+				if (ft == typeof(GameObject) && Scenes.Prefabs.TryGetValue(key, out prefab))
+				{
+					var p = Placeholder(key, prefabRoot.transform);
+					Fill(p.AddComponent(prefab));
+					f.SetValue(owner, p);
+					continue;
+				}
+				f.SetValue(owner, Reference(ft, key, owner));
+			}
+		}
+
+		static Array SharedArray(Type et, int n, Component owner, string key)
+		{
+			Array arr;
+			if (IsScript(et) && sharedArrays.TryGetValue(et, out arr) && arr.Length == n) return arr;
+			arr = Array.CreateInstance(et, n);
+			for (int i = 0; i < n; i++) arr.SetValue(Reference(et, key + "[" + i + "]", owner, true), i);
+			if (IsScript(et)) sharedArrays[et] = arr;
+			return arr;
+		}
+
+		/// <summary>A blank placeholder for one reference: the scene's one instance of a project script, else a new object carrying it.</summary>
+		static object Reference(Type ft, string key, Component owner, bool own = false)
+		{
+			Component existing;
+			if (IsScript(ft) && !own) return sceneInstances.TryGetValue(ft, out existing) ? existing : null;
+			if (ft == typeof(GameObject)) return Placeholder(key, owner.transform);
+			if (typeof(Component).IsAssignableFrom(ft))
+			{
+				var go = Placeholder(key, owner.transform);
+				if (ft == typeof(Transform)) return go.transform;
+				var c = go.GetComponent(ft) ?? go.AddComponent(ft);
+				if (IsScript(ft))
+				{
+					if (!own) sceneInstances[ft] = c;
+					Fill(c);
+				}
+				return c;
+			}
+			if (ft == typeof(Sprite) || ft == typeof(Texture2D) || ft == typeof(UnityEngine.Object) || !ft.IsAbstract)
+			{
+				try { var o = (UnityEngine.Object)Activator.CreateInstance(ft, true); o.name = key; return o; } catch { return null; }
+			}
+			return null;
+		}
+
+		static GameObject Placeholder(string name, Transform parent)
+		{
+			var go = GameObject.CreatePlaceholder(name);
+			go.transform.SetParent(parent, false);
+			return go;
+		}
+
+		// ---- typed commands ----
+
+		public const string Help =
+@"commands:
+  press <Script>.<ButtonField>      press a Button field of a scene script (its onClick)
+  type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit)
+  call <Script>.<Method> [args...]  press a button wired in the scene to a public method
+  wait <seconds>                    let that much game time pass
+  show                              print the texts on screen
+  push <message> [json]             hand the app a push notification (json: its additional data)
+  scene                             print the loaded scene
+  quit                              stop";
+
+		/// <summary>Runs one typed command; returns false on quit.</summary>
+		public static bool Run(string line)
+		{
+			line = line.Trim();
+			if (line.Length == 0 || line.StartsWith("#")) return true;
+			string[] parts = line.Split(new[] { ' ' }, 2);
+			string cmd = parts[0].ToLowerInvariant(), rest = parts.Length > 1 ? parts[1].Trim() : "";
+			try
+			{
+				switch (cmd)
+				{
+					case "quit": case "exit": return false;
+					case "wait": EngineHost.RunSeconds(float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
+					case "show": foreach (var s in Texts()) Out.WriteLine(s); break;
+					case "scene": Out.WriteLine("[scene] " + Scene); break;
+					case "press": Press(rest); break;
+					case "type": Type(rest); break;
+					case "call": Call(rest); break;
+					case "push": Push(rest); break;
+					case "help": Out.WriteLine(Help); break;
+					default: Out.WriteLine("unknown command: " + cmd + "\n" + Help); break;
+				}
+			}
+			catch (Exception e) { Out.WriteLine("error: " + (e.InnerException ?? e).Message); }
+			EngineHost.Step();
+			return true;
+		}
+
+		/// <summary>The texts on screen: every non-empty Text whose object is active.</summary>
+		public static IEnumerable<string> Texts()
+		{
+			return EngineHost.Objects.Where(o => o.activeInHierarchy)
+				.Select(o => o.GetComponents<Text>().FirstOrDefault()).Where(t => t != null && t.enabled && !string.IsNullOrEmpty(t.text))
+				.Select(t => t.gameObject.name + ": " + t.text);
+		}
+
+		public static Component Find(string typeName)
+		{
+			var all = EngineHost.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(c => c != null && c.GetType().Name == typeName).ToList();
+			var c0 = all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
+			if (c0 == null) throw new Exception("no " + typeName + " in the scene");
+			return c0;
+		}
+
+		static object Member(string path, out Component owner)
+		{
+			int dot = path.LastIndexOf('.');
+			if (dot < 0) throw new Exception("expected <Script>.<Field>");
+			owner = Find(path.Substring(0, dot));
+			var f = owner.GetType().GetField(path.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f == null) throw new Exception("no field " + path);
+			return f.GetValue(owner);
+		}
+
+		static void Press(string path)
+		{
+			Component owner;
+			var b = Member(path, out owner) as Button;
+			if (b == null) throw new Exception(path + " is not a Button");
+			if (!b.gameObject.activeInHierarchy || !b.interactable) { Out.WriteLine("[press] " + path + " is not active"); return; }
+			Out.WriteLine("[press] " + path);
+			b.OnPointerClick(null);
+		}
+
+		static void Type(string rest)
+		{
+			string[] p = rest.Split(new[] { ' ' }, 2);
+			Component owner;
+			var f = Member(p[0], out owner) as InputField;
+			if (f == null) throw new Exception(p[0] + " is not an InputField");
+			string text = p.Length > 1 ? p[1] : "";
+			f.text = text;
+			f.onEndEdit.Invoke(text);
+		}
+
+		static void Call(string rest)
+		{
+			string[] p = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			int dot = p[0].LastIndexOf('.');
+			var owner = Find(p[0].Substring(0, dot));
+			string name = p[0].Substring(dot + 1);
+			var m = owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
+				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == p.Length - 1);
+			if (m == null) throw new Exception("no public method " + p[0] + " with " + (p.Length - 1) + " arguments");
+			var args = m.GetParameters().Select((a, i) => a.ParameterType.IsEnum ? Enum.Parse(a.ParameterType, p[i + 1])
+				: Convert.ChangeType(p[i + 1], a.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			Out.WriteLine("[call] " + p[0]);
+			var r = m.Invoke(owner, args);
+			if (r is IEnumerator e) ((MonoBehaviour)owner).StartCoroutine(e);
+		}
+
+		static void Push(string rest)
+		{
+			string body = rest, json = null;
+			int brace = rest.IndexOf('{');
+			if (brace >= 0) { body = rest.Substring(0, brace).Trim(); json = rest.Substring(brace); }
+			var data = json == null ? new Dictionary<string, object>() : Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(json);
+			OneSignal.Deliver(body, data);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace AssemblyCSharp
+{
+	public class Delegates
+	{
+		public delegate void ActionFinish();
+	}
+}

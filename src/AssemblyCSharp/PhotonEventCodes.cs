@@ -1,0 +1,52 @@
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// Photon event codes shared with the game server. 38, 39, 70, 71, 74 and 77 are the values the
+	/// event handlers name; the others only need to differ from each other and from the literal
+	/// codes 36, 37, 46, 65-69 and 72.
+	/// </summary>
+	public enum PhotonEventCodes : byte
+	{
+		NORMAL_PLAYER_START = 1,
+		GUEST_PLAYER_START = 2,
+		GUEST_PLAYER_START_NEW = 3,
+		TABLE_RULES = 4,
+		GAME_START = 5,
+		GAME_CARDS = 6,
+		TURN_EVENT = 7,
+		CHAAL_EVENT = 8,
+		BOT_CHAAL = 9,
+		CARD_SEEN_EVENT = 10,
+		BOT_CARD_SEEN = 11,
+		USER_PACK_EVENT = 12,
+		PACK_EVENT = 13,
+		PACK_TURN_EVENT = 14,
+		PACK_WINNER_EVENT = 15,
+		SHOW_EVENT = 16,
+		MAX_POT_WINNER_EVENT = 17,
+		SIDE_SHOW = 18,
+		SIDE_SHOW_ACCEPT = 19,
+		SIDE_SHOW_CANCEL = 20,
+		HAMMER_CHAAL = 21,
+		HAMMER_RESULT = 22,
+		GAME_COMPLETE = 23,
+		PLAYER_LEAVE = 24,
+		BOT_PLAYER_LEAVE = 25,
+		STANDUP_EVENT = 26,
+		SITHERE_EVENT = 27,
+		PLAYER_KICK = 28,
+		USER_BACKGROUND = 29,
+		PLAYER_STATUS_CHANGE = 30,
+		FOREGROUND_PLAYER = 31,
+		TURN_EVENT_AFTER_FOREGROUND = 32,
+		BOT_WELCOME_MESSAGE = 33,
+		GAME_START_TIMER = 34,
+		DUMMY_EVENT = 35,
+		GAME_START_TIMER_MESSAGE = 38,
+		UPDATE_POT_VALUE = 39,
+		CHANGE_DEALER_RESPONCE_EVENT = 70,
+		DEALER_TIP_RESPONCE_EVENT = 71,
+		FORCE_SIDE_SHOW = 74,
+		PRIVATE_MESSAGE_RESPONCE_EVENT = 77
+	}
+}

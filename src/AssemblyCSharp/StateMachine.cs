@@ -1,0 +1,33 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	/// <summary>
+	/// Base of TeenPattiController. The states are components on the same GameObject: ChangeState
+	/// finds or adds T, exits the current state and enters T.
+	/// </summary>
+	public class StateMachine : MonoBehaviour
+	{
+		private State currentState;
+
+		public State CurrentState
+		{
+			get { return currentState; }
+		}
+
+		public void ChangeState<T>() where T : State
+		{
+			T state = GetComponent<T>();
+			if (state == null)
+			{
+				state = gameObject.AddComponent<T>();
+			}
+			if (currentState != null)
+			{
+				currentState.Exit();
+			}
+			currentState = state;
+			currentState.Enter();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declared for the popup host's field; its content is the scene's.
+/// </summary>
+public class EnterCodepopupScript : MonoBehaviour
+{
+}

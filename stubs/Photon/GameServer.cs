@@ -1,0 +1,193 @@
+// Stand-in for the game's server (its Photon plugin and web service, not rebuilt): answers WebRPCs with reply files and room events with a table script, both read from its data folder.
+//
+// Data folder: GameServer.DataFolder (setting GAME_SERVER_DIR; default: the "server" folder beside the stubs
+// assembly, a copy of stubs/server).
+//
+// WebRPC reply files: <name>.json, the web service's Data for the RPC <name> (a JSON object). Each {Key} in the
+// file is replaced with the request's value of Key (JSON-escaped). With no file the reply is an error:
+// ReturnCode 1 and the message "no reply for <name>". Every request is logged.
+//
+// Table script: GameServer.TableScript (setting GAME_TABLE_SCRIPT; default "table.json") in the data folder, read
+// when a room is created:
+//   {
+//     "room": { "BotProperties": {...} },          room properties set on joining; an object or array value is
+//                                                   stored as its JSON text, a string as it is
+//     "join": [ event, ... ],                       events sent after joining, in order
+//     "on": { "<client code>": [ [event, ...],      for each event code the client raises: the events sent back
+//                                [event, ...] ] }   the 1st time, the 2nd time ...; nothing once the list runs out
+//   }
+//   event: { "code": "TABLE_RULES", "data": ..., "delay": 0.5 }
+//     code  - a PhotonEventCodes member name or a number (client codes in "on" likewise);
+//     data  - the event's content: a string is sent as it is, an object or array as its JSON text, none as null;
+//     delay - seconds on the virtual clock after the event before it (or after the trigger; default 0).
+//   Events sent in answer wait for those already on their way. Client events and PhotonView RPCs are logged.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using ExitGames.Client.Photon;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+
+namespace ServerStandIn
+{
+	public static class GameServer
+	{
+		public static string DataFolder = Environment.GetEnvironmentVariable("GAME_SERVER_DIR")
+			?? Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "server");
+		public static string TableScript = Environment.GetEnvironmentVariable("GAME_TABLE_SCRIPT") ?? "table.json";
+
+		// Everything the client sent, one line each, as logged ("WebRpc <name> <json>", "event <code> <name> <content>", "RPC ...").
+		public static readonly List<string> Received = new List<string>();
+
+		static JObject script;
+		static readonly Dictionary<byte, int> answered = new Dictionary<byte, int>();
+		static float lastDue;
+
+		// Forgets the connection, the room, pending answers and the log (tests run many scenarios in one process).
+		public static void Reset()
+		{
+			PhotonNetwork.Reset();
+			Received.Clear();
+			script = null;
+			answered.Clear();
+			lastDue = 0;
+		}
+
+		internal static OperationResponse WebRpc(string name, IDictionary parameters)
+		{
+			Record("WebRpc " + name + " " + (parameters == null ? "null" : JsonConvert.SerializeObject(parameters)));
+			OperationResponse response = new OperationResponse { OperationCode = 219 };
+			response[WebRpcResponse.UriPath] = name;
+			string path = Path.Combine(DataFolder, name + ".json");
+			if (!File.Exists(path))
+			{
+				response[WebRpcResponse.WebRpcReturnCode] = 1;
+				response[WebRpcResponse.WebRpcReturnMessage] = "no reply for " + name;
+				Log("no reply file " + path);
+				return response;
+			}
+			string text = Regex.Replace(File.ReadAllText(path), @"\{(\w+)\}", m =>
+			{
+				string key = m.Groups[1].Value;
+				if (parameters == null || !parameters.Contains(key)) return m.Value;
+				string quoted = JsonConvert.ToString(Convert.ToString(parameters[key]));
+				return quoted.Substring(1, quoted.Length - 2);
+			});
+			response[WebRpcResponse.WebRpcReturnCode] = 0;
+			response[WebRpcResponse.WebRpcReturnMessage] = "";
+			response[WebRpcResponse.WebRpcParameters] = Plain(JToken.Parse(text));
+			return response;
+		}
+
+		internal static void RoomEntered(Room room)
+		{
+			answered.Clear();
+			lastDue = Time.time;
+			string path = Path.Combine(DataFolder, TableScript);
+			script = File.Exists(path) ? JObject.Parse(File.ReadAllText(path)) : null;
+			Log(script == null ? "no table script " + path : "table script " + path + " for room '" + room.name + "'");
+			if (script == null) return;
+			JObject properties = script["room"] as JObject;
+			if (properties != null)
+				foreach (JProperty property in properties.Properties())
+					room.customProperties[property.Name] = Content(property.Value);
+			Send(script["join"] as JArray);
+		}
+
+		internal static void RoomLeft(Room room)
+		{
+			Log("room '" + room.name + "' left");
+			script = null;
+		}
+
+		internal static void ClientEvent(byte code, object content)
+		{
+			Record("event " + code + " " + CodeName(code) + " " + content);
+			JObject on = script == null ? null : script["on"] as JObject;
+			if (on == null) return;
+			JProperty answers = on.Properties().FirstOrDefault(p => Code(p.Name) == code);
+			if (answers == null) return;
+			int count;
+			answered.TryGetValue(code, out count);
+			answered[code] = count + 1;
+			JArray batches = (JArray)answers.Value;
+			if (count < batches.Count) Send(batches[count] as JArray);
+			else Log("no more answers to " + CodeName(code));
+		}
+
+		internal static void Rpc(string method, PhotonTargets target, object[] parameters)
+		{
+			Record("RPC " + method + "(" + string.Join(", ", parameters.Select(p => Convert.ToString(p))) + ") " + target);
+		}
+
+		static void Send(JArray events)
+		{
+			if (events == null) return;
+			float due = Math.Max(Time.time, lastDue);
+			foreach (JObject e in events)
+			{
+				due += e["delay"] == null ? 0f : (float)e["delay"];
+				PhotonHandler.Enqueue(new PhotonHandler.Item { IsEvent = true, Code = Code((string)e["code"]), Content = Content(e["data"]), Delay = due - Time.time });
+			}
+			lastDue = due;
+		}
+
+		static object Content(JToken data)
+		{
+			if (data == null || data.Type == JTokenType.Null) return null;
+			if (data.Type == JTokenType.String) return (string)data;
+			if (data is JContainer) return data.ToString(Formatting.None);
+			return ((JValue)data).Value;
+		}
+
+		// A WebRPC's Data as Photon hands it over: Dictionary<string, object>, object[] and plain values.
+		static object Plain(JToken token)
+		{
+			JObject obj = token as JObject;
+			if (obj != null) return obj.Properties().ToDictionary(p => p.Name, p => Plain(p.Value));
+			JArray array = token as JArray;
+			if (array != null) return array.Select(Plain).ToArray();
+			return ((JValue)token).Value;
+		}
+
+		static Type codes;
+
+		static Type Codes()
+		{
+			if (codes == null)
+				codes = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch { return new Type[0]; } })
+					.FirstOrDefault(t => t.IsEnum && t.Name == "PhotonEventCodes");
+			return codes;
+		}
+
+		static byte Code(string name)
+		{
+			byte number;
+			if (byte.TryParse(name, out number)) return number;
+			return Convert.ToByte(Enum.Parse(Codes(), name));
+		}
+
+		internal static string CodeName(byte code)
+		{
+			Type type = Codes();
+			if (type == null) return "";
+			object value = Enum.ToObject(type, code);
+			return Enum.IsDefined(type, value) ? value.ToString() : "";
+		}
+
+		static void Record(string line)
+		{
+			Received.Add(line);
+			Log(line);
+		}
+
+		static void Log(string text)
+		{
+			EngineHost.Log("[GameServer] " + text);
+		}
+	}
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>Runs the real scenes through the host's scene table with a fresh PlayerPrefs file and server folder.</summary>
+	public class TestGame : IDisposable
+	{
+		public readonly string Dir = Path.Combine(Path.GetTempPath(), "tp-test-" + Guid.NewGuid().ToString("N"));
+		public readonly StringWriter Output = new StringWriter();
+
+		public TestGame()
+		{
+			Directory.CreateDirectory(Dir);
+			PlayerPrefs.FilePath = Path.Combine(Dir, "prefs.json");
+			EngineHost.Log = s => Output.WriteLine(s);
+			Game.Out = Output;
+		}
+
+		/// <summary>Copies the plain server replies, then lets the test overwrite some of them.</summary>
+		public TestGame Server(params (string file, string json)[] files)
+		{
+			string server = Path.Combine(Dir, "server");
+			CopyDir(Path.Combine(AppContext.BaseDirectory, "server"), server);
+			foreach (var f in files) File.WriteAllText(Path.Combine(server, f.file), f.json);
+			GameServerFolder(server);
+			return this;
+		}
+
+		static void CopyDir(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			if (!Directory.Exists(from)) return;
+			foreach (var f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
+			foreach (var d in Directory.GetDirectories(from)) CopyDir(d, Path.Combine(to, Path.GetFileName(d)));
+		}
+
+		public static void GameServerFolder(string dir) { ServerStandIn.GameServer.DataFolder = dir; }
+
+		public void Start() { Game.Start(); }
+
+		public void Run(params string[] commands) { foreach (var c in commands) Game.Run(c); }
+
+		public void Wait(float seconds) { EngineHost.RunSeconds(seconds); }
+
+		public string Log => Output.ToString();
+
+		public void Dispose()
+		{
+			EngineHost.Reset();
+			try { Directory.Delete(Dir, true); } catch { }
+		}
+	}
+}

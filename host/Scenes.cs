@@ -17,7 +17,7 @@ namespace Host
 	/// The scene table: what a scene file would hold. For each scene, the scripts on its root objects;
 	/// where a job needs them, the length of an array field ("Type.Field") and the script a prefab field carries.
 	/// </summary>
-	public static class Scenes
+	public static partial class Scenes
 	{
 		public const string First = "splash_scene";
 
@@ -32,6 +32,9 @@ namespace Host
 				new SceneObject("PhotonManager", true, typeof(PhotonManager)),
 				new SceneObject("SplashScene", true, typeof(SplashSceneScript)),
 			},
+			["login_scene"] = Login,
+			["choose_scene"] = Lobby,
+			["TeenPattiGamePlay"] = GamePlay,
 		};
 
 		/// <summary>Array and list fields a job needs filled, by "Type.Field", with their length.</summary>

@@ -17,6 +17,9 @@ public static class PhotonNetwork
 	public static readonly NetworkingPeer networkingPeer = new NetworkingPeer();
 	public static string gameVersion;
 
+	// Game time a connect takes (the handshake with the name and master servers).
+	public const float ConnectTime = 2f;
+
 	static bool isConnected, busy;
 	static PhotonPlayer localPlayer;
 	static Room currentRoom;
@@ -43,19 +46,18 @@ public static class PhotonNetwork
 
 	public static bool ConnectUsingSettings(string gameVersion)
 	{
-		Log("ConnectUsingSettings " + gameVersion);
 		EngineReset();
 		if (isConnected || busy) return false;
+		Log("ConnectUsingSettings " + gameVersion);
 		PhotonNetwork.gameVersion = gameVersion;
 		busy = true;
-		Post("OnConnectedToPhoton", b => b.OnConnectedToPhoton(), () => isConnected = true);
-		Post("OnConnectedToMaster", b => b.OnConnectedToMaster(), () => busy = false);
+		Post("OnConnectedToPhoton", b => b.OnConnectedToPhoton(), () => isConnected = true, ConnectTime);
+		Post("OnConnectedToMaster", b => b.OnConnectedToMaster(), () => busy = false, ConnectTime);
 		return true;
 	}
 
 	public static bool Reconnect()
 	{
-		Log("Reconnect");
 		return ConnectUsingSettings(gameVersion);
 	}
 
@@ -199,10 +201,10 @@ public static class PhotonNetwork
 		}
 	}
 
-	// Queues a PUN callback for every live PunBehaviour (for the next frame), after an optional state change.
-	internal static void Post(string name, Action<PunBehaviour> callback, Action change = null)
+	// Queues a PUN callback for every live PunBehaviour (for the next frame, or delay seconds later), after an optional state change.
+	internal static void Post(string name, Action<PunBehaviour> callback, Action change = null, float delay = 0f)
 	{
-		PhotonHandler.Enqueue(new PhotonHandler.Item { Name = name, Change = change, Callback = callback });
+		PhotonHandler.Enqueue(new PhotonHandler.Item { Name = name, Change = change, Callback = callback, Delay = delay });
 	}
 
 	internal static void Log(string text)

@@ -23,8 +23,7 @@ namespace UnityEngine
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Of(original); }
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t) { if ((object)obj != null) Loop.QueueDestroy(obj, t); }
+		public static void Destroy(Object obj) { if ((object)obj != null) Loop.QueueDestroy(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			var go = target as GameObject ?? (target as Component)?.gameObject;

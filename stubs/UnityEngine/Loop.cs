@@ -34,7 +34,7 @@ namespace UnityEngine
 	{
 		internal static double timeD, realD;
 		public static float time { get { return (float)timeD; } }
-		public static float deltaTime;
+		public static float deltaTime { get; internal set; }
 		public static float timeScale = 1f;
 		internal static int frameCount;
 	}
@@ -62,7 +62,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly List<Invoker> invokes = new List<Invoker>();
-		static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
+		static readonly List<Object> destroyQueue = new List<Object>();
 		static string pendingScene;
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 
@@ -100,7 +100,7 @@ namespace UnityEngine
 		internal static void Send(Component c, string message)
 		{
 			var mb = c as MonoBehaviour;
-			if (mb == null) return;
+			if ((object)mb == null) return;
 			var m = FindMethod(c.GetType(), message, 0);
 			if (m == null) return;
 			try
@@ -115,7 +115,7 @@ namespace UnityEngine
 		internal static void Wake(Component c)
 		{
 			var b = c as Behaviour;
-			if (b == null || c.destroyed) return;
+			if ((object)b == null || c.destroyed) return;
 			if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
 			if (b.on && !b.destroyed && b.go.activeInHierarchy) Enable(b);
 		}
@@ -158,7 +158,7 @@ namespace UnityEngine
 					if (c is MonoBehaviour mb && !mb.destroyed && mb.awoken && mb.on && o.activeInHierarchy) yield return mb;
 		}
 
-		static bool Pending(Object o) { return destroyQueue.Any(d => ReferenceEquals(d.Key, o) || o is Component c && ReferenceEquals(d.Key, c.go)); }
+		static bool Pending(Object o) { return destroyQueue.Any(d => ReferenceEquals(d, o) || o is Component c && ReferenceEquals(d, c.go)); }
 
 		static void StartIfNeeded(MonoBehaviour mb)
 		{
@@ -214,18 +214,16 @@ namespace UnityEngine
 
 		static void DestroyDue()
 		{
-			foreach (var d in destroyQueue.Where(d => d.Value <= Time.timeD + 1e-5).ToList())
-			{
-				destroyQueue.Remove(d);
-				DestroyNow(d.Key);
-			}
+			var due = destroyQueue.ToList();
+			destroyQueue.Clear();
+			foreach (var o in due) DestroyNow(o);
 		}
 
 		internal static void LoadScene(string name) { pendingScene = name; }
 
-		internal static void QueueDestroy(Object o, float t)
+		internal static void QueueDestroy(Object o)
 		{
-			if (!o.destroyed && !destroyQueue.Any(d => ReferenceEquals(d.Key, o))) destroyQueue.Add(new KeyValuePair<Object, double>(o, Time.timeD + t));
+			if (!o.destroyed && !destroyQueue.Any(d => ReferenceEquals(d, o))) destroyQueue.Add(o);
 		}
 
 		static void DestroyNow(Object o)

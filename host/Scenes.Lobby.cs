@@ -1,0 +1,44 @@
+using System;
+using AssemblyCSharp;
+
+namespace Host
+{
+	public static partial class Scenes
+	{
+		/// <summary>choose_scene: the scripts on its root objects.</summary>
+		static SceneObject[] Lobby => new SceneObject[]
+		{
+			new SceneObject("ChooseGameScene", true, typeof(ChooseGameSceneScript)),
+			new SceneObject("PopupOverlay", false, typeof(ChoosePopScript)),
+			new SceneObject("LoginOverlay", false, typeof(LoginOverlay)),
+			new SceneObject("BonusOverlay", false, typeof(BonusOverlay)),
+			new SceneObject("ProgressLoader", false, typeof(ProgressLoader)),
+			new SceneObject("ReconnectPopup", false, typeof(ReconnectPopup)),
+			new SceneObject("UpdatePopup", false, typeof(UpdatepopupScript)),
+			new SceneObject("BlockUserPopup", false, typeof(BlockPopupScript)),
+			new SceneObject("MessagePopup", false, typeof(MessagePopupScript)),
+			new SceneObject("RangePopup", false, typeof(RangePopupScript)),
+			new SceneObject("BonusPopup", false, typeof(BonusPopupScript)),
+			new SceneObject("GiftPopup", false, typeof(GiftPopupScript)),
+			new SceneObject("BotNotAvailablePopup", false, typeof(BotNotAvailablePopupScript)),
+			new SceneObject("ComingSoonPopup", false, typeof(ComingSoonScript)),
+			new SceneObject("SettingPopup", false, typeof(SettingsPopup)),
+			new SceneObject("AboutUsPopup", false, typeof(AboutUsPopup)),
+			new SceneObject("SupportPopup", false, typeof(SupportPopup)),
+			new SceneObject("BuyPopup", false, typeof(BuyPopup)),
+			new SceneObject("VipBankPopup", false, typeof(VipBuyScript)),
+			new SceneObject("BankPopup", false, typeof(BankPopupScript)),
+			new SceneObject("PrivateTablePopup", false, typeof(PrivateTablePopupScript)),
+			new SceneObject("EnterCodePopup", false, typeof(EnterCodepopupScript)),
+			new SceneObject("InboxPopup", false, typeof(InboxPopup)),
+			new SceneObject("InvitePopup", false, typeof(InvitePopup)),
+			new SceneObject("AvtarPopup", false, typeof(AvtarPopupScript)),
+			new SceneObject("PlayerProfilePopup", false, typeof(photoandcoins)),
+			new SceneObject("NotificationPopup", false, typeof(NotificationPopupHandler)),
+			new SceneObject("BuddyListPopup", false, typeof(BuddyListPopupHandler)),
+			new SceneObject("LeaderboardPopup", false, typeof(LeaderboardPopup)),
+			new SceneObject("SoundManager", true, typeof(SoundManager)),
+			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
+		};
+	}
+}

@@ -58,7 +58,38 @@ namespace Host
 				built.Add(new KeyValuePair<GameObject, bool>(go, o.Active));
 			}
 			foreach (var c in added) Fill(c);
+			foreach (var r in Scenes.Refs) FillRefs(r.Key, r.Value);
 			foreach (var b in built) if (b.Value) b.Key.SetActive(true);
+		}
+
+		/// <summary>The entry for owner's field, looked up under the owner's type and its bases.</summary>
+		static bool Lookup<T>(Dictionary<string, T> table, Type owner, string field, out T value)
+		{
+			for (var t = owner; t != null && t.Assembly == Scripts; t = t.BaseType)
+				if (table.TryGetValue(t.Name + "." + field, out value)) return true;
+			value = default(T);
+			return false;
+		}
+
+		static object Value(string path)
+		{
+			int dot = path.LastIndexOf('.');
+			Component owner;
+			if (!sceneInstances.TryGetValue(Scripts.GetTypes().First(t => t.Name == path.Substring(0, dot)), out owner)) return null;
+			return owner.GetType().GetField(path.Substring(dot + 1)).GetValue(owner);
+		}
+
+		static void FillRefs(string key, string[] paths)
+		{
+			int dot = key.LastIndexOf('.');
+			Component owner;
+			if (!sceneInstances.TryGetValue(Scripts.GetTypes().First(t => t.Name == key.Substring(0, dot)), out owner)) return;
+			var f = owner.GetType().GetField(key.Substring(dot + 1));
+			var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+			var arr = Array.CreateInstance(et, paths.Length);
+			for (int i = 0; i < paths.Length; i++) arr.SetValue(Value(paths[i]), i);
+			if (f.FieldType.IsArray) f.SetValue(owner, arr);
+			else { var list = (IList)Activator.CreateInstance(f.FieldType); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
 		}
 
 		static bool IsScript(Type t) => t.Assembly == Scripts && typeof(Component).IsAssignableFrom(t);
@@ -82,15 +113,32 @@ namespace Host
 				if (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
 				{
 					int n;
-					if (!Scenes.ArrayLengths.TryGetValue(key, out n)) continue;
 					var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+					if (!Lookup(Scenes.ArrayLengths, owner.GetType(), f.Name, out n))
+					{
+						// A serialized array or list loads empty, never null.
+						if (ft.IsArray) f.SetValue(owner, Array.CreateInstance(et, 0)); else f.SetValue(owner, Activator.CreateInstance(ft));
+						continue;
+					}
 					var arr = SharedArray(et, n, owner, key);
 					if (ft.IsArray) f.SetValue(owner, arr);
 					else { var list = (IList)Activator.CreateInstance(ft); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
 					continue;
 				}
-				if (!typeof(UnityEngine.Object).IsAssignableFrom(ft)) continue;
+				if (!typeof(UnityEngine.Object).IsAssignableFrom(ft))
+				{
+					// Unity's serializer gives a [Serializable] plain class field a fresh instance.
+					if (ft.IsClass && ft != typeof(string) && !f.IsNotSerialized && ft.IsDefined(typeof(SerializableAttribute), false) && ft.GetConstructor(System.Type.EmptyTypes) != null)
+						f.SetValue(owner, Activator.CreateInstance(ft));
+					continue;
+				}
 				Type prefab;
+				Component held;
+				if (ft == typeof(GameObject) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out prefab) && sceneInstances.TryGetValue(prefab, out held))
+				{
+					f.SetValue(owner, held.gameObject);
+					continue;
+				}
 				if (ft == typeof(GameObject) && Scenes.Prefabs.TryGetValue(key, out prefab))
 				{
 					var p = Placeholder(key, prefabRoot.transform);
@@ -98,7 +146,34 @@ namespace Host
 					f.SetValue(owner, p);
 					continue;
 				}
-				f.SetValue(owner, Reference(ft, key, owner));
+				Type[] extra;
+				string other;
+				if (Lookup(Scenes.SameObject, owner.GetType(), f.Name, out other))
+				{
+					var holder = owner.GetType().GetField(other).GetValue(owner) as Component;
+					if (holder != null)
+					{
+						var c = holder.GetComponents<Component>().FirstOrDefault(x => ft.IsInstanceOfType(x)) ?? holder.gameObject.AddComponent(ft);
+						if (IsScript(ft)) Fill(c);
+						f.SetValue(owner, c);
+					}
+				}
+				else if (Lookup(Scenes.Own, owner.GetType(), f.Name, out extra))
+				{
+					var o = Reference(ft, key, owner, true);
+					var go = o is GameObject g ? g : ((Component)o).gameObject;
+					foreach (var t in extra) { var c = go.AddComponent(t); if (IsScript(t)) Fill(c); }
+					f.SetValue(owner, o);
+				}
+				else f.SetValue(owner, Reference(ft, key, owner));
+				string under;
+				if (Lookup(Scenes.Under, owner.GetType(), f.Name, out under) && f.GetValue(owner) is UnityEngine.Object v)
+				{
+					var parts = under.Split('/');
+					var t = ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
+					for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]);
+					(v is GameObject g2 ? g2.transform : ((Component)v).transform).SetParent(t, false);
+				}
 			}
 		}
 

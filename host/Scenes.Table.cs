@@ -8,6 +8,13 @@ namespace Host
 		/// <summary>TeenPattiGamePlay: the scripts on its root objects.</summary>
 		static SceneObject[] GamePlay => new SceneObject[]
 		{
+			new SceneObject("TeenPattiGamePlay", true, typeof(TeenPattiController), typeof(TableController), typeof(TeenPattiSceneScript)),
+			new SceneObject("PopupOverlay", false, typeof(PopupHandler)),
+			new SceneObject("EventMessagePopup", false, typeof(EventMessagePopup)),
+			new SceneObject("LoginOverlay", false, typeof(LoginOverlay)),
+			new SceneObject("ProgressLoader", false, typeof(ProgressLoader)),
+			new SceneObject("SoundManager", true, typeof(SoundManager)),
+			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
 		};
 	}
 }

@@ -40,6 +40,78 @@ namespace Host
 		/// <summary>Array and list fields a job needs filled, by "Type.Field", with their length.</summary>
 		public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
 		{
+			["PlayerController.StarSprites"] = 4,
+			["PlayerController.DropChipsSprite"] = 4,
+			["MyPlayerController.StarSprites"] = 4,
+			["MyPlayerController.DropChipsSprite"] = 4,
+		};
+
+		/// <summary>
+		/// Fields ("Type.Field", Type or a base of it) that hold their own object rather than the scene's one
+		/// instance of their type, with the other scripts that object carries.
+		/// </summary>
+		public static readonly Dictionary<string, Type[]> Own = new Dictionary<string, Type[]>
+		{
+			// TeenPattiGamePlay: seven distinct seats, each with its own views
+			["TeenPattiController.PlayerController0"] = new[] { typeof(DisabledState) },
+			["TeenPattiController.PlayerController1"] = new[] { typeof(DisabledState) },
+			["TeenPattiController.PlayerController2"] = new[] { typeof(DisabledState) },
+			["TeenPattiController.PlayerController3"] = new[] { typeof(DisabledState) },
+			["TeenPattiController.PlayerController4"] = new[] { typeof(DisabledState) },
+			["TeenPattiController.PlayerController5"] = new[] { typeof(DisabledState) },
+			["TeenPattiController.PlayerController6"] = new[] { typeof(DisabledState) },
+			["PlayerController.ChaalAmountView"] = new Type[0],
+			["PlayerController.WinnerSparkleImage"] = new[] { typeof(StarImageScript) },
+			["PlayerController.WaveView"] = new[] { typeof(PlayerTimer) },
+			["PlayerController.Game_InvitePanel"] = new[] { typeof(InviteButtonHandler) },
+			["PlayerController.WinnerWheal"] = new Type[0],
+			["TableController.ChatView0"] = new Type[0],
+			["TableController.ChatView1"] = new Type[0],
+			["TableController.ChatView2"] = new Type[0],
+			["TableController.ChatView3"] = new Type[0],
+			["TableController.ChatView4"] = new Type[0],
+			["TableController.ChatView5"] = new Type[0],
+			["TableController.ChatView6"] = new Type[0],
+			["TableController.DealerMessageView"] = new Type[0],
+			["TableController.ImageCheckChaal"] = new Type[0],
+			["TableController.ImageCheckPack"] = new Type[0],
+			["TableController.ImageCheckShow"] = new Type[0],
+			["TableController.PotPanel"] = new Type[0],
+			["TableController.AnimPotPanel"] = new[] { typeof(PotPanelPlaceholder) },
+			["TableController.ButtonDealerTip"] = new[] { typeof(DealerTipButton) },
+			["TableController.ButtonDealerChange"] = new[] { typeof(DealerButton) },
+		};
+
+		/// <summary>Fields that hold a component of the object another field of the same script holds: "Type.Field" → "OtherField".</summary>
+		public static readonly Dictionary<string, string> SameObject = new Dictionary<string, string>
+		{
+			["PlayerController.ShowAnimation"] = "CardAnimator",
+			["PopupHandler.MenuPopupInstance"] = "MenuPopup",
+		};
+
+		/// <summary>Array and list fields made of what other fields hold: "Type.Field" → the "Type.Field"s, in order.</summary>
+		public static readonly Dictionary<string, string[]> Refs = new Dictionary<string, string[]>
+		{
+			["TableController.PlayersList"] = new[] { "TeenPattiController.PlayerController0", "TeenPattiController.PlayerController1", "TeenPattiController.PlayerController2",
+				"TeenPattiController.PlayerController3", "TeenPattiController.PlayerController4", "TeenPattiController.PlayerController5", "TeenPattiController.PlayerController6" },
+		};
+
+		/// <summary>GameObject fields that hold the scene's object carrying a script: "Type.Field" → that script.</summary>
+		public static readonly Dictionary<string, Type> SceneObjects = new Dictionary<string, Type>
+		{
+			["GlobalTeenpattidemo.Login"] = typeof(LoginPopup),
+			["GlobalTeenpattidemo.SignUp"] = typeof(SignupPopup),
+			["ChoosePopScript.UpdatePopup"] = typeof(UpdatepopupScript),
+			["ChoosePopScript.BlockUserPopup"] = typeof(BlockPopupScript),
+			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
+		};
+
+		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>
+		public static readonly Dictionary<string, string> Under = new Dictionary<string, string>
+		{
+			["TableController.ImageCheckChaal"] = "ChaalButton/Check",
+			["TableController.ImageCheckPack"] = "PackButton/Check",
+			["TableController.ImageCheckShow"] = "ShowButton/Check",
 		};
 
 		/// <summary>The script each prefab field carries, by "Type.Field".</summary>

@@ -170,6 +170,12 @@ namespace AssemblyCSharp
 			}
 		}
 
+		// Back on the master server only with OnConnectedToMaster.
+		public override void OnLeftRoom()
+		{
+			IsReadyToCreateRoom = false;
+		}
+
 		public override void OnPhotonRandomJoinFailed(object[] codeAndMsg)
 		{
 			VLog.d(GetType().Name.Colored(Colors.darkblue) + ":::::OnPhotonRandomJoinFailed::::" + codeAndMsg[0] + " " + codeAndMsg[1]);

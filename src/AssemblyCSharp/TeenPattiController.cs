@@ -319,7 +319,7 @@ namespace AssemblyCSharp
 			Bots.Clear();
 			BotsReady = false;
 			ChangeState<HiddenState>();
-			if (GameType != GameType.PRIVATE_TABLE && GameType != GameType.HUKUM && GameType != GameType.RENRADEX_TABLE_NORMAL)
+			if (GameType != GameType.PRIVATE_TABLE && !(GameType == GameType.HUKUM && PhotonNetwork.room != null) && GameType != GameType.RENRADEX_TABLE_NORMAL)
 			{
 				JoinGame();
 			}

@@ -4,11 +4,13 @@
 // assembly, a copy of stubs/server).
 //
 // WebRPC reply files: <name>.json, the web service's Data for the RPC <name> (a JSON object). Each {Key} in the
-// file is replaced with the request's value of Key (JSON-escaped). With no file the reply is an error:
-// ReturnCode 1 and the message "no reply for <name>". Every request is logged.
+// file is replaced with the request's value of Key (JSON-escaped); {Key|text} gives text where the request has no
+// value for Key, {Key*n} gives the value times n. With no file the reply is an error: ReturnCode 1 and the
+// message "no reply for <name>". Every request is logged.
 //
 // Table script: GameServer.TableScript (setting GAME_TABLE_SCRIPT; default "table.json") in the data folder, read
-// when a room is created:
+// when a room is created, with {Key}, {Key|text}, {Key*n} filled from the room's properties as above (the client's
+// CreateAndJoinGame gives BootAmount, MaxPot, MaxBlind, MaxChaal, TableId, TableType, GameSpeed):
 //   {
 //     "room": { "BotProperties": {...} },          room properties set on joining; an object or array value is
 //                                                   stored as its JSON text, a string as it is
@@ -70,13 +72,7 @@ namespace ServerStandIn
 				Log("no reply file " + path);
 				return response;
 			}
-			string text = Regex.Replace(File.ReadAllText(path), @"\{(\w+)\}", m =>
-			{
-				string key = m.Groups[1].Value;
-				if (parameters == null || !parameters.Contains(key)) return m.Value;
-				string quoted = JsonConvert.ToString(Convert.ToString(parameters[key]));
-				return quoted.Substring(1, quoted.Length - 2);
-			});
+			string text = Fill(File.ReadAllText(path), parameters);
 			response[WebRpcResponse.WebRpcReturnCode] = 0;
 			response[WebRpcResponse.WebRpcReturnMessage] = "";
 			response[WebRpcResponse.WebRpcParameters] = Plain(JToken.Parse(text));
@@ -88,7 +84,7 @@ namespace ServerStandIn
 			answered.Clear();
 			lastDue = Time.time;
 			string path = Path.Combine(DataFolder, TableScript);
-			script = File.Exists(path) ? JObject.Parse(File.ReadAllText(path)) : null;
+			script = File.Exists(path) ? JObject.Parse(Fill(File.ReadAllText(path), room.customProperties)) : null;
 			Log(script == null ? "no table script " + path : "table script " + path + " for room '" + room.name + "'");
 			if (script == null) return;
 			JObject properties = script["room"] as JObject;
@@ -134,6 +130,22 @@ namespace ServerStandIn
 				PhotonHandler.Enqueue(new PhotonHandler.Item { IsEvent = true, Code = Code((string)e["code"]), Content = Content(e["data"]), Delay = due - Time.time });
 			}
 			lastDue = due;
+		}
+
+		// Replaces each {Key} with values[Key] (JSON-escaped); {Key*n} multiplies a number by n; {Key|text} gives text
+		// where Key has no value or an empty one. A {Key} that has no value and no default stays as it is.
+		static string Fill(string text, IDictionary values)
+		{
+			return Regex.Replace(text, @"\{(\w+)(?:\*(\d+))?(?:\|([^}]*))?\}", m =>
+			{
+				string key = m.Groups[1].Value;
+				string value = values != null && values.Contains(key) ? Convert.ToString(values[key]) : null;
+				if (string.IsNullOrEmpty(value) && m.Groups[3].Success) return m.Groups[3].Value;
+				if (value == null) return m.Value;
+				if (m.Groups[2].Success && value != "") value = (decimal.Parse(value) * int.Parse(m.Groups[2].Value)).ToString();
+				string quoted = JsonConvert.ToString(value);
+				return quoted.Substring(1, quoted.Length - 2);
+			});
 		}
 
 		static object Content(JToken data)

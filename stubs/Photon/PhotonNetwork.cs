@@ -17,7 +17,7 @@ public static class PhotonNetwork
 	public static readonly NetworkingPeer networkingPeer = new NetworkingPeer();
 	public static string gameVersion;
 
-	// Game time a connect takes (the handshake with the name and master servers).
+	// Game time a connect to the master server takes (at start, and back from a room).
 	public const float ConnectTime = 2f;
 
 	static bool isConnected, busy;
@@ -64,8 +64,9 @@ public static class PhotonNetwork
 	public static void Disconnect()
 	{
 		Log("Disconnect");
-		if (!isConnected) return;
+		if (!isConnected && !busy) return;
 		LeaveServerRoom();
+		PhotonHandler.Pending.Clear();
 		busy = false;
 		isConnected = false;
 		Post("OnDisconnectedFromPhoton", b => b.OnDisconnectedFromPhoton());
@@ -111,7 +112,7 @@ public static class PhotonNetwork
 		return true;
 	}
 
-	// Leaving goes back to the master server: OnLeftRoom, then OnConnectedToMaster again.
+	// Leaving goes back to the master server: OnLeftRoom, then (a connect later) OnConnectedToMaster again.
 	public static bool LeaveRoom()
 	{
 		Log("LeaveRoom");
@@ -119,7 +120,7 @@ public static class PhotonNetwork
 		LeaveServerRoom();
 		busy = true;
 		Post("OnLeftRoom", b => b.OnLeftRoom());
-		Post("OnConnectedToMaster", b => b.OnConnectedToMaster(), () => busy = false);
+		Post("OnConnectedToMaster", b => b.OnConnectedToMaster(), () => busy = false, ConnectTime);
 		return true;
 	}
 

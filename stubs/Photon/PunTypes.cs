@@ -50,8 +50,6 @@ public class Room
 	public bool open = true, visible = true;
 	public Hashtable customProperties = new Hashtable();
 
-	public int playerCount { get { return 1; } }
-
 	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false)
 	{
 		PhotonNetwork.Merge(customProperties, propertiesToSet);

@@ -40,10 +40,6 @@ namespace Host
 		/// <summary>Array and list fields a job needs filled, by "Type.Field", with their length.</summary>
 		public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
 		{
-			["PlayerController.StarSprites"] = 4,
-			["PlayerController.DropChipsSprite"] = 4,
-			["MyPlayerController.StarSprites"] = 4,
-			["MyPlayerController.DropChipsSprite"] = 4,
 		};
 
 		/// <summary>

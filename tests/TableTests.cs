@@ -74,6 +74,8 @@ namespace Tests
 				Assert.Equal(new[] { "QuickPlay", "100", "4", "400" }, new[] { Text("TableController.TableName"), Text("TableController.BootAmountText"), Text("TableController.MaxBlindText"), Text("TableController.MaxChaalText") });
 				Assert.Equal(new[] { "Asha", "Bot Ravi" }, new[] { Text("MyPlayerController.PlayerName"), Text("PlayerController.PlayerName") });
 				Assert.Equal("200", Text("TableController.TableChips"));
+				var table = (TeenPattiController)Game.Find("TeenPattiController"); // global seat 1 is local seat 6
+				Assert.Equal(new[] { true, true, false }, new[] { table.PlayerController0.Card3.gameObject.activeSelf, table.PlayerController6.Card3.gameObject.activeSelf, table.PlayerController1.CardsPanel.activeSelf });
 				Assert.Equal(new[] { "Blind", "100" }, new[] { Text("TableController.ChaalButtonText"), Text("TableController.ChaalAmountText") });
 				t.Run("press TableController.PlusAmountButton", "press TableController.PlusAmountButton");
 				Assert.Equal("200", Text("TableController.ChaalAmountText"));

@@ -27,6 +27,8 @@ namespace Host
 			EngineHost.Reset();
 			EngineHost.BuildScenes = Scenes.BuildOrder;
 			EngineHost.BuildScene = Build;
+			Animator.Events.Clear();
+			foreach (var e in Scenes.AnimationEvents) Animator.Events[e.Key] = e.Value;
 			EngineHost.LoadFirstScene(Scenes.First);
 		}
 

@@ -110,6 +110,14 @@ namespace Host
 			["TableController.ImageCheckShow"] = "ShowButton/Check",
 		};
 
+		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>
+		public static readonly Dictionary<string, KeyValuePair<float, string>> AnimationEvents = new Dictionary<string, KeyValuePair<float, string>>
+		{
+			["See State"] = new KeyValuePair<float, string>(0.5f, "ShowCards"),
+			["See State Joker"] = new KeyValuePair<float, string>(0.5f, "ShowCardsJoker"),
+			["sparkle"] = new KeyValuePair<float, string>(1f, "AnimEnd"),
+		};
+
 		/// <summary>The script each prefab field carries, by "Type.Field".</summary>
 		public static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
 		{

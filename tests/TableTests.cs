@@ -12,6 +12,8 @@ namespace Tests
 
 		static string Text(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).FirstOrDefault();
 
+		static string[] Faces(PlayerController seat) => new[] { seat.Card1, seat.Card2, seat.Card3 }.Select(c => c.sprite == null ? null : c.sprite.name).ToArray();
+
 		static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
 
 		static string Ev(string code, string data, double delay = 0) =>
@@ -90,11 +92,13 @@ namespace Tests
 				Assert.True(Sent("event 8 CHAAL_EVENT {\"UserId\":\"7\",\"Points\":\"400\",\"ChalStatus\":\"seen\""));
 				Assert.Equal("1,000", Text("TableController.TableChips"));
 				Assert.Equal("44,500", Text("PlayerController.PlayerScore"));
+				Assert.Equal(new[] { "3_13", "2_13", "0_5" }, Faces(table.PlayerController0));
 				t.Run("press TableController.ShowButton");
 				string afterShow = Text("MyPlayerController.PlayerScore");
 				t.Wait(4f);
 				Assert.True(Sent("event 16 SHOW_EVENT"));
 				Assert.True(Shows("Asha has Won! [Pair]"));
+				Assert.Equal(new[] { "1_14", "0_9", "2_4" }, Faces(table.PlayerController6));
 				Assert.Equal(new[] { "49,100", "49,700" }, new[] { afterShow, Text("MyPlayerController.PlayerScore") });
 				t.Wait(5f);
 				Assert.True(Sent("event 23 GAME_COMPLETE"));

@@ -293,7 +293,20 @@ namespace UnityEngine
 		/// <summary>The state name last passed to Play (no animation runs).</summary>
 		public string playing;
 		public bool playbackStopped;
-		public void Play(string stateName) { playing = stateName; playbackStopped = false; }
+		/// <summary>
+		/// The animation events that the clips would hold, set by the host: state name → (seconds into the
+		/// clip, method sent to the scripts on the animator's object).
+		/// </summary>
+		public static readonly Dictionary<string, KeyValuePair<float, string>> Events = new Dictionary<string, KeyValuePair<float, string>>();
+		public void Play(string stateName)
+		{
+			playing = stateName; playbackStopped = false;
+			KeyValuePair<float, string> ev;
+			if (!Events.TryGetValue(stateName, out ev)) return;
+			foreach (var mb in gameObject.GetComponents<MonoBehaviour>())
+				if (Loop.FindMethod(mb.GetType(), ev.Value, 0) != null)
+					Loop.invokes.Add(new Loop.Invoker { owner = mb, method = ev.Value, next = Time.timeD + ev.Key });
+		}
 		public void Play(string stateName, int layer) { Play(stateName); }
 		public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
 		public void StopPlayback() { playbackStopped = true; }

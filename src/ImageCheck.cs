@@ -72,7 +72,7 @@ public class ImageCheck : MonoBehaviour {
 
     public bool GetVisibility()
     {
-        return gameObject.GetActive();
+        return gameObject.activeSelf;
     }
 
     public void OnPointerDown()

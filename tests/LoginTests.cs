@@ -56,6 +56,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LoginErrorReplyTakesTheOverlayAwayAndSavesNoProfile()
+		{
+			using (var t = new TestGame())
+			{
+				t.Server();
+				File.Delete(Path.Combine(t.Dir, "server", "createguestprofile.json"));
+				t.Start();
+				t.Wait(5f);
+				t.Run("type LoginSceneScript.LogInUsername asha", "type LoginSceneScript.LogInPassWord secret", "press LoginSceneScript.Login");
+				t.Wait(1f);
+				Assert.True(Sent("createguestprofile", "\"DoAction\":\"LoginUser\""));
+				Assert.False(Game.Find("LoginOverlay").gameObject.activeSelf);
+				Assert.Null(PlayerConfig.GetPlayerData());
+				Assert.Equal("login_scene", Game.Scene);
+			}
+		}
+
+		[Fact]
 		public void SignUpValidatesItsFieldsThenCreatesTheProfileAndLoadsTheLobby()
 		{
 			using (var t = new TestGame())

@@ -168,6 +168,9 @@ namespace Host
 					f.SetValue(owner, o);
 				}
 				else f.SetValue(owner, Reference(ft, key, owner));
+				bool off;
+				if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out off) && f.GetValue(owner) is UnityEngine.Object held2)
+					(held2 is GameObject g3 ? g3 : ((Component)held2).gameObject).SetActive(false);
 				string under;
 				if (Lookup(Scenes.Under, owner.GetType(), f.Name, out under) && f.GetValue(owner) is UnityEngine.Object v)
 				{

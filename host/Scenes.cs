@@ -110,6 +110,12 @@ namespace Host
 			["TableController.ImageCheckShow"] = "ShowButton/Check",
 		};
 
+		/// <summary>Fields ("Type.Field", Type or a base of it) whose object the scene holds inactive at its start.</summary>
+		public static readonly Dictionary<string, bool> Inactive = new Dictionary<string, bool>
+		{
+			["PlayerController.WaveView"] = true,
+		};
+
 		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>
 		public static readonly Dictionary<string, KeyValuePair<float, string>> AnimationEvents = new Dictionary<string, KeyValuePair<float, string>>
 		{

@@ -70,6 +70,8 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
+			// As when the player quits: live objects get OnDisable and OnDestroy first.
+			foreach (var o in objects.Where(o => !o.destroyed && (object)o.transform.parent == null).ToList()) DestroyNow(o);
 			foreach (var o in objects) { o.destroyed = true; foreach (var c in o.comps) c.destroyed = true; }
 			objects.Clear(); routines.Clear(); invokes.Clear(); destroyQueue.Clear();
 			pendingScene = null;

@@ -17,8 +17,6 @@ namespace Host
 	{
 		static readonly Assembly Scripts = typeof(SplashSceneScript).Assembly;
 		static Dictionary<Type, Component> sceneInstances = new Dictionary<Type, Component>();
-		static Dictionary<Type, Array> sharedArrays = new Dictionary<Type, Array>();
-		static GameObject prefabRoot;
 		public static TextWriter Out = Console.Out;
 
 		/// <summary>Starts the first scene (the splash).</summary>
@@ -38,13 +36,10 @@ namespace Host
 		{
 			Out.WriteLine("[scene] " + name);
 			sceneInstances = new Dictionary<Type, Component>();
-			sharedArrays = new Dictionary<Type, Array>();
 			foreach (var c in EngineHost.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()))
 				if (c != null && !sceneInstances.ContainsKey(c.GetType())) sceneInstances[c.GetType()] = c;
 			SceneObject[] objects;
 			if (!Scenes.Table.TryGetValue(name, out objects)) { Out.WriteLine("[scene] not in the scene table: " + name); return; }
-			prefabRoot = new GameObject("Prefabs");
-			prefabRoot.SetActive(false);
 			var built = new List<KeyValuePair<GameObject, bool>>();
 			var added = new List<Component>();
 			foreach (var o in objects)
@@ -114,17 +109,8 @@ namespace Host
 				var ft = f.FieldType;
 				if (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
 				{
-					int n;
-					var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
-					if (!Lookup(Scenes.ArrayLengths, owner.GetType(), f.Name, out n))
-					{
-						// A serialized array or list loads empty, never null.
-						if (ft.IsArray) f.SetValue(owner, Array.CreateInstance(et, 0)); else f.SetValue(owner, Activator.CreateInstance(ft));
-						continue;
-					}
-					var arr = SharedArray(et, n, owner, key);
-					if (ft.IsArray) f.SetValue(owner, arr);
-					else { var list = (IList)Activator.CreateInstance(ft); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
+					// A serialized array or list loads empty, never null.
+					f.SetValue(owner, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft));
 					continue;
 				}
 				if (!typeof(UnityEngine.Object).IsAssignableFrom(ft))
@@ -134,18 +120,11 @@ namespace Host
 						f.SetValue(owner, Activator.CreateInstance(ft));
 					continue;
 				}
-				Type prefab;
+				Type script;
 				Component held;
-				if (ft == typeof(GameObject) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out prefab) && sceneInstances.TryGetValue(prefab, out held))
+				if (ft == typeof(GameObject) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
 				{
 					f.SetValue(owner, held.gameObject);
-					continue;
-				}
-				if (ft == typeof(GameObject) && Scenes.Prefabs.TryGetValue(key, out prefab))
-				{
-					var p = Placeholder(key, prefabRoot.transform);
-					Fill(p.AddComponent(prefab));
-					f.SetValue(owner, p);
 					continue;
 				}
 				Type[] extra;
@@ -182,17 +161,10 @@ namespace Host
 			}
 		}
 
-		static Array SharedArray(Type et, int n, Component owner, string key)
-		{
-			Array arr;
-			if (IsScript(et) && sharedArrays.TryGetValue(et, out arr) && arr.Length == n) return arr;
-			arr = Array.CreateInstance(et, n);
-			for (int i = 0; i < n; i++) arr.SetValue(Reference(et, key + "[" + i + "]", owner, true), i);
-			if (IsScript(et)) sharedArrays[et] = arr;
-			return arr;
-		}
-
-		/// <summary>A blank placeholder for one reference: the scene's one instance of a project script, else a new object carrying it.</summary>
+		/// <summary>
+		/// What one reference holds: for a project script, the scene's one instance of it (or, with own, a new
+		/// object carrying it); for an engine type, a blank placeholder.
+		/// </summary>
 		static object Reference(Type ft, string key, Component owner, bool own = false)
 		{
 			Component existing;
@@ -203,18 +175,13 @@ namespace Host
 				var go = Placeholder(key, owner.transform);
 				if (ft == typeof(Transform)) return go.transform;
 				var c = go.GetComponent(ft) ?? go.AddComponent(ft);
-				if (IsScript(ft))
-				{
-					if (!own) sceneInstances[ft] = c;
-					Fill(c);
-				}
+				if (IsScript(ft)) Fill(c);
 				return c;
 			}
-			if (ft == typeof(Sprite) || ft == typeof(Texture2D) || ft == typeof(UnityEngine.Object) || !ft.IsAbstract)
-			{
-				try { var o = (UnityEngine.Object)Activator.CreateInstance(ft, true); o.name = key; return o; } catch { return null; }
-			}
-			return null;
+			if (ft.IsAbstract) return null;
+			var o = (UnityEngine.Object)Activator.CreateInstance(ft, true);
+			o.name = key;
+			return o;
 		}
 
 		static GameObject Placeholder(string name, Transform parent)

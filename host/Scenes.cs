@@ -15,7 +15,7 @@ namespace Host
 
 	/// <summary>
 	/// The scene table: what a scene file would hold. For each scene, the scripts on its root objects;
-	/// where a job needs them, the length of an array field ("Type.Field") and the script a prefab field carries.
+	/// where a job needs them, which object a serialized field holds.
 	/// </summary>
 	public static partial class Scenes
 	{
@@ -35,11 +35,6 @@ namespace Host
 			["login_scene"] = Login,
 			["choose_scene"] = Lobby,
 			["TeenPattiGamePlay"] = GamePlay,
-		};
-
-		/// <summary>Array and list fields a job needs filled, by "Type.Field", with their length.</summary>
-		public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
-		{
 		};
 
 		/// <summary>
@@ -122,11 +117,6 @@ namespace Host
 			["See State"] = new KeyValuePair<float, string>(0.5f, "ShowCards"),
 			["See State Joker"] = new KeyValuePair<float, string>(0.5f, "ShowCardsJoker"),
 			["sparkle"] = new KeyValuePair<float, string>(1f, "AnimEnd"),
-		};
-
-		/// <summary>The script each prefab field carries, by "Type.Field".</summary>
-		public static readonly Dictionary<string, Type> Prefabs = new Dictionary<string, Type>
-		{
 		};
 	}
 }

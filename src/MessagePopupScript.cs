@@ -14,11 +14,6 @@ public class MessagePopupScript : MonoBehaviour
 		gameObject.SetActive(true);
 	}
 
-	public void Hide()
-	{
-		gameObject.SetActive(false);
-	}
-
 	public void SetMessage(string Msg)
 	{
 		Message.text = Msg;

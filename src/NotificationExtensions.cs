@@ -24,12 +24,7 @@ public static class NotificationExtensions
 			list.Remove(handler);
 	}
 
-	public static void PostNotification(this object sender, string notificationName)
-	{
-		PostNotification(sender, notificationName, null);
-	}
-
-	public static void PostNotification(this object sender, string notificationName, object args)
+	public static void PostNotification(this object sender, string notificationName, object args = null)
 	{
 		List<Action<object, object>> list;
 		if (!table.TryGetValue(notificationName, out list))

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's sounds and vibration. The clips and the device's vibrator are not here, so each call
-/// is a plain no-op stand-in; callers reach it through the static instance set in Awake.
+/// The game's sounds and vibration. The clips and the vibrator are not here, so each call does
+/// nothing.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {

@@ -1,11 +1,9 @@
-using System;
-
 namespace AssemblyCSharp
 {
 	// The server's table seats its bots under actor numbers from 1000 up, which no Photon player holds.
 	public static class BotPhotonID
 	{
-		public const int FIRST_BOT_ID = 1000;
+		const int FIRST_BOT_ID = 1000;
 
 		public static bool IsBot(int PhotonID)
 		{

@@ -27,9 +27,5 @@ namespace AssemblyCSharp
 	{
 		public int Position;
 		public Card[] Cards;
-
-		public CardContainer()
-		{
-		}
 	}
 }

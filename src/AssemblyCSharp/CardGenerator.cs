@@ -8,12 +8,12 @@ namespace AssemblyCSharp
 	/// </summary>
 	public static class CardGenerator
 	{
-		public const int HIGH_CARD = 1;
-		public const int PAIR = 2;
-		public const int COLOR = 3;
-		public const int SEQUENCE = 4;
-		public const int PURE_SEQUENCE = 5;
-		public const int TRAIL = 6;
+		private const int HIGH_CARD = 1;
+		private const int PAIR = 2;
+		private const int COLOR = 3;
+		private const int SEQUENCE = 4;
+		private const int PURE_SEQUENCE = 5;
+		private const int TRAIL = 6;
 
 		private static readonly string[] WinNames = { "", "High Card", "Pair", "Color", "Sequence", "Pure Sequence", "Trail" };
 		private static Random random = new Random();

@@ -1,6 +1,6 @@
 namespace AssemblyCSharp
 {
-	public class Delegates
+	public static class Delegates
 	{
 		public delegate void ActionFinish();
 	}

@@ -8,12 +8,7 @@ namespace AssemblyCSharp
 	/// </summary>
 	public class StateMachine : MonoBehaviour
 	{
-		private State currentState;
-
-		public State CurrentState
-		{
-			get { return currentState; }
-		}
+		public State CurrentState { get; private set; }
 
 		public void ChangeState<T>() where T : State
 		{
@@ -22,12 +17,12 @@ namespace AssemblyCSharp
 			{
 				state = gameObject.AddComponent<T>();
 			}
-			if (currentState != null)
+			if (CurrentState != null)
 			{
-				currentState.Exit();
+				CurrentState.Exit();
 			}
-			currentState = state;
-			currentState.Enter();
+			CurrentState = state;
+			CurrentState.Enter();
 		}
 	}
 }

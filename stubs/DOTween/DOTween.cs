@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-	public abstract class Tween
+	class Tween
 	{
 		internal Transform target;
 		internal float duration;
@@ -13,54 +13,47 @@ namespace DG.Tweening
 		internal Action<float> apply;
 	}
 
-	public class Tweener : Tween
-	{
-	}
-
 	public static class ShortcutExtensions
 	{
-		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+		// Callers never snap to whole numbers.
+		public static void DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
 		{
 			Vector3 start = target.position;
-			return Run(target, duration, p =>
-			{
-				Vector3 v = Vector3.Lerp(start, endValue, OutQuad(p));
-				target.position = snapping ? new Vector3(Mathf.Round(v.x), Mathf.Round(v.y), Mathf.Round(v.z)) : v;
-			});
+			Run(target, duration, p => target.position = Vector3.Lerp(start, endValue, OutQuad(p)));
 		}
 
-		public static Tweener DOScale(this Transform target, float endValue, float duration)
+		public static void DOScale(this Transform target, float endValue, float duration)
 		{
 			Vector3 start = target.localScale;
 			Vector3 end = new Vector3(endValue, endValue, endValue);
-			return Run(target, duration, p => target.localScale = Vector3.Lerp(start, end, OutQuad(p)));
+			Run(target, duration, p => target.localScale = Vector3.Lerp(start, end, OutQuad(p)));
 		}
 
-		public static Tweener DORotate(this Transform target, Vector3 endValue, float duration)
+		public static void DORotate(this Transform target, Vector3 endValue, float duration)
 		{
 			Quaternion start = target.rotation;
 			Quaternion end = Quaternion.Euler(endValue.x, endValue.y, endValue.z);
-			return Run(target, duration, p => target.rotation = Quaternion.Lerp(start, end, OutQuad(p)));
+			Run(target, duration, p => target.rotation = Quaternion.Lerp(start, end, OutQuad(p)));
 		}
 
-		public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration)
+		public static void DOLocalRotate(this Transform target, Vector3 endValue, float duration)
 		{
 			Quaternion start = target.localRotation;
 			Quaternion end = Quaternion.Euler(endValue.x, endValue.y, endValue.z);
-			return Run(target, duration, p => target.localRotation = Quaternion.Lerp(start, end, OutQuad(p)));
+			Run(target, duration, p => target.localRotation = Quaternion.Lerp(start, end, OutQuad(p)));
 		}
 
 		// Punches shake away from the start value and settle back on it: vibrato+1 half-waves, fading out.
-		public static Tweener DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
+		public static void DOPunchScale(this Transform target, Vector3 punch, float duration, int vibrato, float elasticity)
 		{
 			Vector3 start = target.localScale;
-			return Run(target, duration, p => target.localScale = start + punch * Punch(p, vibrato));
+			Run(target, duration, p => target.localScale = start + punch * Punch(p, vibrato));
 		}
 
-		public static Tweener DOPunchRotation(this Transform target, Vector3 punch, float duration, int vibrato = 10, float elasticity = 1f)
+		public static void DOPunchRotation(this Transform target, Vector3 punch, float duration, int vibrato, float elasticity)
 		{
 			Vector3 start = target.localEulerAngles;
-			return Run(target, duration, p => target.localEulerAngles = start + punch * Punch(p, vibrato));
+			Run(target, duration, p => target.localEulerAngles = start + punch * Punch(p, vibrato));
 		}
 
 		static float OutQuad(float p)
@@ -73,11 +66,9 @@ namespace DG.Tweening
 			return p >= 1f ? 0f : (float)Math.Sin(Math.PI * (vibrato + 1) * p) * (1f - p);
 		}
 
-		static Tweener Run(Transform target, float duration, Action<float> apply)
+		static void Run(Transform target, float duration, Action<float> apply)
 		{
-			Tweener tween = new Tweener { target = target, duration = duration, apply = apply };
-			DOTweenComponent.Get().tweens.Add(tween);
-			return tween;
+			DOTweenComponent.Get().tweens.Add(new Tween { target = target, duration = duration, apply = apply });
 		}
 	}
 

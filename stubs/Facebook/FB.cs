@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Facebook.MiniJSON;
 using UnityEngine;
 
@@ -12,9 +11,9 @@ namespace Facebook.Unity
 	public delegate void HideUnityDelegate(bool isUnityShown);
 	public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET }
 
-	public enum ShareDialogMode { AUTOMATIC, NATIVE, WEB, FEED }
+	public enum ShareDialogMode { WEB }
 
 	public static class FacebookSettings
 	{
@@ -22,19 +21,10 @@ namespace Facebook.Unity
 		public static string User = Environment.GetEnvironmentVariable("FB_USER");
 	}
 
+	// The signed-in session: CurrentAccessToken is null while logged out.
 	public class AccessToken
 	{
 		public static AccessToken CurrentAccessToken { get; set; }
-		public string TokenString { get; private set; }
-		public string UserId { get; private set; }
-		public IEnumerable<string> Permissions { get; private set; }
-
-		public AccessToken(string tokenString, string userId, IEnumerable<string> permissions)
-		{
-			TokenString = tokenString;
-			UserId = userId;
-			Permissions = permissions;
-		}
 	}
 
 	public interface IResult
@@ -42,12 +32,10 @@ namespace Facebook.Unity
 		string Error { get; }
 		IDictionary<string, object> ResultDictionary { get; }
 		string RawResult { get; }
-		bool Cancelled { get; }
 	}
 
 	public interface ILoginResult : IResult
 	{
-		AccessToken AccessToken { get; }
 	}
 
 	public interface IGraphResult : IResult
@@ -63,33 +51,23 @@ namespace Facebook.Unity
 		public string Error { get; set; }
 		public IDictionary<string, object> ResultDictionary { get; set; }
 		public string RawResult { get; set; }
-		public bool Cancelled { get; set; }
-		public AccessToken AccessToken { get; set; }
 
 		public Result(string raw)
 		{
 			RawResult = raw;
 			ResultDictionary = raw == null ? null : Json.Deserialize(raw) as Dictionary<string, object>;
 		}
-
-		public override string ToString()
-		{
-			return string.Format("Error: {0}, Cancelled: {1}, RawResult: {2}", Error, Cancelled, RawResult);
-		}
 	}
 
 	public static class Utilities
 	{
-		public static T GetValueOrDefault<T>(IDictionary<string, object> dictionary, string key, bool logWarning = true)
+		// Callers pass logWarning false: a missing value gives default(T) without a warning.
+		public static T GetValueOrDefault<T>(IDictionary<string, object> dictionary, string key, bool logWarning)
 		{
 			object value;
 			if (dictionary != null && dictionary.TryGetValue(key, out value) && value is T)
 			{
 				return (T)value;
-			}
-			if (logWarning)
-			{
-				Debug.Log("Facebook: no " + typeof(T).Name + " value for key " + key);
 			}
 			return default(T);
 		}
@@ -104,10 +82,10 @@ namespace Facebook.Unity
 			get { return AccessToken.CurrentAccessToken != null; }
 		}
 
-		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
+		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
 		{
 			IsInitialized = true;
-			if (onInitComplete != null) onInitComplete();
+			onInitComplete();
 		}
 
 		public static void ActivateApp()
@@ -117,20 +95,16 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
-			string[] user = string.IsNullOrEmpty(FacebookSettings.User) ? null : FacebookSettings.User.Split('|');
-			Result result;
-			if (user == null)
+			if (string.IsNullOrEmpty(FacebookSettings.User))
 			{
 				Debug.Log("Facebook: login cancelled (no FB_USER)");
-				result = new Result("{\"cancelled\":true}") { Cancelled = true };
 			}
 			else
 			{
-				AccessToken.CurrentAccessToken = new AccessToken("stand-in-token-" + user[0], user[0], permissions.ToList());
+				AccessToken.CurrentAccessToken = new AccessToken();
 				Debug.Log("Facebook: logged in as " + FacebookSettings.User);
-				result = new Result("{\"user_id\":\"" + user[0] + "\",\"access_token\":\"" + AccessToken.CurrentAccessToken.TokenString + "\"}") { AccessToken = AccessToken.CurrentAccessToken };
 			}
-			if (callback != null) callback(result);
+			callback(new Result(null));
 		}
 
 		public static void LogOut()
@@ -141,10 +115,10 @@ namespace Facebook.Unity
 
 		// Graph request "/me/friends?fields=..." answers with the file facebook/me_friends.json in the server folder,
 		// filling {id}, {name}, {first_name}, {last_name} and {email} from the signed-in user; no file or no login: an error.
-		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback, IDictionary<string, string> formData = null)
+		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
 		{
 			string path = query.Split('?')[0].Trim('/').Replace('/', '_');
-			string file = Path.Combine(GraphFolder(), path + ".json");
+			string file = Path.Combine(ServerStandIn.GameServer.DataFolder, "facebook", path + ".json");
 			Result result;
 			if (!IsLoggedIn)
 			{
@@ -168,7 +142,7 @@ namespace Facebook.Unity
 				result = new Result(json);
 			}
 			Debug.Log("Facebook: Graph " + method + " " + query + " -> " + (result.Error ?? result.RawResult));
-			if (callback != null) callback(result);
+			callback(result);
 		}
 
 		static string Escape(string value)
@@ -177,19 +151,14 @@ namespace Facebook.Unity
 			return quoted.Substring(1, quoted.Length - 2);
 		}
 
-		static string GraphFolder()
-		{
-			return Path.Combine(ServerStandIn.GameServer.DataFolder, "facebook");
-		}
-
 		public static class Mobile
 		{
 			public static ShareDialogMode ShareDialogMode { get; set; }
 
-			public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl = null, FacebookDelegate<IAppInviteResult> callback = null)
+			public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl, FacebookDelegate<IAppInviteResult> callback)
 			{
 				Debug.Log("Facebook: app invite " + appLinkUrl + " preview " + previewImageUrl);
-				if (callback != null) callback(new Result("{\"didComplete\":true}"));
+				callback(new Result("{\"didComplete\":true}"));
 			}
 		}
 	}

@@ -24,16 +24,10 @@ namespace GoogleMobileAds.Api
 
 	public class AdFailedToLoadEventArgs : EventArgs
 	{
-		public string Message { get; set; }
 	}
 
 	public class RewardBasedVideoAd
 	{
-		// What a watched video rewards (tests may change it).
-		public static string RewardType = "coins";
-		public static double RewardAmount = 1;
-
-		static readonly RewardBasedVideoAd instance = new RewardBasedVideoAd();
 		bool loaded;
 
 		public event EventHandler<EventArgs> OnAdLoaded;
@@ -44,10 +38,7 @@ namespace GoogleMobileAds.Api
 		public event EventHandler<EventArgs> OnAdClosed;
 		public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-		public static RewardBasedVideoAd Instance
-		{
-			get { return instance; }
-		}
+		public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
 
 		public void LoadAd(AdRequest request, string adUnitId)
 		{
@@ -80,8 +71,8 @@ namespace GoogleMobileAds.Api
 			if (OnAdOpening != null) OnAdOpening(this, EventArgs.Empty);
 			if (OnAdStarted != null) OnAdStarted(this, EventArgs.Empty);
 			yield return null;
-			Debug.Log("GoogleMobileAds: rewarded " + RewardAmount + " " + RewardType);
-			if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = RewardType, Amount = RewardAmount });
+			Debug.Log("GoogleMobileAds: rewarded 1 coins");
+			if (OnAdRewarded != null) OnAdRewarded(this, new Reward { Type = "coins", Amount = 1 });
 			if (OnAdClosed != null) OnAdClosed(this, EventArgs.Empty);
 		}
 	}

@@ -15,7 +15,6 @@ public class OSNotification
 
 public class OSNotificationOpenedResult
 {
-	public OSNotification notification;
 }
 
 public class OneSignal
@@ -28,26 +27,26 @@ public class OneSignal
 
 	public class UnityBuilder
 	{
-		public string appID;
-		public NotificationReceived notificationReceivedDelegate;
-		public NotificationOpened notificationOpenedDelegate;
+		internal string appID;
+		NotificationReceived receivedHandler;
+		NotificationOpened openedHandler;
 
 		public UnityBuilder HandleNotificationReceived(NotificationReceived inNotificationReceivedDelegate)
 		{
-			notificationReceivedDelegate = inNotificationReceivedDelegate;
+			receivedHandler = inNotificationReceivedDelegate;
 			return this;
 		}
 
 		public UnityBuilder HandleNotificationOpened(NotificationOpened inNotificationOpenedDelegate)
 		{
-			notificationOpenedDelegate = inNotificationOpenedDelegate;
+			openedHandler = inNotificationOpenedDelegate;
 			return this;
 		}
 
 		public void EndInit()
 		{
-			received = notificationReceivedDelegate;
-			opened = notificationOpenedDelegate;
+			received = receivedHandler;
+			opened = openedHandler;
 			Debug.Log("OneSignal: initialized for app " + appID);
 		}
 	}
@@ -62,10 +61,10 @@ public class OneSignal
 	{
 		OSNotification notification = new OSNotification
 		{
-			payload = new OSNotificationPayload { body = body, additionalData = data ?? new Dictionary<string, object>() }
+			payload = new OSNotificationPayload { body = body, additionalData = data }
 		};
 		Debug.Log("OneSignal: notification \"" + body + "\"");
 		if (received != null) received(notification);
-		if (opened != null) opened(new OSNotificationOpenedResult { notification = notification });
+		if (opened != null) opened(new OSNotificationOpenedResult());
 	}
 }

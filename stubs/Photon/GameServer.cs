@@ -62,7 +62,7 @@ namespace ServerStandIn
 		internal static OperationResponse WebRpc(string name, IDictionary parameters)
 		{
 			Record("WebRpc " + name + " " + (parameters == null ? "null" : JsonConvert.SerializeObject(parameters)));
-			OperationResponse response = new OperationResponse { OperationCode = 219 };
+			OperationResponse response = new OperationResponse();
 			response[WebRpcResponse.UriPath] = name;
 			string path = Path.Combine(DataFolder, name + ".json");
 			if (!File.Exists(path))

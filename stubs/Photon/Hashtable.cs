@@ -20,18 +20,15 @@ namespace ExitGames.Client.Photon
 		}
 	}
 
-	// A server's answer to an operation: return code, message and parameters by byte key.
+	// A server's answer to an operation: its parameters by byte key.
 	public class OperationResponse
 	{
-		public byte OperationCode;
-		public short ReturnCode;
-		public string DebugMessage;
-		public Dictionary<byte, object> Parameters = new Dictionary<byte, object>();
+		readonly Dictionary<byte, object> parameters = new Dictionary<byte, object>();
 
 		public object this[byte parameterCode]
 		{
-			get { object value; Parameters.TryGetValue(parameterCode, out value); return value; }
-			set { Parameters[parameterCode] = value; }
+			get { object value; parameters.TryGetValue(parameterCode, out value); return value; }
+			set { parameters[parameterCode] = value; }
 		}
 	}
 }

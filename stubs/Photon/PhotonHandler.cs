@@ -17,7 +17,7 @@ public class PhotonHandler : MonoBehaviour
 		public object Content;
 	}
 
-	internal static readonly List<Item> Pending = new List<Item>();
+	static readonly List<Item> Pending = new List<Item>();
 	static PhotonHandler instance;
 
 	internal static void Enqueue(Item item)

@@ -15,10 +15,10 @@ public static class PhotonNetwork
 	public static EventCallback OnEventCall;
 
 	public static readonly NetworkingPeer networkingPeer = new NetworkingPeer();
-	public static string gameVersion;
+	static string gameVersion;
 
 	// Game time a connect to the master server takes (at start, and back from a room).
-	public const float ConnectTime = 2f;
+	const float ConnectTime = 2f;
 
 	static bool isConnected, busy;
 	static PhotonPlayer localPlayer;
@@ -30,7 +30,6 @@ public static class PhotonNetwork
 	public static bool isMasterClient { get { return inRoom; } }
 	public static PhotonPlayer player { get { EngineReset(); return localPlayer; } }
 	public static Room room { get { EngineReset(); return currentRoom; } }
-	public static TypedLobby lobby = new TypedLobby();
 
 	static PhotonNetwork() { Reset(); }
 
@@ -39,7 +38,7 @@ public static class PhotonNetwork
 	{
 		isConnected = busy = false;
 		currentRoom = null;
-		localPlayer = new PhotonPlayer(true, 1);
+		localPlayer = new PhotonPlayer(1);
 		OnEventCall = null;
 		PhotonHandler.Clear();
 	}
@@ -61,24 +60,8 @@ public static class PhotonNetwork
 		return ConnectUsingSettings(gameVersion);
 	}
 
-	public static void Disconnect()
-	{
-		Log("Disconnect");
-		if (!isConnected && !busy) return;
-		LeaveServerRoom();
-		PhotonHandler.Pending.Clear();
-		busy = false;
-		isConnected = false;
-		Post("OnDisconnectedFromPhoton", b => b.OnDisconnectedFromPhoton());
-	}
-
 	// The lobby has no open room to join: the only player leaves each room it was in, and an empty room closes.
-	public static bool JoinRandomRoom()
-	{
-		return JoinRandomRoom(null, 0, MatchmakingMode.FillRoom, lobby, null);
-	}
-
-	public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers, MatchmakingMode matchingType, TypedLobby typedLobby, string sqlLobbyFilter, string[] expectedUsers = null)
+	public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers, MatchmakingMode matchingType, TypedLobby typedLobby, string sqlLobbyFilter)
 	{
 		Log("JoinRandomRoom in " + typedLobby);
 		if (!Ready("JoinRandomRoom")) return false;
@@ -93,14 +76,6 @@ public static class PhotonNetwork
 		if (!Ready("JoinRoom")) return false;
 		busy = true;
 		Post("OnPhotonJoinRoomFailed", b => b.OnPhotonJoinRoomFailed(new object[] { (short)32758, "Game does not exist" }), () => busy = false);
-		return true;
-	}
-
-	public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
-	{
-		Log("CreateRoom '" + roomName + "' in " + typedLobby);
-		if (!Ready("CreateRoom")) return false;
-		EnterRoom(roomName, roomOptions, typedLobby);
 		return true;
 	}
 
@@ -122,11 +97,6 @@ public static class PhotonNetwork
 		Post("OnLeftRoom", b => b.OnLeftRoom());
 		Post("OnConnectedToMaster", b => b.OnConnectedToMaster(), () => busy = false, ConnectTime);
 		return true;
-	}
-
-	public static void SetPlayerCustomProperties(Hashtable customProperties)
-	{
-		player.SetCustomProperties(customProperties);
 	}
 
 	// Client events go to the game-server stand-in only (not echoed back).
@@ -165,16 +135,8 @@ public static class PhotonNetwork
 	static void EnterRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
 	{
 		busy = true;
-		Room newRoom = new Room();
-		newRoom.name = string.IsNullOrEmpty(roomName) ? Guid.NewGuid().ToString() : roomName;
-		newRoom.lobby = typedLobby ?? lobby;
-		if (roomOptions != null)
-		{
-			newRoom.maxPlayers = roomOptions.MaxPlayers;
-			newRoom.open = roomOptions.IsOpen;
-			newRoom.visible = roomOptions.IsVisible;
-			Merge(newRoom.customProperties, roomOptions.CustomRoomProperties);
-		}
+		Room newRoom = new Room { name = roomName, lobby = typedLobby };
+		Merge(newRoom.customProperties, roomOptions.CustomRoomProperties);
 		Post("OnCreatedRoom", b => b.OnCreatedRoom(), () => { currentRoom = newRoom; GameServer.RoomEntered(newRoom); });
 		Post("OnJoinedRoom", b => b.OnJoinedRoom(), () => busy = false);
 	}

@@ -10,19 +10,13 @@ public class PhotonView : MonoBehaviour
 	// The view on the component's object (one is added where the scene has none).
 	public static PhotonView Get(Component component)
 	{
-		return Get(component.gameObject);
-	}
-
-	public static PhotonView Get(GameObject gameObj)
-	{
-		PhotonView view = gameObj.GetComponent<PhotonView>();
-		return view != null ? view : gameObj.AddComponent<PhotonView>();
+		PhotonView view = component.GetComponent<PhotonView>();
+		return view != null ? view : component.gameObject.AddComponent<PhotonView>();
 	}
 
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
 		GameServer.Rpc(methodName, target, parameters);
-		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered) return;
 		foreach (MonoBehaviour script in GetComponents<MonoBehaviour>())
 		{
 			foreach (MethodInfo method in script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))

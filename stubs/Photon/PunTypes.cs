@@ -3,13 +3,13 @@ using System;
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All }
 
-public enum ReceiverGroup { Others = 0, All = 1, MasterClient = 2 }
+public enum ReceiverGroup { All = 1 }
 
-public enum LobbyType { Default = 0, SqlLobby = 2, AsyncRandomLobby = 3 }
+public enum LobbyType { Default = 0 }
 
-public enum MatchmakingMode { FillRoom = 0, SerialMatching = 1, RandomMatching = 2 }
+public enum MatchmakingMode { FillRoom = 0 }
 
 [AttributeUsage(AttributeTargets.Method)]
 public class PunRPC : Attribute { }
@@ -17,16 +17,12 @@ public class PunRPC : Attribute { }
 public class RaiseEventOptions
 {
 	public ReceiverGroup Receivers;
-	public int[] TargetActors;
-	public byte InterestGroup;
-	public bool ForwardToWebhook;
 }
 
 public class TypedLobby
 {
 	public string Name;
 	public LobbyType Type;
-	public TypedLobby() { Name = string.Empty; }
 	public TypedLobby(string name, LobbyType type) { Name = name; Type = type; }
 	public override string ToString() { return string.Format("lobby '{0}'[{1}]", Name, Type); }
 }
@@ -34,46 +30,29 @@ public class TypedLobby
 public class RoomOptions
 {
 	public byte MaxPlayers;
-	public bool IsVisible = true;
-	public bool IsOpen = true;
-	public int PlayerTtl;
-	public int EmptyRoomTtl;
 	public Hashtable CustomRoomProperties;
-	public string[] CustomRoomPropertiesForLobby = new string[0];
+	public string[] CustomRoomPropertiesForLobby;
 }
 
 public class Room
 {
 	public string name;
 	public TypedLobby lobby;
-	public byte maxPlayers;
-	public bool open = true, visible = true;
 	public Hashtable customProperties = new Hashtable();
-
-	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false)
-	{
-		PhotonNetwork.Merge(customProperties, propertiesToSet);
-		UnityEngine.EngineHost.Log("[Photon] room '" + name + "' SetCustomProperties " + propertiesToSet);
-		PhotonNetwork.Post("OnPhotonCustomRoomPropertiesChanged", b => b.OnPhotonCustomRoomPropertiesChanged(propertiesToSet));
-	}
 }
 
 public class PhotonPlayer
 {
 	public readonly int ID;
-	public readonly bool isLocal;
 	public Hashtable customProperties = new Hashtable();
 
-	public PhotonPlayer(bool isLocal, int actorID)
+	public PhotonPlayer(int actorID)
 	{
-		this.isLocal = isLocal;
 		ID = actorID;
 	}
 
-	public bool isMasterClient { get { return PhotonNetwork.inRoom && isLocal; } }
-
 	// Sets the player's properties (a null value removes a key); in a room the players get OnPhotonPlayerPropertiesChanged.
-	public void SetCustomProperties(Hashtable propertiesToSet, Hashtable expectedValues = null, bool webForward = false)
+	public void SetCustomProperties(Hashtable propertiesToSet)
 	{
 		PhotonNetwork.Merge(customProperties, propertiesToSet);
 		UnityEngine.EngineHost.Log("[Photon] player " + ID + " SetCustomProperties " + propertiesToSet);
@@ -107,10 +86,5 @@ public class WebRpcResponse
 		ReturnCode = code == null ? -1 : Convert.ToInt32(code);
 		DebugMessage = response[WebRpcReturnMessage] as string;
 		Parameters = response[WebRpcParameters] as Dictionary<string, object>;
-	}
-
-	public string ToStringFull()
-	{
-		return string.Format("{0}={2}: {1} \"{3}\"", Name, Parameters == null ? "null" : Parameters.Count + " parameters", ReturnCode, DebugMessage);
 	}
 }

@@ -4,13 +4,14 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
+	public enum ProductType { Consumable }
 
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	// The store always initializes here, so no reason is ever given.
+	public enum InitializationFailureReason { }
 
-	public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
+	public enum PurchaseFailureReason { ProductUnavailable, PaymentDeclined }
 
 	public interface IPurchasingModule { }
 
@@ -19,41 +20,24 @@ namespace UnityEngine.Purchasing
 	public interface IStoreListener
 	{
 		void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-		void OnInitializeFailed(InitializationFailureReason error);
 		PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
 		void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason);
 	}
 
 	public interface IStoreController
 	{
-		ProductCollection products { get; }
 		void InitiatePurchase(string productId);
-		void ConfirmPendingPurchase(Product product);
 	}
 
 	public class ProductDefinition
 	{
 		public string id;
-		public ProductType type;
 	}
 
 	public class Product
 	{
 		public ProductDefinition definition;
-		public bool availableToPurchase = true;
-		public string transactionID;
 		public string receipt;
-		public bool hasReceipt { get { return receipt != null; } }
-	}
-
-	public class ProductCollection
-	{
-		public Product[] all;
-
-		public Product WithID(string id)
-		{
-			return all.FirstOrDefault(p => p.definition.id == id);
-		}
 	}
 
 	public class PurchaseEventArgs
@@ -73,14 +57,14 @@ namespace UnityEngine.Purchasing
 	{
 		internal readonly List<ProductDefinition> products = new List<ProductDefinition>();
 
-		public static ConfigurationBuilder Instance(IPurchasingModule first, params IPurchasingModule[] rest)
+		public static ConfigurationBuilder Instance(IPurchasingModule first)
 		{
 			return new ConfigurationBuilder();
 		}
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type)
 		{
-			products.Add(new ProductDefinition { id = id, type = type });
+			products.Add(new ProductDefinition { id = id });
 			return this;
 		}
 	}
@@ -92,20 +76,19 @@ namespace UnityEngine.Purchasing
 
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
-			Store store = new Store { listener = listener };
-			store.products = new ProductCollection { all = builder.products.Select(d => new Product { definition = d }).ToArray() };
+			Store store = new Store { listener = listener, products = builder.products.Select(d => new Product { definition = d }).ToArray() };
 			listener.OnInitialized(store, store);
 		}
 
 		class Store : IStoreController, IExtensionProvider
 		{
 			internal IStoreListener listener;
-			public ProductCollection products { get; internal set; }
+			internal Product[] products;
 			int transactions;
 
 			public void InitiatePurchase(string productId)
 			{
-				Product product = products.WithID(productId);
+				Product product = products.FirstOrDefault(p => p.definition.id == productId);
 				if (product == null)
 				{
 					Debug.Log("Billing: unknown product " + productId);
@@ -118,16 +101,11 @@ namespace UnityEngine.Purchasing
 				}
 				else
 				{
-					transactions++;
-					product.transactionID = "stand-in-" + transactions;
-					product.receipt = "{\"Store\":\"stand-in\",\"TransactionID\":\"" + product.transactionID + "\"}";
-					Debug.Log("Billing: " + productId + " paid, transaction " + product.transactionID);
+					string transactionID = "stand-in-" + ++transactions;
+					product.receipt = "{\"Store\":\"stand-in\",\"TransactionID\":\"" + transactionID + "\"}";
+					Debug.Log("Billing: " + productId + " paid, transaction " + transactionID);
 					listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
 				}
-			}
-
-			public void ConfirmPendingPurchase(Product product)
-			{
 			}
 		}
 	}

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -26,8 +25,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { if ((object)obj != null) Loop.QueueDestroy(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
-			var go = target as GameObject ?? (target as Component)?.gameObject;
-			if ((object)go != null) go.transform.root.gameObject.keep = true;
+			if (target is GameObject go) go.transform.root.gameObject.keep = true;
 		}
 	}
 
@@ -40,7 +38,6 @@ namespace UnityEngine
 		public bool IsPlaceholder;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		internal GameObject(string name, bool asset)
 		{
@@ -80,8 +77,7 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (t != null && GetComponent(t) == null) AddComponent(t);
+				if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
 			comps.Add(c);
@@ -107,7 +103,6 @@ namespace UnityEngine
 		public override string name { get { return go?.name; } set { go.name = value; } }
 		public string tag { get { return go.tag; } set { go.tag = value; } }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInParent<T>()
 		{
@@ -142,12 +137,11 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Loop.StartCoroutine(this, routine, null); }
 		public Coroutine StartCoroutine(string methodName)
 		{
-			var m = Loop.FindMethod(GetType(), methodName, 0);
+			var m = Loop.FindMethod(GetType(), methodName);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			return Loop.StartCoroutine(this, m.Invoke(this, null) as IEnumerator, methodName);
 		}
 		public void StopCoroutine(Coroutine routine) { if (routine != null) Loop.Stop(routine); }
-		public void StopCoroutine(IEnumerator routine) { foreach (var c in Loop.routines.Where(c => c.owner == this && c.root == routine).ToList()) Loop.Stop(c); }
 		public void StopCoroutine(string methodName) { foreach (var c in Loop.routines.Where(c => c.owner == this && c.method == methodName).ToList()) Loop.Stop(c); }
 
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Loop.invokes.Add(new Loop.Invoker { owner = this, method = methodName, next = Time.timeD + time, repeat = repeatRate }); }
@@ -203,15 +197,9 @@ namespace UnityEngine
 		}
 		public Transform Find(string n)
 		{
-			var t = this;
-			foreach (var part in n.Split('/'))
-			{
-				var k = t.kids.FirstOrDefault(x => x.name == part);
-				if ((object)k == null && t.go.IsPlaceholder) k = t.AddPlaceholderChild(part);
-				if ((object)k == null) return null;
-				t = k;
-			}
-			return t;
+			var k = kids.FirstOrDefault(x => x.name == n);
+			if ((object)k == null && go.IsPlaceholder) k = AddPlaceholderChild(n);
+			return k;
 		}
 		public int GetSiblingIndex() { return (object)parentT == null ? 0 : parentT.kids.IndexOf(this); }
 		public void SetSiblingIndex(int index)

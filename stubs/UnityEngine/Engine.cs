@@ -9,23 +9,22 @@ using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-	public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
+	public enum ScreenOrientation { Portrait = 1, AutoRotation = 5 }
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-	public enum KeyCode { None = 0, Escape = 27 }
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public enum TextAnchor { UpperLeft = 0, MiddleCenter = 4 }
+	public enum KeyCode { Escape = 27 }
+	public enum TextureFormat { RGBA32 = 4 }
 	public struct RaycastHit2D { }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
 	}
 
 	public static class Application
@@ -73,16 +72,13 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		/// <summary>A blank placeholder asset named like the asset file (the last part of its path).</summary>
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			string key = systemTypeInstance.FullName + ":" + path, name = path.Substring(path.LastIndexOf('/') + 1);
 			Object o;
 			if (loaded.TryGetValue(key, out o)) return o;
-			if (systemTypeInstance == typeof(GameObject) || systemTypeInstance == typeof(Object)) o = GameObject.CreatePrefab(name);
-			else if (typeof(Component).IsAssignableFrom(systemTypeInstance)) { var g = GameObject.CreatePrefab(name); o = g.GetComponent(systemTypeInstance) ?? g.AddComponent(systemTypeInstance); }
-			else o = (Object)Activator.CreateInstance(systemTypeInstance, true);
+			o = systemTypeInstance == typeof(GameObject) ? GameObject.CreatePrefab(name) : (Object)Activator.CreateInstance(systemTypeInstance, true);
 			o.name = name;
 			return loaded[key] = o;
 		}
@@ -108,9 +104,7 @@ namespace UnityEngine
 		public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented)); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { object v; return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
-		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static string GetString(string key) { object v; return Values.TryGetValue(key, out v) && v is string s ? s : ""; }
 		public static int GetInt(string key, int defaultValue) { object v; return Values.TryGetValue(key, out v) && (v is long || v is int) ? Convert.ToInt32(v) : defaultValue; }
 		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
@@ -174,7 +168,7 @@ namespace UnityEngine
 	public class WWW
 	{
 		readonly int doneFrame;
-		public readonly string url;
+		readonly string url;
 		public string error { get; private set; }
 		public byte[] bytes { get; private set; }
 		public WWW(string url)
@@ -192,22 +186,20 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		public int width { get; set; }
+		public int height { get; set; }
 	}
 
 	public class Texture2D : Texture
 	{
 		Color[] pixels;
 		public TextureFormat format { get; private set; }
-		Texture2D() : this(2, 2) { }
 		public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipChain)
 		{
 			this.width = width; this.height = height; this.format = format;
 			pixels = new Color[width * height];
 		}
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
 		{
 			var r = new Color[blockWidth * blockHeight];
@@ -224,15 +216,9 @@ namespace UnityEngine
 	public sealed class Sprite : Object
 	{
 		Texture2D tex;
-		public Rect rect { get; private set; }
-		public Vector2 pivot { get; private set; }
-		public float pixelsPerUnit { get; private set; } = 100f;
 		public Texture2D texture { get { return tex ?? (tex = new Texture2D(2, 2) { name = name }); } }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-		{
-			return new Sprite { tex = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture == null ? "" : texture.name };
-		}
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { tex = texture, name = texture.name }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
 	}
 
 	public class Material : Object { }
@@ -248,23 +234,20 @@ namespace UnityEngine
 	public struct UIVertex
 	{
 		public Vector3 position, normal;
-		public Color32 color;
 		public Vector2 uv0;
 	}
 
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh = new Mesh();
-		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public class CanvasRenderer : Component
 	{
-		public Material material;
-		public List<UIVertex> vertices = new List<UIVertex>();
-		public void Clear() { vertices.Clear(); }
-		public void SetMaterial(Material material, Texture texture) { this.material = material; }
-		public void SetVertices(List<UIVertex> vertices) { this.vertices = new List<UIVertex>(vertices); }
+		// Nothing is drawn, so nothing is kept.
+		public void Clear() { }
+		public void SetMaterial(Material material, Texture texture) { }
+		public void SetVertices(List<UIVertex> vertices) { }
 	}
 
 	public class Camera : Behaviour
@@ -280,7 +263,6 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
-		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
 	}
 
 	public class Canvas : Behaviour
@@ -290,9 +272,6 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		/// <summary>The state name last passed to Play (no animation runs).</summary>
-		public string playing;
-		public bool playbackStopped;
 		/// <summary>
 		/// The animation events that the clips would hold, set by the host: state name → (seconds into the
 		/// clip, method sent to the scripts on the animator's object).
@@ -300,16 +279,14 @@ namespace UnityEngine
 		public static readonly Dictionary<string, KeyValuePair<float, string>> Events = new Dictionary<string, KeyValuePair<float, string>>();
 		public void Play(string stateName)
 		{
-			playing = stateName; playbackStopped = false;
 			KeyValuePair<float, string> ev;
 			if (!Events.TryGetValue(stateName, out ev)) return;
 			foreach (var mb in gameObject.GetComponents<MonoBehaviour>())
-				if (Loop.FindMethod(mb.GetType(), ev.Value, 0) != null)
+				if (Loop.FindMethod(mb.GetType(), ev.Value) != null)
 					Loop.invokes.Add(new Loop.Invoker { owner = mb, method = ev.Value, next = Time.timeD + ev.Key });
 		}
-		public void Play(string stateName, int layer) { Play(stateName); }
-		public void Play(string stateName, int layer, float normalizedTime) { Play(stateName); }
-		public void StopPlayback() { playbackStopped = true; }
+		/// <summary>No animation runs, so there is nothing to stop.</summary>
+		public void StopPlayback() { }
 	}
 
 	public class AnimationCurve

@@ -39,14 +39,12 @@ namespace UnityEngine
 		internal static int frameCount;
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForSeconds { internal float seconds; public WaitForSeconds(float seconds) { this.seconds = seconds; } }
+	public sealed class WaitForEndOfFrame { }
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
-		internal IEnumerator root;
 		internal string method;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done, endOfFrame;
@@ -88,28 +86,24 @@ namespace UnityEngine
 		}
 
 		// ---- messages ----
-		internal static MethodInfo FindMethod(Type type, string name, int args)
+		// A parameterless instance method, declared on the type or a base below MonoBehaviour.
+		internal static MethodInfo FindMethod(Type type, string name)
 		{
-			string key = type.FullName + ":" + name + ":" + args;
+			string key = type.FullName + ":" + name;
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (var t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
 				m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args && !x.IsGenericMethodDefinition);
+					.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == 0 && !x.IsGenericMethodDefinition);
 			return methods[key] = m;
 		}
 
 		internal static void Send(Component c, string message)
 		{
-			var mb = c as MonoBehaviour;
-			if ((object)mb == null) return;
-			var m = FindMethod(c.GetType(), message, 0);
+			if (!(c is MonoBehaviour)) return;
+			var m = FindMethod(c.GetType(), message);
 			if (m == null) return;
-			try
-			{
-				var r = m.Invoke(c, null);
-				if (r is IEnumerator e && message == "Start") mb.StartCoroutine(e);
-			}
+			try { m.Invoke(c, null); }
 			catch (Exception e) { Report(e); }
 		}
 
@@ -144,8 +138,7 @@ namespace UnityEngine
 		{
 			foreach (var c in go.comps.ToArray())
 			{
-				var b = c as Behaviour;
-				if (b != null) Disable(b);
+				if (c is Behaviour b) Disable(b);
 				if (c is MonoBehaviour mb) StopAll(mb);
 			}
 			foreach (var k in go.transform.kids.ToArray())
@@ -193,7 +186,7 @@ namespace UnityEngine
 				if (inv.owner.destroyed) { invokes.Remove(inv); continue; }
 				if (inv.repeat > 0) inv.next += inv.repeat; else invokes.Remove(inv);
 				if (!inv.owner.gameObject.activeInHierarchy) continue;
-				var m = FindMethod(inv.owner.GetType(), inv.method, 0);
+				var m = FindMethod(inv.owner.GetType(), inv.method);
 				try { m?.Invoke(inv.owner, null); } catch (Exception e) { Report(e); }
 			}
 			foreach (var co in routines.Where(c => c.endOfFrame).ToList()) { co.endOfFrame = false; Advance(co); }
@@ -240,9 +233,7 @@ namespace UnityEngine
 			else if (o is Component c)
 			{
 				if (c is Transform) return;
-				var b = c as Behaviour;
-				if (b != null) Disable(b);
-				if (b != null && b.awoken) Send(b, "OnDestroy");
+				if (c is Behaviour b) { Disable(b); if (b.awoken) Send(b, "OnDestroy"); }
 				Gone(c);
 				c.go.comps.Remove(c);
 			}
@@ -274,7 +265,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, root = routine, method = method };
+			var co = new Coroutine { owner = owner, method = method };
 			co.stack.Push(routine);
 			routines.Add(co);
 			Advance(co);
@@ -337,16 +328,11 @@ namespace UnityEngine
 
 		internal static Object Of(Object original)
 		{
-			if (original is GameObject g) return Tree(g, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
-			if (original is Component c)
-			{
-				var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-				Tree(c.gameObject, map);
-				return (Object)map[c];
-			}
-			var o = (Object)Memberwise.Invoke(original, null);
-			o.name = original.name + "(Clone)";
-			return o;
+			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+			if (original is GameObject g) return Tree(g, map);
+			var c = (Component)original;
+			Tree(c.gameObject, map);
+			return (Object)map[c];
 		}
 
 		static GameObject Tree(GameObject src, Dictionary<object, object> map)

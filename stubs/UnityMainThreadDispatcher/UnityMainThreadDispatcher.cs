@@ -1,5 +1,4 @@
 // Stand-in for the UnityMainThreadDispatcher script: Instance().Enqueue(IEnumerator) runs it as a coroutine on the next frame.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -7,7 +6,7 @@ using UnityEngine;
 public class UnityMainThreadDispatcher : MonoBehaviour
 {
 	static UnityMainThreadDispatcher instance;
-	readonly Queue<Action> queue = new Queue<Action>();
+	readonly Queue<IEnumerator> queue = new Queue<IEnumerator>();
 
 	public static UnityMainThreadDispatcher Instance()
 	{
@@ -22,20 +21,14 @@ public class UnityMainThreadDispatcher : MonoBehaviour
 
 	public void Enqueue(IEnumerator action)
 	{
-		lock (queue)
-		{
-			queue.Enqueue(() => StartCoroutine(action));
-		}
+		queue.Enqueue(action);
 	}
 
-	public void Update()
+	void Update()
 	{
-		lock (queue)
+		while (queue.Count > 0)
 		{
-			while (queue.Count > 0)
-			{
-				queue.Dequeue().Invoke();
-			}
+			StartCoroutine(queue.Dequeue());
 		}
 	}
 }

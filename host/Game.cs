@@ -68,23 +68,24 @@ namespace Host
 			return false;
 		}
 
-		static object Value(string path)
+		/// <summary>The scene's instance of the script a "Type.Field" path names, and that field (null when the scene has none).</summary>
+		static Component Owner(string path, out FieldInfo field)
 		{
 			int dot = path.LastIndexOf('.');
 			Component owner;
-			if (!sceneInstances.TryGetValue(Scripts.GetTypes().First(t => t.Name == path.Substring(0, dot)), out owner)) return null;
-			return owner.GetType().GetField(path.Substring(dot + 1)).GetValue(owner);
+			sceneInstances.TryGetValue(Scripts.GetTypes().First(t => t.Name == path.Substring(0, dot)), out owner);
+			field = owner == null ? null : owner.GetType().GetField(path.Substring(dot + 1));
+			return owner;
 		}
 
 		static void FillRefs(string key, string[] paths)
 		{
-			int dot = key.LastIndexOf('.');
-			Component owner;
-			if (!sceneInstances.TryGetValue(Scripts.GetTypes().First(t => t.Name == key.Substring(0, dot)), out owner)) return;
-			var f = owner.GetType().GetField(key.Substring(dot + 1));
+			FieldInfo f, pf;
+			var owner = Owner(key, out f);
+			if (owner == null) return;
 			var et = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
 			var arr = Array.CreateInstance(et, paths.Length);
-			for (int i = 0; i < paths.Length; i++) arr.SetValue(Value(paths[i]), i);
+			for (int i = 0; i < paths.Length; i++) { var o = Owner(paths[i], out pf); arr.SetValue(o == null ? null : pf.GetValue(o), i); }
 			if (f.FieldType.IsArray) f.SetValue(owner, arr);
 			else { var list = (IList)Activator.CreateInstance(f.FieldType); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
 		}

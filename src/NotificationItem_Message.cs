@@ -1,18 +1,6 @@
-using UnityEngine;
-using UnityEngine.UI;
-using JsonData;
-
 /// <summary>
-/// A buddy's message in the notifications list.
+/// A buddy's message in the notifications list. Shows like a buddy request; the list finds each kind by its own type.
 /// </summary>
-public class NotificationItem_Message : MonoBehaviour
+public class NotificationItem_Message : NotificationItem_AddBuddy
 {
-	public Text UserName;
-	public Text Message;
-
-	public void SetItemValue(JsonUtils.AddBuddyResponse BuddyResponse)
-	{
-		UserName.text = BuddyResponse.UserName;
-		Message.text = BuddyResponse.Message;
-	}
 }

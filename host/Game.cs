@@ -17,12 +17,14 @@ namespace Host
 	{
 		static readonly Assembly Scripts = typeof(SplashSceneScript).Assembly;
 		static Dictionary<Type, Component> sceneInstances = new Dictionary<Type, Component>();
+		static readonly HashSet<GameObject> prefabs = new HashSet<GameObject>();
 		public static TextWriter Out = Console.Out;
 
 		/// <summary>Starts the first scene (the splash).</summary>
 		public static void Start()
 		{
 			EngineHost.Reset();
+			prefabs.Clear();
 			EngineHost.BuildScenes = Scenes.BuildOrder;
 			EngineHost.BuildScene = Build;
 			Animator.Events.Clear();
@@ -110,8 +112,13 @@ namespace Host
 				var ft = f.FieldType;
 				if (ft.IsArray || ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
 				{
-					// A serialized array or list loads empty, never null.
-					f.SetValue(owner, ft.IsArray ? Array.CreateInstance(ft.GetElementType(), 0) : Activator.CreateInstance(ft));
+					// A serialized array or list loads empty, never null, unless the scene table gives its length.
+					int n;
+					var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+					var arr = Array.CreateInstance(et, Lookup(Scenes.ArrayLengths, owner.GetType(), f.Name, out n) ? n : 0);
+					for (int i = 0; i < arr.Length; i++) arr.SetValue(typeof(UnityEngine.Object).IsAssignableFrom(et) ? Reference(et, key + "[" + i + "]", owner, true) : null, i);
+					if (ft.IsArray) f.SetValue(owner, arr);
+					else { var list = (IList)Activator.CreateInstance(ft); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
 					continue;
 				}
 				if (!typeof(UnityEngine.Object).IsAssignableFrom(ft))
@@ -130,6 +137,15 @@ namespace Host
 				}
 				Type[] extra;
 				string other;
+				if (Lookup(Scenes.Prefabs, owner.GetType(), f.Name, out extra))
+				{
+					// A prefab: an asset outside the scene carrying its scripts; Instantiate makes live copies.
+					var p = GameObject.CreatePrefab(key);
+					prefabs.Add(p);
+					foreach (var t in extra) { var c = p.AddComponent(t); if (IsScript(t)) Fill(c); }
+					f.SetValue(owner, ft == typeof(GameObject) ? (object)p : p.GetComponent(ft) ?? p.AddComponent(ft));
+					continue;
+				}
 				if (Lookup(Scenes.SameObject, owner.GetType(), f.Name, out other))
 				{
 					var holder = owner.GetType().GetField(other).GetValue(owner) as Component;
@@ -187,7 +203,7 @@ namespace Host
 
 		static GameObject Placeholder(string name, Transform parent)
 		{
-			var go = GameObject.CreatePlaceholder(name);
+			var go = prefabs.Contains(parent.root.gameObject) ? GameObject.CreatePrefab(name) : GameObject.CreatePlaceholder(name);
 			go.transform.SetParent(parent, false);
 			return go;
 		}
@@ -199,6 +215,9 @@ namespace Host
   press <Script>.<ButtonField>      press a Button field of a scene script (its onClick)
   type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit)
   call <Script>.<Method> [args...]  press a button wired in the scene to a public method
+  slide <Script>.<Slider> <value>   move a Slider field to a value (its onValueChanged)
+  pause / resume                    the app goes to the background / comes back (OnApplicationPause)
+  (<Script>[n] names the n-th active instance of a script, from 0: a list's rows)
   wait <seconds>                    let that much game time pass
   show                              print the texts on screen
   push <message> [json]             hand the app a push notification (json: its additional data)
@@ -223,6 +242,8 @@ namespace Host
 					case "press": Press(rest); break;
 					case "type": Type(rest); break;
 					case "call": Call(rest); break;
+					case "slide": Slide(rest); break;
+					case "pause": case "resume": Pause(cmd == "pause"); break;
 					case "push": Push(rest); break;
 					case "help": Out.WriteLine(Help); break;
 					default: Out.WriteLine("unknown command: " + cmd + "\n" + Help); break;
@@ -241,10 +262,13 @@ namespace Host
 				.Select(t => t.gameObject.name + ": " + t.text);
 		}
 
+		/// <summary>The scene's active instance of a script (else an inactive one); "Type[n]": the n-th active one.</summary>
 		public static Component Find(string typeName)
 		{
+			int n = -1, open = typeName.IndexOf('[');
+			if (open > 0) { n = int.Parse(typeName.Substring(open + 1).TrimEnd(']')); typeName = typeName.Substring(0, open); }
 			var all = EngineHost.Objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(c => c != null && c.GetType().Name == typeName).ToList();
-			var c0 = all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
+			var c0 = n >= 0 ? all.Where(c => c.gameObject.activeInHierarchy).ElementAtOrDefault(n) : all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
 			if (c0 == null) throw new Exception("no " + typeName + " in the scene");
 			return c0;
 		}
@@ -294,6 +318,25 @@ namespace Host
 			Out.WriteLine("[call] " + p[0]);
 			var r = m.Invoke(owner, args);
 			if (r is IEnumerator e) ((MonoBehaviour)owner).StartCoroutine(e);
+		}
+
+		static void Slide(string rest)
+		{
+			string[] p = rest.Split(' ');
+			Component owner;
+			var s = Member(p[0], out owner) as Slider;
+			if (s == null) throw new Exception(p[0] + " is not a Slider");
+			s.value = float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>The app goes to the background or comes back: OnApplicationPause(paused) on every live script.</summary>
+		public static void Pause(bool paused)
+		{
+			foreach (var c in EngineHost.Objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList())
+			{
+				var m = c.GetType().GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(bool) }, null);
+				if (m != null && c.enabled) m.Invoke(c, new object[] { paused });
+			}
 		}
 
 		static void Push(string rest)

@@ -73,6 +73,16 @@ namespace Host
 			["TableController.ButtonDealerChange"] = new[] { typeof(DealerButton) },
 		};
 
+		/// <summary>Prefab fields ("Type.Field", Type or a base of it): the scripts the prefab carries. Instantiate makes live copies.</summary>
+		public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
+		{
+		};
+
+		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
+		public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
+		{
+		};
+
 		/// <summary>Fields that hold a component of the object another field of the same script holds: "Type.Field" → "OtherField".</summary>
 		public static readonly Dictionary<string, string> SameObject = new Dictionary<string, string>
 		{

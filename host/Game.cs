@@ -18,6 +18,7 @@ namespace Host
 		static readonly Assembly Scripts = typeof(SplashSceneScript).Assembly;
 		static Dictionary<Type, Component> sceneInstances = new Dictionary<Type, Component>();
 		static readonly HashSet<GameObject> prefabs = new HashSet<GameObject>();
+		static readonly List<KeyValuePair<string, Action>> placeUnder = new List<KeyValuePair<string, Action>>();
 		public static TextWriter Out = Console.Out;
 
 		/// <summary>Starts the first scene (the splash).</summary>
@@ -46,8 +47,10 @@ namespace Host
 			var added = new List<Component>();
 			foreach (var o in objects)
 			{
-				var go = new GameObject(o.Name);
+				int slash = o.Name.LastIndexOf('/');
+				var go = new GameObject(o.Name.Substring(slash + 1));
 				go.SetActive(false);
+				if (slash > 0) go.transform.SetParent(built.First(b => b.Key.name == o.Name.Substring(0, slash)).Key.transform, false);
 				foreach (var t in o.Scripts)
 				{
 					var c = go.AddComponent(t);
@@ -57,8 +60,27 @@ namespace Host
 				built.Add(new KeyValuePair<GameObject, bool>(go, o.Active));
 			}
 			foreach (var c in added) Fill(c);
+			var order = Scenes.Under.Keys.ToList();
+			foreach (var u in placeUnder.OrderBy(p => order.IndexOf(p.Key) is int i && i >= 0 ? i : order.Count)) u.Value();
+			placeUnder.Clear();
 			foreach (var r in Scenes.Refs) FillRefs(r.Key, r.Value);
+			for (int i = 0; i < objects.Length; i++)
+				foreach (var v in objects[i].Values) SetValue(built[i].Key, v.Key, v.Value);
 			foreach (var b in built) if (b.Value) b.Key.SetActive(true);
+		}
+
+		/// <summary>An inspector value of the scripts on an object that have the field: a Text's text, an Image's sprite (by name), or the field's value.</summary>
+		static void SetValue(GameObject go, string field, object value)
+		{
+			foreach (var c in go.GetComponents<MonoBehaviour>())
+			{
+				var f = c.GetType().GetField(field);
+				if (f == null) continue;
+				var held = f.GetValue(c);
+				if (held is Text t) t.text = (string)value;
+				else if (held is Image i) i.sprite = Resources.Load<Sprite>((string)value);
+				else f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+			}
 		}
 
 		/// <summary>The entry for owner's field, looked up under the owner's type and its bases.</summary>
@@ -117,6 +139,9 @@ namespace Host
 					var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
 					var arr = Array.CreateInstance(et, Lookup(Scenes.ArrayLengths, owner.GetType(), f.Name, out n) ? n : 0);
 					for (int i = 0; i < arr.Length; i++) arr.SetValue(typeof(UnityEngine.Object).IsAssignableFrom(et) ? Reference(et, key + "[" + i + "]", owner, true) : null, i);
+					bool hidden;
+					if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out hidden))
+						foreach (var e in arr) (e is GameObject eg ? eg : ((Component)e).gameObject).SetActive(false);
 					if (ft.IsArray) f.SetValue(owner, arr);
 					else { var list = (IList)Activator.CreateInstance(ft); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
 					continue;
@@ -167,14 +192,17 @@ namespace Host
 				bool off;
 				if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out off) && f.GetValue(owner) is UnityEngine.Object held2)
 					(held2 is GameObject g3 ? g3 : ((Component)held2).gameObject).SetActive(false);
-				string under;
+				string under, name;
+				if (Lookup(Scenes.Names, owner.GetType(), f.Name, out name) && f.GetValue(owner) is UnityEngine.Object named) named.name = name;
 				if (Lookup(Scenes.Under, owner.GetType(), f.Name, out under) && f.GetValue(owner) is UnityEngine.Object v)
-				{
-					var parts = under.Split('/');
-					var t = ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
-					for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]);
-					(v is GameObject g2 ? g2.transform : ((Component)v).transform).SetParent(t, false);
-				}
+					// placed once the scene's fields are filled, as the other field may come later
+					placeUnder.Add(new KeyValuePair<string, Action>(key, () =>
+					{
+						var parts = under.Split('/');
+						var t = ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
+						for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]);
+						(v is GameObject g2 ? g2.transform : ((Component)v).transform).SetParent(t, false);
+					}));
 			}
 		}
 
@@ -216,6 +244,7 @@ namespace Host
   type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit)
   call <Script>.<Method> [args...]  press a button wired in the scene to a public method
   slide <Script>.<Slider> <value>   move a Slider field to a value (its onValueChanged)
+  drag <Script>                     drag a finger over the script's object and lift it (OnBeginDrag, OnDrag, OnPointerUp)
   pause / resume                    the app goes to the background / comes back (OnApplicationPause)
   (<Script>[n] names the n-th active instance of a script, from 0: a list's rows)
   wait <seconds>                    let that much game time pass
@@ -243,6 +272,7 @@ namespace Host
 					case "type": Type(rest); break;
 					case "call": Call(rest); break;
 					case "slide": Slide(rest); break;
+					case "drag": Drag(rest); break;
 					case "pause": case "resume": Pause(cmd == "pause"); break;
 					case "push": Push(rest); break;
 					case "help": Out.WriteLine(Help); break;
@@ -327,6 +357,26 @@ namespace Host
 			var s = Member(p[0], out owner) as Slider;
 			if (s == null) throw new Exception(p[0] + " is not a Slider");
 			s.value = float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// A finger drags over a script's object from the middle of the screen and lifts: each script there gets
+		/// OnBeginDrag, OnDrag and OnPointerUp where it handles them, and where the object has an EventTrigger, its
+		/// entries reach the script's handlers of the same name that take BaseEventData.
+		/// </summary>
+		static void Drag(string path)
+		{
+			var go = Find(path).gameObject;
+			Out.WriteLine("[drag] " + path);
+			var e = new UnityEngine.EventSystems.PointerEventData { position = new Vector2(Screen.width / 2f, Screen.height / 2f) };
+			bool trigger = go.GetComponent<UnityEngine.EventSystems.EventTrigger>() != null;
+			foreach (var name in new[] { "OnBeginDrag", "OnDrag", "OnPointerUp" })
+				foreach (var c in go.GetComponents<MonoBehaviour>())
+					foreach (var m in c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).Where(m => m.Name == name && m.GetParameters().Length == 1))
+					{
+						var p = m.GetParameters()[0].ParameterType;
+						if (p == typeof(UnityEngine.EventSystems.PointerEventData) || trigger && p == typeof(UnityEngine.EventSystems.BaseEventData)) m.Invoke(c, new object[] { e });
+					}
 		}
 
 		/// <summary>The app goes to the background or comes back: OnApplicationPause(paused) on every live script.</summary>

@@ -39,6 +39,13 @@ namespace Host
 			new SceneObject("LeaderboardPopup", false, typeof(LeaderboardPopup)),
 			new SceneObject("SoundManager", true, typeof(SoundManager)),
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
+			new SceneObject("SceneManagers", true, typeof(SceneManagers)),
+			new SceneObject("HiLoPopup", false, typeof(UiManagerHiLo), typeof(ControllerHiLo)) { Values = { ["totalTurns"] = 7 } },
+			new SceneObject("ScratchCardPopup", false, typeof(ScratchGameManager)),
+			new SceneObject("ScratchCardPopup/Card0", true, typeof(DetectCard), typeof(ScratchController)) { Values = { ["index"] = 0 } },
+			new SceneObject("ScratchCardPopup/Card1", true, typeof(DetectCard), typeof(ScratchController)) { Values = { ["index"] = 1 } },
+			new SceneObject("ScratchCardPopup/Card2", true, typeof(DetectCard), typeof(ScratchController)) { Values = { ["index"] = 2 } },
+			new SceneObject("MaskCamera", true, typeof(MaskCamera)),
 		};
 	}
 }

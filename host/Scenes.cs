@@ -4,12 +4,17 @@ using AssemblyCSharp;
 
 namespace Host
 {
-	/// <summary>One root object of a scene: its name, the scripts it carries, and whether it starts active.</summary>
+	/// <summary>
+	/// One object of a scene: its name ("Parent/Name" puts it under an object listed before it), the scripts it
+	/// carries, and whether it starts active.
+	/// </summary>
 	public class SceneObject
 	{
 		public string Name;
 		public Type[] Scripts;
 		public bool Active = true;
+		/// <summary>Inspector values of its scripts' fields: "Field" → the value; for a Text field its text, for an Image field its sprite's name.</summary>
+		public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
 		public SceneObject(string name, bool active, params Type[] scripts) { Name = name; Active = active; Scripts = scripts; }
 	}
 
@@ -22,7 +27,7 @@ namespace Host
 		public const string First = "splash_scene";
 
 		/// <summary>Scene names by build index (SceneManager.LoadScene(int)).</summary>
-		public static readonly string[] BuildOrder = { "splash_scene", "login_scene", "choose_scene", "TeenPattiGamePlay" };
+		public static readonly string[] BuildOrder = { "splash_scene", "hilow_scene", "tapcard_scene", "login_scene", "choose_scene", "TeenPattiGamePlay" };
 
 		public static readonly Dictionary<string, SceneObject[]> Table = new Dictionary<string, SceneObject[]>
 		{
@@ -35,6 +40,8 @@ namespace Host
 			["login_scene"] = Login,
 			["choose_scene"] = Lobby,
 			["TeenPattiGamePlay"] = GamePlay,
+			["hilow_scene"] = HiLow,
+			["tapcard_scene"] = TapCard,
 		};
 
 		/// <summary>
@@ -81,6 +88,9 @@ namespace Host
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
 		public static readonly Dictionary<string, int> ArrayLengths = new Dictionary<string, int>
 		{
+			["UiManagerScratch.cards"] = 5,
+			["UiManagerScratch.resultCards"] = 5,
+			["UiManagerScratch.resultCoins"] = 5,
 		};
 
 		/// <summary>Fields that hold a component of the object another field of the same script holds: "Type.Field" → "OtherField".</summary>
@@ -88,6 +98,9 @@ namespace Host
 		{
 			["PlayerController.ShowAnimation"] = "CardAnimator",
 			["PopupHandler.MenuPopupInstance"] = "MenuPopup",
+			// the bet field's text component, which the Hi-Lo games read as the bet
+			["UiManagerHiLo.inputBet"] = "betAmount",
+			["HiLowManager.inputBet"] = "betAmount",
 		};
 
 		/// <summary>Array and list fields made of what other fields hold: "Type.Field" → the "Type.Field"s, in order.</summary>
@@ -105,20 +118,39 @@ namespace Host
 			["ChoosePopScript.UpdatePopup"] = typeof(UpdatepopupScript),
 			["ChoosePopScript.BlockUserPopup"] = typeof(BlockPopupScript),
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
+			["ChooseGameSceneScript.hi_lowPopup"] = typeof(UiManagerHiLo),
+			["ChooseGameSceneScript.scratchCardPopup"] = typeof(ScratchGameManager),
 		};
 
-		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>
+		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...", placed in this table's order.</summary>
 		public static readonly Dictionary<string, string> Under = new Dictionary<string, string>
 		{
 			["TableController.ImageCheckChaal"] = "ChaalButton/Check",
 			["TableController.ImageCheckPack"] = "PackButton/Check",
 			["TableController.ImageCheckShow"] = "ShowButton/Check",
+			// the lobby's Hi-Lo: the folded card first, the face-up card last (the one compared)
+			["UiManagerHiLo.cardFold"] = "currentDeck",
+			["UiManagerHiLo.cardCurrent"] = "currentDeck",
+			["UiManagerHiLo.cardNext"] = "nextDeck",
 		};
 
-		/// <summary>Fields ("Type.Field", Type or a base of it) whose object the scene holds inactive at its start.</summary>
+		/// <summary>Fields whose object the code finds by name (GameObject.Find): "Type.Field" → that name.</summary>
+		public static readonly Dictionary<string, string> Names = new Dictionary<string, string>
+		{
+			["UiManagerHiLo.cardCurrent"] = "CurrentCard",
+			["UiManagerHiLo.cardFold"] = "currentFold",
+			["UiManagerHiLo.cardNext"] = "nextCard_fold",
+		};
+
+		/// <summary>Fields ("Type.Field", Type or a base of it) whose object (an array's: each element's) the scene holds inactive at its start.</summary>
 		public static readonly Dictionary<string, bool> Inactive = new Dictionary<string, bool>
 		{
 			["PlayerController.WaveView"] = true,
+			["UiManagerHiLo.onSubmitValidation"] = true,
+			["UiManagerScratch.validationWindow"] = true,
+			["UiManagerScratch.resultCards"] = true,
+			["UiManagerScratch.coinsAnimate"] = true,
+			["UiManagerScratch.doubleTapText"] = true,
 		};
 
 		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>

@@ -39,6 +39,10 @@ public class ScratchGameManager : MonoBehaviour
 	void SetCards(object sender, object args)
 	{
 		data = (JsonUtils.ScratchCardList)args;
+		if (!data.CanPlay)
+		{
+			messageText.text = "You can't play the scratch card now";
+		}
 	}
 
 	public void setData(decimal chips, decimal hammer)

@@ -289,6 +289,7 @@ namespace UnityEngine
 		public void StopPlayback() { }
 	}
 
+	[Serializable]
 	public class AnimationCurve
 	{
 		/// <summary>A straight line from (0,0) to (1,1).</summary>

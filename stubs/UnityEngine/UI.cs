@@ -92,8 +92,16 @@ namespace UnityEngine.UI
 	{
 		string value = "";
 		public UnityEvent<string> onEndEdit = new UnityEvent<string>();
-		// Unity stores null as "".
-		public string text { get { return value; } set { this.value = value ?? ""; } }
+		// Unity stores null as "". The Text on its object (its text component) shows the text.
+		public string text
+		{
+			get { return value; }
+			set
+			{
+				this.value = value ?? "";
+				if ((object)go != null) foreach (var shown in go.GetComponents<Text>()) shown.text = this.value;
+			}
+		}
 	}
 
 	public class Outline : Behaviour

@@ -213,11 +213,12 @@ namespace Host
 		public const string Help =
 @"commands:
   press <Script>.<ButtonField>      press a Button field of a scene script (its onClick)
-  type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit)
+  type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit), or into the Text an InputField shows
   call <Script>.<Method> [args...]  press a button wired in the scene to a public method
   slide <Script>.<Slider> <value>   move a Slider field to a value (its onValueChanged)
   pause / resume                    the app goes to the background / comes back (OnApplicationPause)
-  (<Script>[n] names the n-th active instance of a script, from 0: a list's rows)
+  (<Script>[n] names the n-th active instance of a script, from 0: a list's rows;
+   <Script>.<Component> a component on the script's own object: press SetTableData[0].Button)
   wait <seconds>                    let that much game time pass
   show                              print the texts on screen
   push <message> [json]             hand the app a push notification (json: its additional data)
@@ -279,8 +280,11 @@ namespace Host
 			if (dot < 0) throw new Exception("expected <Script>.<Field>");
 			owner = Find(path.Substring(0, dot));
 			var f = owner.GetType().GetField(path.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (f == null) throw new Exception("no field " + path);
-			return f.GetValue(owner);
+			if (f != null) return f.GetValue(owner);
+			// <Script>.<Component>: a component of that type on the script's own object, such as a list row's Button.
+			var c = owner.GetComponents<Component>().FirstOrDefault(x => x.GetType().Name == path.Substring(dot + 1));
+			if (c == null) throw new Exception("no field " + path);
+			return c;
 		}
 
 		static void Press(string path)
@@ -297,9 +301,12 @@ namespace Host
 		{
 			string[] p = rest.Split(new[] { ' ' }, 2);
 			Component owner;
-			var f = Member(p[0], out owner) as InputField;
-			if (f == null) throw new Exception(p[0] + " is not an InputField");
+			var m = Member(p[0], out owner);
 			string text = p.Length > 1 ? p[1] : "";
+			// A Text field: the text an InputField of the scene shows.
+			if (m is Text shown) { shown.text = text; return; }
+			var f = m as InputField;
+			if (f == null) throw new Exception(p[0] + " is not an InputField");
 			f.text = text;
 			f.onEndEdit.Invoke(text);
 		}

@@ -76,6 +76,7 @@ namespace Host
 		/// <summary>Prefab fields ("Type.Field", Type or a base of it): the scripts the prefab carries. Instantiate makes live copies.</summary>
 		public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
 		{
+			["GetRenraDexTableList.TableView"] = new[] { typeof(SetTableData) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -105,6 +106,9 @@ namespace Host
 			["ChoosePopScript.UpdatePopup"] = typeof(UpdatepopupScript),
 			["ChoosePopScript.BlockUserPopup"] = typeof(BlockPopupScript),
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
+			["ChoosePopScript.PrivateTablePopup"] = typeof(PrivateTablePopupScript),
+			["CreatePrivateTable.Slider"] = typeof(SliderHandler),
+			["ChooseGameSceneScript.RenraDexTablePanel"] = typeof(RenraDexTableScript),
 		};
 
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>

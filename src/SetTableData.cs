@@ -20,7 +20,7 @@ public class SetTableData : MonoBehaviour
 
         TableName.text = TableList.TableName;
         BootAmt.text = TableList.InitialBet;
-        MaxPot.text = TableList.MaxBet;
+        MaxPot.text = TableList.MaxPot;
         AvailPlayer.text = TableList.OccupentPlayer + " / " + TableList.MaxPlayer;
         // The multiplier is 1/7, so the bar fills by occupants out of seven whatever MaxPlayer
         // says: 3 occupants give about 0.43, and 7 give 1.0. OccupentPlayer must be numeric text.

@@ -83,6 +83,7 @@ namespace Host
 		/// <summary>Prefab fields ("Type.Field", Type or a base of it): the scripts the prefab carries. Instantiate makes live copies.</summary>
 		public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
 		{
+			["GetRenraDexTableList.TableView"] = new[] { typeof(SetTableData) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -120,6 +121,9 @@ namespace Host
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
 			["ChooseGameSceneScript.hi_lowPopup"] = typeof(UiManagerHiLo),
 			["ChooseGameSceneScript.scratchCardPopup"] = typeof(ScratchGameManager),
+			["ChoosePopScript.PrivateTablePopup"] = typeof(PrivateTablePopupScript),
+			["CreatePrivateTable.Slider"] = typeof(SliderHandler),
+			["ChooseGameSceneScript.RenraDexTablePanel"] = typeof(RenraDexTableScript),
 		};
 
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...", placed in this table's order.</summary>

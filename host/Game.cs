@@ -130,9 +130,9 @@ namespace Host
 				}
 				Type script;
 				Component held;
-				if (ft == typeof(GameObject) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
+				if (Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
 				{
-					f.SetValue(owner, held.gameObject);
+					f.SetValue(owner, ft == typeof(GameObject) ? (object)held.gameObject : held.gameObject.GetComponent(ft) ?? held.gameObject.AddComponent(ft));
 					continue;
 				}
 				Type[] extra;
@@ -218,6 +218,7 @@ namespace Host
   slide <Script>.<Slider> <value>   move a Slider field to a value (its onValueChanged)
   pause / resume                    the app goes to the background / comes back (OnApplicationPause)
   (<Script>[n] names the n-th active instance of a script, from 0: a list's rows)
+  press <Script>[n]                 press the Button on that script's own object (a row that is a button)
   wait <seconds>                    let that much game time pass
   show                              print the texts on screen
   push <message> [json]             hand the app a push notification (json: its additional data)
@@ -286,7 +287,7 @@ namespace Host
 		static void Press(string path)
 		{
 			Component owner;
-			var b = Member(path, out owner) as Button;
+			var b = (path.IndexOf('.') < 0 ? Find(path).GetComponent<Button>() : Member(path, out owner)) as Button;
 			if (b == null) throw new Exception(path + " is not a Button");
 			if (!b.gameObject.activeInHierarchy || !b.interactable) { Out.WriteLine("[press] " + path + " is not active"); return; }
 			Out.WriteLine("[press] " + path);

@@ -37,6 +37,9 @@ namespace Host
 			new SceneObject("NotificationPopup", false, typeof(NotificationPopupHandler)),
 			new SceneObject("BuddyListPopup", false, typeof(BuddyListPopupHandler)),
 			new SceneObject("LeaderboardPopup", false, typeof(LeaderboardPopup)),
+			new SceneObject("SpecialOfferPopup", false, typeof(SpecialOfferScript)),
+			new SceneObject("SlotGamePopup", false, typeof(SlotController)),
+			new SceneObject("VideoBonus", true, typeof(AddMobScript)),
 			new SceneObject("SoundManager", true, typeof(SoundManager)),
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
 		};

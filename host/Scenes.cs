@@ -71,11 +71,16 @@ namespace Host
 			["TableController.AnimPotPanel"] = new[] { typeof(PotPanelPlaceholder) },
 			["TableController.ButtonDealerTip"] = new[] { typeof(DealerTipButton) },
 			["TableController.ButtonDealerChange"] = new[] { typeof(DealerButton) },
+			// the store popup's tabs, each a plan list
+			["BuyPopup.CoinListPanel"] = new[] { typeof(BuyListScript) },
+			["BuyPopup.DiamondListPanel"] = new[] { typeof(VipBuyListScript) },
 		};
 
 		/// <summary>Prefab fields ("Type.Field", Type or a base of it): the scripts the prefab carries. Instantiate makes live copies.</summary>
 		public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
 		{
+			["SpecialOfferScript.prefeb"] = new[] { typeof(UnityEngine.UI.Button), typeof(BuySpecialOffer) },
+			["SlotController.cellPrefab"] = new[] { typeof(UnityEngine.UI.Image) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -97,7 +102,7 @@ namespace Host
 				"TeenPattiController.PlayerController3", "TeenPattiController.PlayerController4", "TeenPattiController.PlayerController5", "TeenPattiController.PlayerController6" },
 		};
 
-		/// <summary>GameObject fields that hold the scene's object carrying a script: "Type.Field" → that script.</summary>
+		/// <summary>GameObject (or component) fields that hold the scene's object carrying a script: "Type.Field" → that script.</summary>
 		public static readonly Dictionary<string, Type> SceneObjects = new Dictionary<string, Type>
 		{
 			["GlobalTeenpattidemo.Login"] = typeof(LoginPopup),
@@ -105,6 +110,15 @@ namespace Host
 			["ChoosePopScript.UpdatePopup"] = typeof(UpdatepopupScript),
 			["ChoosePopScript.BlockUserPopup"] = typeof(BlockPopupScript),
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
+			["ChoosePopScript.BonusPoupPopup"] = typeof(BonusPopupScript),
+			["ChoosePopScript.GiftPopup"] = typeof(GiftPopupScript),
+			["ChoosePopScript.InvitePopups"] = typeof(InvitePopup),
+			["ChoosePopScript.EnterCodePopup"] = typeof(EnterCodepopupScript),
+			["ChoosePopScript.BuyPopup"] = typeof(BuyPopup),
+			["ChoosePopScript.SpecialOffer"] = typeof(SpecialOfferScript),
+			["ChoosePopScript.VipBankPopup"] = typeof(VipBuyScript),
+			["ChoosePopScript.BankPopup"] = typeof(BankPopupScript),
+			["ChooseGameSceneScript.SlotGamePopup"] = typeof(SlotController),
 		};
 
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>

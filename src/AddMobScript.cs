@@ -66,6 +66,13 @@ public class AddMobScript : BaseScene
 
     }
 
+    // The ad object outlives the lobby: a lobby loaded again would otherwise redeem each video once more.
+    void OnDestroy()
+    {
+        rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+    }
+
     void initAdmob()
     {
         video.onClick.AddListener(delegate ()

@@ -60,6 +60,7 @@ public class ChooseGameSceneScript : BaseScene
     public Image GetBonusImg;
     public ScrollRect Scroll;
     Coroutine ReconnectCoroutine;
+    Coroutine BonusCountdown;
     public NativeShare nativeShare;
 
     public GameObject VariationPanel;
@@ -1287,6 +1288,11 @@ public class ChooseGameSceneScript : BaseScene
             isBonus = false;
             TimeSpan diff = UpcomingDate.Subtract(CurrentDate);
             GetBonusImg.gameObject.SetActive(false);
+            if (BonusCountdown != null)
+            {
+                StopCoroutine(BonusCountdown);
+            }
+            BonusCountdown = StartCoroutine(TimeDemo(CurrentDate, UpcomingDate));
             isGift = false;
             isGift = true;
             ShowGetGiftPopup();
@@ -1343,6 +1349,7 @@ public class ChooseGameSceneScript : BaseScene
 
     public void GetVideoBonus(object sender, object args)
     {
+        GetBonusRedeemData(sender, args);
     }
 
     public void LoadNextAfterSelect(object sender, object args)

@@ -23,12 +23,23 @@ public class SpecialOfferScript : MonoBehaviour
 
     void OnEnable()
     {
-        this.AddObserver(ShowSpecialOfferList, GET_SPECIAL_OFFER);
+        this.AddObserver(ShowSpecialOfferList, ListNotification);
     }
 
     void OnDisable()
     {
-        this.RemoveObserver(ShowSpecialOfferList, GET_SPECIAL_OFFER);
+        this.RemoveObserver(ShowSpecialOfferList, ListNotification);
+    }
+
+    /// <summary>
+    /// The notification whose PlanPurchagePojo this list shows, and which of its plans; the store's other lists
+    /// (BuyListScript, VipBuyScript, BankPopupScript) change these.
+    /// </summary>
+    protected virtual string ListNotification { get { return GET_SPECIAL_OFFER; } }
+
+    protected virtual JsonUtils.GetBuyPlan[] Plans(JsonUtils.PlanPurchagePojo Pojo)
+    {
+        return Pojo.NormalPlan;
     }
 
     void ShowSpecialOfferList(object sender, object args)
@@ -45,7 +56,7 @@ public class SpecialOfferScript : MonoBehaviour
             }
         }
 		JsonUtils.PlanPurchagePojo PlanPurchagePojo = (JsonUtils.PlanPurchagePojo)args;
-		plan = PlanPurchagePojo.NormalPlan;
+		plan = Plans(PlanPurchagePojo);
         
         // PurchageListlist must hold one store key per plan in plan order. A click at index i
         // reads both plan[i] and PurchageListlist[i].

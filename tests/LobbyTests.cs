@@ -14,11 +14,11 @@ namespace Tests
 
 		static string Text(string field) => Game.Texts().Where(s => s.StartsWith("ChooseGameSceneScript." + field + ": ")).Select(s => s.Substring(s.IndexOf(": ") + 2)).FirstOrDefault();
 
-		static string Stub(string file, string from, string to) =>
+		internal static string Stub(string file, string from, string to) =>
 			File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file)).Replace(from, to);
 
 		/// <summary>Starts with a saved profile, so the splash goes straight to the lobby.</summary>
-		static void EnterLobby(TestGame t)
+		internal static void EnterLobby(TestGame t)
 		{
 			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
 			t.Start();

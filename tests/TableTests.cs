@@ -10,7 +10,7 @@ namespace Tests
 	{
 		static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
 
-		static string Text(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).FirstOrDefault();
+		internal static string Text(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).FirstOrDefault();
 
 		static string[] Faces(PlayerController seat) => new[] { seat.Card1, seat.Card2, seat.Card3 }.Select(c => c.sprite == null ? null : c.sprite.name).ToArray();
 

@@ -5,8 +5,9 @@
 //
 // WebRPC reply files: <name>.json, the web service's Data for the RPC <name> (a JSON object). Each {Key} in the
 // file is replaced with the request's value of Key (JSON-escaped); {Key|text} gives text where the request has no
-// value for Key, {Key*n} gives the value times n. With no file the reply is an error: ReturnCode 1 and the
-// message "no reply for <name>". Every request is logged.
+// value for Key, {Key*n} gives the value times n; {Key!} is {Key} for a value the request must give, and without
+// one the reply is an error (the web service refuses the call). With no file the reply is an error: ReturnCode 1
+// and the message "no reply for <name>". Every request is logged.
 //
 // Table script: GameServer.TableScript (setting GAME_TABLE_SCRIPT; default "table.json") in the data folder, read
 // when a room is created, with {Key}, {Key|text}, {Key*n} filled from the room's properties as above (the client's
@@ -65,14 +66,17 @@ namespace ServerStandIn
 			OperationResponse response = new OperationResponse();
 			response[WebRpcResponse.UriPath] = name;
 			string path = Path.Combine(DataFolder, name + ".json");
-			if (!File.Exists(path))
+			string text = File.Exists(path) ? File.ReadAllText(path) : null;
+			Match missing = text == null ? null : Regex.Matches(text, @"\{(\w+)!\}").Cast<Match>()
+				.FirstOrDefault(m => parameters == null || string.IsNullOrEmpty(Convert.ToString(parameters[m.Groups[1].Value])));
+			if (text == null || missing != null)
 			{
 				response[WebRpcResponse.WebRpcReturnCode] = 1;
-				response[WebRpcResponse.WebRpcReturnMessage] = "no reply for " + name;
-				Log("no reply file " + path);
+				response[WebRpcResponse.WebRpcReturnMessage] = text == null ? "no reply for " + name : "no " + missing.Groups[1].Value + " for " + name;
+				Log(text == null ? "no reply file " + path : "refused: " + response[WebRpcResponse.WebRpcReturnMessage]);
 				return response;
 			}
-			string text = Fill(File.ReadAllText(path), parameters);
+			text = Fill(Regex.Replace(text, @"\{(\w+)!\}", "{$1}"), parameters);
 			response[WebRpcResponse.WebRpcReturnCode] = 0;
 			response[WebRpcResponse.WebRpcReturnMessage] = "";
 			response[WebRpcResponse.WebRpcParameters] = Plain(JToken.Parse(text));

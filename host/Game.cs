@@ -155,9 +155,9 @@ namespace Host
 				}
 				Type script;
 				Component held;
-				if (ft == typeof(GameObject) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
+				if (Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
 				{
-					f.SetValue(owner, held.gameObject);
+					f.SetValue(owner, ft == typeof(GameObject) ? (object)held.gameObject : held.gameObject.GetComponent(ft) ?? held.gameObject.AddComponent(ft));
 					continue;
 				}
 				Type[] extra;

@@ -130,9 +130,9 @@ namespace Host
 				}
 				Type script;
 				Component held;
-				if (ft == typeof(GameObject) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
+				if ((ft == typeof(GameObject) || typeof(Component).IsAssignableFrom(ft)) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
 				{
-					f.SetValue(owner, held.gameObject);
+					f.SetValue(owner, ft == typeof(GameObject) ? (object)held.gameObject : held.gameObject.GetComponent(ft) ?? held.gameObject.AddComponent(ft));
 					continue;
 				}
 				Type[] extra;
@@ -164,6 +164,9 @@ namespace Host
 					f.SetValue(owner, o);
 				}
 				else f.SetValue(owner, Reference(ft, key, owner));
+				int kids;
+				if (Lookup(Scenes.Children, owner.GetType(), f.Name, out kids) && f.GetValue(owner) is UnityEngine.Object parent)
+					for (int i = 0; i < kids; i++) Placeholder(key + "/" + i, parent is GameObject g4 ? g4.transform : ((Component)parent).transform);
 				bool off;
 				if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out off) && f.GetValue(owner) is UnityEngine.Object held2)
 					(held2 is GameObject g3 ? g3 : ((Component)held2).gameObject).SetActive(false);
@@ -213,6 +216,7 @@ namespace Host
 		public const string Help =
 @"commands:
   press <Script>.<ButtonField>      press a Button field of a scene script (its onClick)
+  press <Script>[n]                 press the Button on the object of a list's row
   type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit)
   call <Script>.<Method> [args...]  press a button wired in the scene to a public method
   slide <Script>.<Slider> <value>   move a Slider field to a value (its onValueChanged)
@@ -286,7 +290,8 @@ namespace Host
 		static void Press(string path)
 		{
 			Component owner;
-			var b = Member(path, out owner) as Button;
+			// "<Script>[n]" alone: the Button on that script's own object (a row that is its own button).
+			var b = (path.IndexOf('.') < 0 ? Find(path).GetComponent<Button>() : Member(path, out owner)) as Button;
 			if (b == null) throw new Exception(path + " is not a Button");
 			if (!b.gameObject.activeInHierarchy || !b.interactable) { Out.WriteLine("[press] " + path + " is not active"); return; }
 			Out.WriteLine("[press] " + path);

@@ -76,6 +76,12 @@ namespace Host
 		/// <summary>Prefab fields ("Type.Field", Type or a base of it): the scripts the prefab carries. Instantiate makes live copies.</summary>
 		public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
 		{
+			["AvtarListScript.CellPrefab"] = new[] { typeof(AvtarImageScript) },
+			["Defaul.CellPrefab"] = new[] { typeof(NotificationListItemScript) },
+			["LeaderboardPopup.CellPrefab"] = new[] { typeof(LeaderBoardCellDataSet) },
+			["NotificationHandler.BuddyRequestPrefeb"] = new[] { typeof(NotificationItem_AddBuddy) },
+			["NotificationHandler.MessageNotificationPrefeb"] = new[] { typeof(NotificationItem_Message) },
+			["NotificationHandler.JoinGamePrefeb"] = new[] { typeof(NotificationItem_JoinGame) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -97,7 +103,7 @@ namespace Host
 				"TeenPattiController.PlayerController3", "TeenPattiController.PlayerController4", "TeenPattiController.PlayerController5", "TeenPattiController.PlayerController6" },
 		};
 
-		/// <summary>GameObject fields that hold the scene's object carrying a script: "Type.Field" → that script.</summary>
+		/// <summary>GameObject (or component) fields that hold the scene's object carrying a script: "Type.Field" → that script.</summary>
 		public static readonly Dictionary<string, Type> SceneObjects = new Dictionary<string, Type>
 		{
 			["GlobalTeenpattidemo.Login"] = typeof(LoginPopup),
@@ -105,6 +111,16 @@ namespace Host
 			["ChoosePopScript.UpdatePopup"] = typeof(UpdatepopupScript),
 			["ChoosePopScript.BlockUserPopup"] = typeof(BlockPopupScript),
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
+			["ChoosePopScript.AvtarPopup"] = typeof(AvtarPopupScript),
+			["ChoosePopScript.InboxPopups"] = typeof(InboxPopup),
+			["ChoosePopScript._LeaderboardPopup"] = typeof(LeaderboardPopup),
+			["ChoosePopScript._LeaderboardPopup_Weekly"] = typeof(LeaderboardPopup),
+		};
+
+		/// <summary>Fields whose object holds that many blank children, which a script reaches by index or in turn: "Type.Field" → n.</summary>
+		public static readonly Dictionary<string, int> Children = new Dictionary<string, int>
+		{
+			["photoandcoins.BestHand"] = 3,
 		};
 
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>

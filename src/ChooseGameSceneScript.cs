@@ -118,6 +118,7 @@ public class ChooseGameSceneScript : BaseScene
         this.AddObserver(SendBeforPurchageData, BeforPurchageClick);
         this.AddObserver(UpdateAvtarImage, UpdateImage);
         this.AddObserver(UpdateUserProfileImage, UpdateImageProfilePic);
+        this.AddObserver(GetPlayerStaticsData, PlayerStaticsData);
         this.AddObserver(GetVideoBonus, VideoBonus);
         this.AddObserver(LoadNextAfterSelect, LoadNext);
         this.AddObserver(NotificationReceived, GameNotification);
@@ -148,6 +149,7 @@ public class ChooseGameSceneScript : BaseScene
         this.RemoveObserver(SendBeforPurchageData, BeforPurchageClick);
         this.RemoveObserver(UpdateAvtarImage, UpdateImage);
         this.RemoveObserver(UpdateUserProfileImage, UpdateImageProfilePic);
+        this.RemoveObserver(GetPlayerStaticsData, PlayerStaticsData);
 
         this.RemoveObserver(GetVideoBonus, VideoBonus);
 

@@ -115,6 +115,7 @@ public class Defaul : MonoBehaviour
 
     public void AddListenerToButton(GameObject obj, int possition, JsonData.JsonUtils.InboxData data)//function called when the cell is instantiated
     {
+        obj.GetComponent<Button>().onClick.AddListener(() => { OnClickedButton(possition, data); });
     }
 
     private void OnClickedButton(int i,JsonData.JsonUtils.InboxData data)

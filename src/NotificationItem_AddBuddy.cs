@@ -1,18 +1,23 @@
-using UnityEngine;
 using UnityEngine.UI;
-using JsonData;
+using AssemblyCSharp;
 
 /// <summary>
-/// A buddy request in the notifications list.
+/// A buddy request in the notifications list. Accept answers it (addbuddy acceptBuddy, and event 36 to the
+/// requester) and takes the row away.
 /// </summary>
-public class NotificationItem_AddBuddy : MonoBehaviour
+public class NotificationItem_AddBuddy : NotificationItem_Message
 {
-	public Text UserName;
-	public Text Message;
+	public Button Button_Accept;
 
-	public void SetItemValue(JsonUtils.AddBuddyResponse BuddyResponse)
+	void Start()
 	{
-		UserName.text = BuddyResponse.UserName;
-		Message.text = BuddyResponse.Message;
+		Button_Accept.onClick.AddListener(Accept);
+	}
+
+	protected virtual void Accept()
+	{
+		PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
+		GameController.Instance.AddBuddyResponce(PlayerData.UserID, Notification.UserId, PlayerData.UserName + " accepted your buddy request.", "acceptBuddy", true);
+		Destroy(gameObject);
 	}
 }

@@ -18,7 +18,7 @@ namespace Tests
 			File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file)).Replace(from, to);
 
 		/// <summary>Starts with a saved profile, so the splash goes straight to the lobby.</summary>
-		static void EnterLobby(TestGame t)
+		internal static void EnterLobby(TestGame t)
 		{
 			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
 			t.Start();

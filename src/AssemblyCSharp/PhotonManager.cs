@@ -294,6 +294,9 @@ namespace AssemblyCSharp
 				this.PostNotification("SetPlayerMessage", Reply.Parameters);
 				this.PostNotification("PlayerStaticsData", JsonUtility.FromJson<PlayerStatics>(Json));
 				break;
+			case "getleaderboard":
+				this.PostNotification(LeaderboardPopup.SET_LEADERBOARD, JsonUtility.FromJson<LeaderBoard>(Json));
+				break;
 			case "getplayontable":
 				this.PostNotification("playontablelist", new List<RenraDexTable>(JsonUtility.FromJson<RenraDexTableList>(Json).RenraDexTable));
 				break;

@@ -8,6 +8,9 @@
 // value for Key, {Key*n} gives the value times n. With no file the reply is an error: ReturnCode 1 and the
 // message "no reply for <name>". Every request is logged.
 //
+// Open rooms: rooms.json, { "<room name>": { room properties } }, the rooms other players hold open. JoinRoom
+// enters one of these (played with the table script, filled from those properties); any other name does not exist.
+//
 // Table script: GameServer.TableScript (setting GAME_TABLE_SCRIPT; default "table.json") in the data folder, read
 // when a room is created, with {Key}, {Key|text}, {Key*n} filled from the room's properties as above (the client's
 // CreateAndJoinGame gives BootAmount, MaxPot, MaxBlind, MaxChaal, TableId, TableType, GameSpeed):
@@ -92,6 +95,19 @@ namespace ServerStandIn
 				foreach (JProperty property in properties.Properties())
 					room.customProperties[property.Name] = Content(property.Value);
 			Send(script["join"] as JArray);
+		}
+
+		// A room another player holds open: rooms.json in the data folder maps room names to their properties.
+		// Null for any other name.
+		internal static ExitGames.Client.Photon.Hashtable OpenRoom(string name)
+		{
+			string path = Path.Combine(DataFolder, "rooms.json");
+			JObject room = File.Exists(path) ? JObject.Parse(File.ReadAllText(path))[name] as JObject : null;
+			if (room == null) return null;
+			ExitGames.Client.Photon.Hashtable properties = new ExitGames.Client.Photon.Hashtable();
+			foreach (JProperty property in room.Properties())
+				properties[property.Name] = Content(property.Value);
+			return properties;
 		}
 
 		internal static void RoomLeft(Room room)

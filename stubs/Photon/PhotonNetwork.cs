@@ -70,10 +70,17 @@ public static class PhotonNetwork
 		return true;
 	}
 
+	// Only a room that another player holds open on the server (GameServer.OpenRoom) can be joined.
 	public static bool JoinRoom(string roomName)
 	{
 		Log("JoinRoom '" + roomName + "'");
 		if (!Ready("JoinRoom")) return false;
+		Hashtable open = GameServer.OpenRoom(roomName);
+		if (open != null)
+		{
+			EnterRoom(roomName, new RoomOptions { CustomRoomProperties = open }, null, false);
+			return true;
+		}
 		busy = true;
 		Post("OnPhotonJoinRoomFailed", b => b.OnPhotonJoinRoomFailed(new object[] { (short)32758, "Game does not exist" }), () => busy = false);
 		return true;
@@ -131,14 +138,16 @@ public static class PhotonNetwork
 		return false;
 	}
 
-	// No other room exists, so joining or creating one makes a new room with the local player as master client.
-	static void EnterRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
+	// Joining or creating a room by name makes a new room with the local player as master client; an open room
+	// (create false) is entered with its properties, without OnCreatedRoom.
+	static void EnterRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby, bool create = true)
 	{
 		busy = true;
 		Room newRoom = new Room { name = roomName, lobby = typedLobby };
 		Merge(newRoom.customProperties, roomOptions.CustomRoomProperties);
-		Post("OnCreatedRoom", b => b.OnCreatedRoom(), () => { currentRoom = newRoom; GameServer.RoomEntered(newRoom); });
-		Post("OnJoinedRoom", b => b.OnJoinedRoom(), () => busy = false);
+		Action enter = () => { currentRoom = newRoom; GameServer.RoomEntered(newRoom); };
+		if (create) Post("OnCreatedRoom", b => b.OnCreatedRoom(), enter);
+		Post("OnJoinedRoom", b => b.OnJoinedRoom(), () => { if (!create) enter(); busy = false; });
 	}
 
 	static void LeaveServerRoom()

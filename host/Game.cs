@@ -189,6 +189,9 @@ namespace Host
 					f.SetValue(owner, o);
 				}
 				else f.SetValue(owner, Reference(ft, key, owner));
+				int kids;
+				if (Lookup(Scenes.Children, owner.GetType(), f.Name, out kids) && f.GetValue(owner) is UnityEngine.Object parent)
+					for (int i = 0; i < kids; i++) Placeholder(key + "/" + i, parent is GameObject g4 ? g4.transform : ((Component)parent).transform);
 				bool off;
 				if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out off) && f.GetValue(owner) is UnityEngine.Object held2)
 					(held2 is GameObject g3 ? g3 : ((Component)held2).gameObject).SetActive(false);

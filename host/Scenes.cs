@@ -89,6 +89,12 @@ namespace Host
 			["GetRenraDexTableList.TableView"] = new[] { typeof(SetTableData) },
 			["SpecialOfferScript.prefeb"] = new[] { typeof(UnityEngine.UI.Button), typeof(BuySpecialOffer) },
 			["SlotController.cellPrefab"] = new[] { typeof(UnityEngine.UI.Image) },
+			["AvtarListScript.CellPrefab"] = new[] { typeof(AvtarImageScript) },
+			["Defaul.CellPrefab"] = new[] { typeof(NotificationListItemScript) },
+			["LeaderboardPopup.CellPrefab"] = new[] { typeof(LeaderBoardCellDataSet) },
+			["NotificationHandler.BuddyRequestPrefeb"] = new[] { typeof(NotificationItem_AddBuddy) },
+			["NotificationHandler.MessageNotificationPrefeb"] = new[] { typeof(NotificationItem_Message) },
+			["NotificationHandler.JoinGamePrefeb"] = new[] { typeof(NotificationItem_JoinGame) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -138,6 +144,16 @@ namespace Host
 			["ChoosePopScript.VipBankPopup"] = typeof(VipBuyScript),
 			["ChoosePopScript.BankPopup"] = typeof(BankPopupScript),
 			["ChooseGameSceneScript.SlotGamePopup"] = typeof(SlotController),
+			["ChoosePopScript.AvtarPopup"] = typeof(AvtarPopupScript),
+			["ChoosePopScript.InboxPopups"] = typeof(InboxPopup),
+			["ChoosePopScript._LeaderboardPopup"] = typeof(LeaderboardPopup),
+			["ChoosePopScript._LeaderboardPopup_Weekly"] = typeof(LeaderboardPopup),
+		};
+
+		/// <summary>Fields whose object holds that many blank children, which a script reaches by index or in turn: "Type.Field" → n.</summary>
+		public static readonly Dictionary<string, int> Children = new Dictionary<string, int>
+		{
+			["photoandcoins.BestHand"] = 3,
 		};
 
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...", placed in this table's order.</summary>

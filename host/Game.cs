@@ -46,8 +46,12 @@ namespace Host
 			var added = new List<Component>();
 			foreach (var o in objects)
 			{
-				var go = new GameObject(o.Name);
+				// "Parent/Name" sits under an earlier object; one with no scripts only stands for content (a placeholder).
+				int slash = o.Name.LastIndexOf('/');
+				string leaf = o.Name.Substring(slash + 1);
+				var go = o.Scripts.Length == 0 ? GameObject.CreatePlaceholder(leaf) : new GameObject(leaf);
 				go.SetActive(false);
+				if (slash > 0) go.transform.SetParent(built.First(b => b.Key.name == o.Name.Substring(0, slash)).Key.transform, false);
 				foreach (var t in o.Scripts)
 				{
 					var c = go.AddComponent(t);
@@ -171,8 +175,9 @@ namespace Host
 				if (Lookup(Scenes.Under, owner.GetType(), f.Name, out under) && f.GetValue(owner) is UnityEngine.Object v)
 				{
 					var parts = under.Split('/');
-					var t = ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
-					for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]);
+					// "/child": a child of the owner's own object, made where the scene table names it.
+					var t = parts[0] == "" ? owner.transform : ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
+					for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]) ?? Placeholder(parts[i], t).transform;
 					(v is GameObject g2 ? g2.transform : ((Component)v).transform).SetParent(t, false);
 				}
 			}
@@ -213,8 +218,10 @@ namespace Host
 		public const string Help =
 @"commands:
   press <Script>.<ButtonField>      press a Button field of a scene script (its onClick)
+  press <Script>[n]                 press the Button on the n-th row's own object
   type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit)
   call <Script>.<Method> [args...]  press a button wired in the scene to a public method
+                                    (a GameObject argument: <Script>[n], the object that script is on)
   slide <Script>.<Slider> <value>   move a Slider field to a value (its onValueChanged)
   pause / resume                    the app goes to the background / comes back (OnApplicationPause)
   (<Script>[n] names the n-th active instance of a script, from 0: a list's rows)
@@ -286,7 +293,8 @@ namespace Host
 		static void Press(string path)
 		{
 			Component owner;
-			var b = Member(path, out owner) as Button;
+			// "<Script>[n]" alone: the Button on that script's own object (a list row).
+			var b = path.EndsWith("]") ? Find(path).GetComponent<Button>() : Member(path, out owner) as Button;
 			if (b == null) throw new Exception(path + " is not a Button");
 			if (!b.gameObject.activeInHierarchy || !b.interactable) { Out.WriteLine("[press] " + path + " is not active"); return; }
 			Out.WriteLine("[press] " + path);
@@ -313,7 +321,9 @@ namespace Host
 			var m = owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == p.Length - 1);
 			if (m == null) throw new Exception("no public method " + p[0] + " with " + (p.Length - 1) + " arguments");
-			var args = m.GetParameters().Select((a, i) => a.ParameterType.IsEnum ? Enum.Parse(a.ParameterType, p[i + 1])
+			// A GameObject argument is named by a script on it (a seat: PlayerController[1]), as the scene wires it.
+			var args = m.GetParameters().Select((a, i) => a.ParameterType == typeof(GameObject) ? Find(p[i + 1]).gameObject
+				: a.ParameterType.IsEnum ? Enum.Parse(a.ParameterType, p[i + 1])
 				: Convert.ChangeType(p[i + 1], a.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 			Out.WriteLine("[call] " + p[0]);
 			var r = m.Invoke(owner, args);

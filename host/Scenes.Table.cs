@@ -15,6 +15,13 @@ namespace Host
 			new SceneObject("ProgressLoader", false, typeof(ProgressLoader)),
 			new SceneObject("SoundManager", true, typeof(SoundManager)),
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
+			new SceneObject("TeenPattiGamePlay/GiftParent", true),
+			new SceneObject("GiftPopup", false, typeof(GiftPopupHandler)),
+			new SceneObject("PopupOverlay/QuickChatPopup", false, typeof(QuichChat), typeof(DefaultMessage)),
+			new SceneObject("PopupOverlay/PlayerProfilePopup", false, typeof(PlayerProfileHandler)),
+			new SceneObject("PopupOverlay/BuddyChatPopup", false, typeof(BuddyChatHandler)),
+			new SceneObject("PopupOverlay/DealerListPopup", false, typeof(DealerListPopupHandler), typeof(DealerListHandler)),
+			new SceneObject("PopupOverlay/YesNoPopup", false, typeof(YesNolPopupHandler)),
 		};
 	}
 }

@@ -76,6 +76,11 @@ namespace Host
 		/// <summary>Prefab fields ("Type.Field", Type or a base of it): the scripts the prefab carries. Instantiate makes live copies.</summary>
 		public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
 		{
+			// TeenPattiGamePlay: the rows of the preset chat messages, the gift types and gifts, and the dealers
+			["DefaultMessage.CellPrefab"] = new[] { typeof(DefaultMessageText), typeof(UnityEngine.UI.Button) },
+			["GiftPopupHandler.PrefabGiftType"] = new[] { typeof(GiftTypeHandler), typeof(UnityEngine.UI.Button) },
+			["GiftPopupHandler.GiftItemPrefab"] = new[] { typeof(GiftItemHandler), typeof(UnityEngine.UI.Button) },
+			["DealerListHandler.DealerImagePrefeb"] = new[] { typeof(DealerListItemHandler), typeof(UnityEngine.UI.Button) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -88,6 +93,7 @@ namespace Host
 		{
 			["PlayerController.ShowAnimation"] = "CardAnimator",
 			["PopupHandler.MenuPopupInstance"] = "MenuPopup",
+			["PopupHandler.InformationPopupInstance"] = "InformationPopup",
 		};
 
 		/// <summary>Array and list fields made of what other fields hold: "Type.Field" → the "Type.Field"s, in order.</summary>
@@ -105,20 +111,26 @@ namespace Host
 			["ChoosePopScript.UpdatePopup"] = typeof(UpdatepopupScript),
 			["ChoosePopScript.BlockUserPopup"] = typeof(BlockPopupScript),
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
+			["PopupHandler.QuickChatPopup"] = typeof(QuichChat),
+			["PlayerController.PlayerProfilePopup"] = typeof(PlayerProfileHandler),
+			["PlayerProfileHandler.buddyChatPopup"] = typeof(BuddyChatHandler),
+			["DealerListHandler.YesNoPopup"] = typeof(YesNolPopupHandler),
 		};
 
-		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>
+		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/..." ("/child": under the owner's own object).</summary>
 		public static readonly Dictionary<string, string> Under = new Dictionary<string, string>
 		{
 			["TableController.ImageCheckChaal"] = "ChaalButton/Check",
 			["TableController.ImageCheckPack"] = "PackButton/Check",
 			["TableController.ImageCheckShow"] = "ShowButton/Check",
+			["PlayerProfileHandler.buddyDetailmsg"] = "/BuddyDetail",
 		};
 
 		/// <summary>Fields ("Type.Field", Type or a base of it) whose object the scene holds inactive at its start.</summary>
 		public static readonly Dictionary<string, bool> Inactive = new Dictionary<string, bool>
 		{
 			["PlayerController.WaveView"] = true,
+			["PopupHandler.InformationPopup"] = true,
 		};
 
 		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>

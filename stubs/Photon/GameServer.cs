@@ -16,7 +16,8 @@
 //                                                   stored as its JSON text, a string as it is
 //     "join": [ event, ... ],                       events sent after joining, in order
 //     "on": { "<client code>": [ [event, ...],      for each event code the client raises: the events sent back
-//                                [event, ...] ] }   the 1st time, the 2nd time ...; nothing once the list runs out
+//                                [event, ...] ] }   the 1st time, the 2nd time ...; nothing once the list runs out;
+//                                                   {Key} in an answer is filled from the client event's JSON content
 //   }
 //   event: { "code": "TABLE_RULES", "data": ..., "delay": 0.5 }
 //     code  - a PhotonEventCodes member name or a number (client codes in "on" likewise);
@@ -111,8 +112,16 @@ namespace ServerStandIn
 			answered.TryGetValue(code, out count);
 			answered[code] = count + 1;
 			JArray batches = (JArray)answers.Value;
-			if (count < batches.Count) Send(batches[count] as JArray);
+			if (count < batches.Count) Send(Answer(batches[count] as JArray, content));
 			else Log("no more answers to " + CodeName(code));
+		}
+
+		// An answer's {Key} is filled from the client event's content where that is a JSON object (the user's id, an amount).
+		static JArray Answer(JArray events, object content)
+		{
+			string text = content as string;
+			if (events == null || text == null || !text.TrimStart().StartsWith("{")) return events;
+			return JArray.Parse(Fill(events.ToString(Formatting.None), JObject.Parse(text).ToObject<Dictionary<string, object>>()));
 		}
 
 		internal static void Rpc(string method, PhotonTargets target, object[] parameters)

@@ -164,8 +164,6 @@ public class GiftPopupHandler : MonoBehaviour
             if (giftcontainer.GetComponent<GiftItemHandler>().giftType == currentSelectedList)
             {
                 giftcontainer.gameObject.SetActive(true);
-                selectedGiftId = giftcontainer.GetComponent<GiftItemHandler>().GiftId;
-                selectedGiftUrl = giftcontainer.GetComponent<GiftItemHandler>().GiftImageURL;
                 if (!firstImageCounted) {
                     firstImageCounted = true;
                     changeColorForSelectedItem(giftcontainer.GetComponent<Button>(), giftItemsBtns);

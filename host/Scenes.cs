@@ -4,7 +4,7 @@ using AssemblyCSharp;
 
 namespace Host
 {
-	/// <summary>One root object of a scene: its name, the scripts it carries, and whether it starts active.</summary>
+	/// <summary>One object of a scene (a root, or "Parent/Name" under an earlier one): its name, the scripts it carries, and whether it starts active.</summary>
 	public class SceneObject
 	{
 		public string Name;

@@ -47,8 +47,10 @@ namespace Host
 			var added = new List<Component>();
 			foreach (var o in objects)
 			{
+				// "Parent/Name" sits under an earlier object; one with no scripts only stands for content (a placeholder).
 				int slash = o.Name.LastIndexOf('/');
-				var go = new GameObject(o.Name.Substring(slash + 1));
+				string leaf = o.Name.Substring(slash + 1);
+				var go = o.Scripts.Length == 0 ? GameObject.CreatePlaceholder(leaf) : new GameObject(leaf);
 				go.SetActive(false);
 				if (slash > 0) go.transform.SetParent(built.First(b => b.Key.name == o.Name.Substring(0, slash)).Key.transform, false);
 				foreach (var t in o.Scripts)
@@ -202,8 +204,9 @@ namespace Host
 					placeUnder.Add(new KeyValuePair<string, Action>(key, () =>
 					{
 						var parts = under.Split('/');
-						var t = ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
-						for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]);
+						// "/child": a child of the owner's own object, made where the scene table names it.
+						var t = parts[0] == "" ? owner.transform : ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
+						for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]) ?? Placeholder(parts[i], t).transform;
 						(v is GameObject g2 ? g2.transform : ((Component)v).transform).SetParent(t, false);
 					}));
 			}
@@ -246,6 +249,7 @@ namespace Host
   press <Script>.<ButtonField>      press a Button field of a scene script (its onClick)
   type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit), or into the Text an InputField shows
   call <Script>.<Method> [args...]  press a button wired in the scene to a public method
+                                    (a GameObject argument: <Script>[n], the object that script is on)
   slide <Script>.<Slider> <value>   move a Slider field to a value (its onValueChanged)
   drag <Script>                     drag a finger over the script's object and lift it (OnBeginDrag, OnDrag, OnPointerUp)
   pause / resume                    the app goes to the background / comes back (OnApplicationPause)
@@ -353,7 +357,9 @@ namespace Host
 			var m = owner.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 				.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == p.Length - 1);
 			if (m == null) throw new Exception("no public method " + p[0] + " with " + (p.Length - 1) + " arguments");
-			var args = m.GetParameters().Select((a, i) => a.ParameterType.IsEnum ? Enum.Parse(a.ParameterType, p[i + 1])
+			// A GameObject argument is named by a script on it (a seat: PlayerController[1]), as the scene wires it.
+			var args = m.GetParameters().Select((a, i) => a.ParameterType == typeof(GameObject) ? Find(p[i + 1]).gameObject
+				: a.ParameterType.IsEnum ? Enum.Parse(a.ParameterType, p[i + 1])
 				: Convert.ChangeType(p[i + 1], a.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 			Out.WriteLine("[call] " + p[0]);
 			var r = m.Invoke(owner, args);

@@ -95,6 +95,11 @@ namespace Host
 			["NotificationHandler.BuddyRequestPrefeb"] = new[] { typeof(NotificationItem_AddBuddy) },
 			["NotificationHandler.MessageNotificationPrefeb"] = new[] { typeof(NotificationItem_Message) },
 			["NotificationHandler.JoinGamePrefeb"] = new[] { typeof(NotificationItem_JoinGame) },
+			// TeenPattiGamePlay: the rows of the preset chat messages, the gift types and gifts, and the dealers
+			["DefaultMessage.CellPrefab"] = new[] { typeof(DefaultMessageText), typeof(UnityEngine.UI.Button) },
+			["GiftPopupHandler.PrefabGiftType"] = new[] { typeof(GiftTypeHandler), typeof(UnityEngine.UI.Button) },
+			["GiftPopupHandler.GiftItemPrefab"] = new[] { typeof(GiftItemHandler), typeof(UnityEngine.UI.Button) },
+			["DealerListHandler.DealerImagePrefeb"] = new[] { typeof(DealerListItemHandler), typeof(UnityEngine.UI.Button) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -113,6 +118,7 @@ namespace Host
 			// the bet field's text component, which the Hi-Lo games read as the bet
 			["UiManagerHiLo.inputBet"] = "betAmount",
 			["HiLowManager.inputBet"] = "betAmount",
+			["PopupHandler.InformationPopupInstance"] = "InformationPopup",
 		};
 
 		/// <summary>Array and list fields made of what other fields hold: "Type.Field" → the "Type.Field"s, in order.</summary>
@@ -148,6 +154,10 @@ namespace Host
 			["ChoosePopScript.InboxPopups"] = typeof(InboxPopup),
 			["ChoosePopScript._LeaderboardPopup"] = typeof(LeaderboardPopup),
 			["ChoosePopScript._LeaderboardPopup_Weekly"] = typeof(LeaderboardPopup),
+			["PopupHandler.QuickChatPopup"] = typeof(QuichChat),
+			["PlayerController.PlayerProfilePopup"] = typeof(PlayerProfileHandler),
+			["PlayerProfileHandler.buddyChatPopup"] = typeof(BuddyChatHandler),
+			["DealerListHandler.YesNoPopup"] = typeof(YesNolPopupHandler),
 		};
 
 		/// <summary>Fields whose object holds that many blank children, which a script reaches by index or in turn: "Type.Field" → n.</summary>
@@ -156,7 +166,10 @@ namespace Host
 			["photoandcoins.BestHand"] = 3,
 		};
 
-		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...", placed in this table's order.</summary>
+		/// <summary>
+		/// Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/..." ("/child": under the
+		/// owner's own object), placed in this table's order.
+		/// </summary>
 		public static readonly Dictionary<string, string> Under = new Dictionary<string, string>
 		{
 			["TableController.ImageCheckChaal"] = "ChaalButton/Check",
@@ -166,6 +179,7 @@ namespace Host
 			["UiManagerHiLo.cardFold"] = "currentDeck",
 			["UiManagerHiLo.cardCurrent"] = "currentDeck",
 			["UiManagerHiLo.cardNext"] = "nextDeck",
+			["PlayerProfileHandler.buddyDetailmsg"] = "/BuddyDetail",
 		};
 
 		/// <summary>Fields whose object the code finds by name (GameObject.Find): "Type.Field" → that name.</summary>
@@ -185,6 +199,7 @@ namespace Host
 			["UiManagerScratch.resultCards"] = true,
 			["UiManagerScratch.coinsAnimate"] = true,
 			["UiManagerScratch.doubleTapText"] = true,
+			["PopupHandler.InformationPopup"] = true,
 		};
 
 		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>

@@ -135,6 +135,12 @@ namespace Host
 					f.SetValue(owner, held.gameObject);
 					continue;
 				}
+				if (typeof(Component).IsAssignableFrom(ft) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
+				{
+					// A component field of that object (a popup's Canvas) likewise.
+					f.SetValue(owner, held.gameObject.GetComponent(ft) ?? held.gameObject.AddComponent(ft));
+					continue;
+				}
 				Type[] extra;
 				string other;
 				if (Lookup(Scenes.Prefabs, owner.GetType(), f.Name, out extra))
@@ -221,6 +227,7 @@ namespace Host
   wait <seconds>                    let that much game time pass
   show                              print the texts on screen
   push <message> [json]             hand the app a push notification (json: its additional data)
+  disconnect [seconds]              the connection to the server drops (and can't be made again for that long)
   scene                             print the loaded scene
   quit                              stop";
 
@@ -245,6 +252,7 @@ namespace Host
 					case "slide": Slide(rest); break;
 					case "pause": case "resume": Pause(cmd == "pause"); break;
 					case "push": Push(rest); break;
+					case "disconnect": PhotonNetwork.DropConnection(rest.Length == 0 ? 0f : float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
 					case "help": Out.WriteLine(Help); break;
 					default: Out.WriteLine("unknown command: " + cmd + "\n" + Help); break;
 				}

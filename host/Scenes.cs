@@ -105,6 +105,12 @@ namespace Host
 			["ChoosePopScript.UpdatePopup"] = typeof(UpdatepopupScript),
 			["ChoosePopScript.BlockUserPopup"] = typeof(BlockPopupScript),
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
+			["ChoosePopScript.SettingPopup"] = typeof(SettingsPopup),
+			["ChoosePopScript.SupportPopup"] = typeof(SupportPopup),
+			["ChoosePopScript.NotBotPopup"] = typeof(BotNotAvailablePopupScript),
+			["ChoosePopScript.ComingSoonPopup"] = typeof(ComingSoonScript),
+			["ComingSoonScriptGlobal.ComingsoonPopup"] = typeof(ComingSoonScript),
+			["ComingSoonScriptGlobal.BGlayer"] = typeof(ChoosePopScript),
 		};
 
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>
@@ -119,6 +125,8 @@ namespace Host
 		public static readonly Dictionary<string, bool> Inactive = new Dictionary<string, bool>
 		{
 			["PlayerController.WaveView"] = true,
+			["ChooseGameSceneScript.ForceExitPopup"] = true,
+			["GlobalTeenpattidemo.buttonContaioner"] = true,
 		};
 
 		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>

@@ -1,8 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Declared for the popup host's field; its content is the scene's.
+/// The about page: shown from the settings, closed with its button like the support page, which it is.
 /// </summary>
-public class AboutUsPopup : MonoBehaviour
+public class AboutUsPopup : SupportPopup
 {
 }

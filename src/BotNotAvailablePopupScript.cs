@@ -1,8 +1,6 @@
-using UnityEngine;
-
 /// <summary>
-/// Declared for the popup host's field; its content is the scene's.
+/// The bot-not-available notice (its text is the scene's): a page closed with its button, as the support page.
 /// </summary>
-public class BotNotAvailablePopupScript : MonoBehaviour
+public class BotNotAvailablePopupScript : SupportPopup
 {
 }

@@ -278,6 +278,7 @@ public class ChoosePopScript : MonoBehaviour
 	public void ShowAboutPopup(object sender,object args)
     {
 		gameObject.SetActive(true);
+		this.AboutUsPopup.gameObject.SetActive(true);
 	}
 
 	public void ShowSupportPopup(object sender,object args)

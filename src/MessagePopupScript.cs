@@ -2,10 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A message popup: the text is set, then Show. (UpdatepopupScript has the same two members, but
-/// its OK button opens the store, so it is not reused here.)
+/// A message popup: the text is set, then Show; its close button is the support page's. (UpdatepopupScript has
+/// the same two members, but its OK button opens the store, so it is not reused here.)
 /// </summary>
-public class MessagePopupScript : MonoBehaviour
+public class MessagePopupScript : SupportPopup
 {
 	public Text Message;
 

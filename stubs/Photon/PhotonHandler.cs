@@ -47,6 +47,12 @@ public class PhotonHandler : MonoBehaviour
 		Pending.RemoveAll(item => item.IsEvent);
 	}
 
+	// A lost connection: nothing on its way arrives.
+	internal static void DropAll()
+	{
+		Pending.Clear();
+	}
+
 	void Update()
 	{
 		foreach (Item item in Pending.ToArray())

@@ -21,6 +21,8 @@ public static class PhotonNetwork
 	const float ConnectTime = 2f;
 
 	static bool isConnected, busy;
+	// Until this game time the server can't be reached (after the host's `disconnect <seconds>`).
+	static float unreachableUntil;
 	static PhotonPlayer localPlayer;
 	static Room currentRoom;
 
@@ -37,6 +39,7 @@ public static class PhotonNetwork
 	public static void Reset()
 	{
 		isConnected = busy = false;
+		unreachableUntil = 0f;
 		currentRoom = null;
 		localPlayer = new PhotonPlayer(1);
 		OnEventCall = null;
@@ -50,6 +53,12 @@ public static class PhotonNetwork
 		Log("ConnectUsingSettings " + gameVersion);
 		PhotonNetwork.gameVersion = gameVersion;
 		busy = true;
+		if (Time.time < unreachableUntil)
+		{
+			// PUN: a connect that can't reach the server ends in OnDisconnectedFromPhoton.
+			Post("OnDisconnectedFromPhoton (server unreachable)", b => b.OnDisconnectedFromPhoton(), () => busy = false, ConnectTime);
+			return true;
+		}
 		Post("OnConnectedToPhoton", b => b.OnConnectedToPhoton(), () => isConnected = true, ConnectTime);
 		Post("OnConnectedToMaster", b => b.OnConnectedToMaster(), () => busy = false, ConnectTime);
 		return true;
@@ -58,6 +67,19 @@ public static class PhotonNetwork
 	public static bool Reconnect()
 	{
 		return ConnectUsingSettings(gameVersion);
+	}
+
+	// Host side: the connection drops. The client is out of its room, nothing on its way arrives, and PUN calls
+	// OnDisconnectedFromPhoton; for the next seconds a connect attempt can't reach the server.
+	public static void DropConnection(float seconds)
+	{
+		EngineReset();
+		Log("connection lost");
+		LeaveServerRoom();
+		PhotonHandler.DropAll();
+		isConnected = busy = false;
+		unreachableUntil = Time.time + seconds;
+		Post("OnDisconnectedFromPhoton", b => b.OnDisconnectedFromPhoton());
 	}
 
 	// The lobby has no open room to join: the only player leaves each room it was in, and an empty room closes.

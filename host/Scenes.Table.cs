@@ -13,6 +13,9 @@ namespace Host
 			new SceneObject("EventMessagePopup", false, typeof(EventMessagePopup)),
 			new SceneObject("LoginOverlay", false, typeof(LoginOverlay)),
 			new SceneObject("ProgressLoader", false, typeof(ProgressLoader)),
+			new SceneObject("SettingPopup", false, typeof(SettingsPopup)),
+			new SceneObject("AboutUsPopup", false, typeof(AboutUsPopup)),
+			new SceneObject("SupportPopup", false, typeof(SupportPopup)),
 			new SceneObject("SoundManager", true, typeof(SoundManager)),
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
 		};

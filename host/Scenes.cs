@@ -111,6 +111,9 @@ namespace Host
 			["ChoosePopScript.ComingSoonPopup"] = typeof(ComingSoonScript),
 			["ComingSoonScriptGlobal.ComingsoonPopup"] = typeof(ComingSoonScript),
 			["ComingSoonScriptGlobal.BGlayer"] = typeof(ChoosePopScript),
+			["PopupHandler.SettingPopup"] = typeof(SettingsPopup),
+			["PopupHandler.AboutPopup"] = typeof(AboutUsPopup),
+			["PopupHandler.SupportPopup"] = typeof(SupportPopup),
 		};
 
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>

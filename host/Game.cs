@@ -162,6 +162,12 @@ namespace Host
 					f.SetValue(owner, ft == typeof(GameObject) ? (object)held.gameObject : held.gameObject.GetComponent(ft) ?? held.gameObject.AddComponent(ft));
 					continue;
 				}
+				if (typeof(Component).IsAssignableFrom(ft) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
+				{
+					// A component field of that object (a popup's Canvas) likewise.
+					f.SetValue(owner, held.gameObject.GetComponent(ft) ?? held.gameObject.AddComponent(ft));
+					continue;
+				}
 				Type[] extra;
 				string other;
 				if (Lookup(Scenes.Prefabs, owner.GetType(), f.Name, out extra))
@@ -258,6 +264,7 @@ namespace Host
   wait <seconds>                    let that much game time pass
   show                              print the texts on screen
   push <message> [json]             hand the app a push notification (json: its additional data)
+  disconnect [seconds]              the connection to the server drops (and can't be made again for that long)
   scene                             print the loaded scene
   quit                              stop";
 
@@ -283,6 +290,7 @@ namespace Host
 					case "drag": Drag(rest); break;
 					case "pause": case "resume": Pause(cmd == "pause"); break;
 					case "push": Push(rest); break;
+					case "disconnect": PhotonNetwork.DropConnection(rest.Length == 0 ? 0f : float.Parse(rest, System.Globalization.CultureInfo.InvariantCulture)); break;
 					case "help": Out.WriteLine(Help); break;
 					default: Out.WriteLine("unknown command: " + cmd + "\n" + Help); break;
 				}

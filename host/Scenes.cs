@@ -158,6 +158,15 @@ namespace Host
 			["PlayerController.PlayerProfilePopup"] = typeof(PlayerProfileHandler),
 			["PlayerProfileHandler.buddyChatPopup"] = typeof(BuddyChatHandler),
 			["DealerListHandler.YesNoPopup"] = typeof(YesNolPopupHandler),
+			["ChoosePopScript.SettingPopup"] = typeof(SettingsPopup),
+			["ChoosePopScript.SupportPopup"] = typeof(SupportPopup),
+			["ChoosePopScript.NotBotPopup"] = typeof(BotNotAvailablePopupScript),
+			["ChoosePopScript.ComingSoonPopup"] = typeof(ComingSoonScript),
+			["ComingSoonScriptGlobal.ComingsoonPopup"] = typeof(ComingSoonScript),
+			["ComingSoonScriptGlobal.BGlayer"] = typeof(ChoosePopScript),
+			["PopupHandler.SettingPopup"] = typeof(SettingsPopup),
+			["PopupHandler.AboutPopup"] = typeof(AboutUsPopup),
+			["PopupHandler.SupportPopup"] = typeof(SupportPopup),
 		};
 
 		/// <summary>Fields whose object holds that many blank children, which a script reaches by index or in turn: "Type.Field" → n.</summary>
@@ -200,6 +209,8 @@ namespace Host
 			["UiManagerScratch.coinsAnimate"] = true,
 			["UiManagerScratch.doubleTapText"] = true,
 			["PopupHandler.InformationPopup"] = true,
+			["ChooseGameSceneScript.ForceExitPopup"] = true,
+			["GlobalTeenpattidemo.buttonContaioner"] = true,
 		};
 
 		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>

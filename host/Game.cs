@@ -162,12 +162,6 @@ namespace Host
 					f.SetValue(owner, ft == typeof(GameObject) ? (object)held.gameObject : held.gameObject.GetComponent(ft) ?? held.gameObject.AddComponent(ft));
 					continue;
 				}
-				if (typeof(Component).IsAssignableFrom(ft) && Lookup(Scenes.SceneObjects, owner.GetType(), f.Name, out script) && sceneInstances.TryGetValue(script, out held))
-				{
-					// A component field of that object (a popup's Canvas) likewise.
-					f.SetValue(owner, held.gameObject.GetComponent(ft) ?? held.gameObject.AddComponent(ft));
-					continue;
-				}
 				Type[] extra;
 				string other;
 				if (Lookup(Scenes.Prefabs, owner.GetType(), f.Name, out extra))

@@ -171,7 +171,7 @@ namespace Host
 				if (Lookup(Scenes.Under, owner.GetType(), f.Name, out under) && f.GetValue(owner) is UnityEngine.Object v)
 				{
 					var parts = under.Split('/');
-					var t = ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
+					var t = parts[0] == ".." ? owner.transform.parent : ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
 					for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]);
 					(v is GameObject g2 ? g2.transform : ((Component)v).transform).SetParent(t, false);
 				}

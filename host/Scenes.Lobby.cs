@@ -37,6 +37,10 @@ namespace Host
 			new SceneObject("NotificationPopup", false, typeof(NotificationPopupHandler)),
 			new SceneObject("BuddyListPopup", false, typeof(BuddyListPopupHandler)),
 			new SceneObject("LeaderboardPopup", false, typeof(LeaderboardPopup)),
+			new SceneObject("RemoveCancelPopup", false, typeof(RemoveCancelPopupHandler)),
+			new SceneObject("SendChipsPopup", false, typeof(YesNolPopupHandler), typeof(ChipsSendPopupHandler)),
+			new SceneObject("BuddyChatPopup", false, typeof(BuddyChatHandler)),
+			new SceneObject("JoinGamePopup", false, typeof(JoinGameBuddyHandler)),
 			new SceneObject("SoundManager", true, typeof(SoundManager)),
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
 		};

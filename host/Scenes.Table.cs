@@ -13,6 +13,10 @@ namespace Host
 			new SceneObject("EventMessagePopup", false, typeof(EventMessagePopup)),
 			new SceneObject("LoginOverlay", false, typeof(LoginOverlay)),
 			new SceneObject("ProgressLoader", false, typeof(ProgressLoader)),
+			new SceneObject("RemoveCancelPopup", false, typeof(RemoveCancelPopupHandler)),
+			new SceneObject("SendChipsPopup", false, typeof(YesNolPopupHandler), typeof(ChipsSendPopupHandler)),
+			new SceneObject("BuddyChatPopup", false, typeof(BuddyChatHandler)),
+			new SceneObject("JoinGamePopup", false, typeof(JoinGameBuddyHandler)),
 			new SceneObject("SoundManager", true, typeof(SoundManager)),
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
 		};

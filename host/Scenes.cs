@@ -71,11 +71,21 @@ namespace Host
 			["TableController.AnimPotPanel"] = new[] { typeof(PotPanelPlaceholder) },
 			["TableController.ButtonDealerTip"] = new[] { typeof(DealerTipButton) },
 			["TableController.ButtonDealerChange"] = new[] { typeof(DealerButton) },
+			// The buddy popup's three tabs; at the table, the buddy list and the invite list are two popups under the overlay
+			["BuddyListPopupHandler.AddBuddyList"] = new[] { typeof(BuddyListHandler) },
+			["BuddyListPopupHandler.FriendList"] = new[] { typeof(FBFriendListHandler) },
+			["BuddyListPopupHandler.BlockBuddyList"] = new[] { typeof(BlockBuddyListHandler) },
+			["JoinGameBuddyHandler.Info_Dialog"] = new[] { typeof(InfoPopup_Handler) },
+			["PopupHandler._BuddyListPopupHandler"] = new Type[0],
+			["PopupHandler._FriendListPopupHandler"] = new Type[0],
 		};
 
 		/// <summary>Prefab fields ("Type.Field", Type or a base of it): the scripts the prefab carries. Instantiate makes live copies.</summary>
 		public static readonly Dictionary<string, Type[]> Prefabs = new Dictionary<string, Type[]>
 		{
+			["BuddyListHandler.AddBuddyPrefeb"] = new[] { typeof(BuddyListItemHandler) },
+			["BlockBuddyListHandler.BlockBuddyPrefeb"] = new[] { typeof(BlockBuddyListItemHandler) },
+			["FBFriendListHandler.FBFriendPrefeb"] = new[] { typeof(FBFriendListItemHandler) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -105,6 +115,16 @@ namespace Host
 			["ChoosePopScript.UpdatePopup"] = typeof(UpdatepopupScript),
 			["ChoosePopScript.BlockUserPopup"] = typeof(BlockPopupScript),
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
+			// The buddy popups that the buddy and Facebook friend tabs share (the chips form sits on the yes/no popup's object)
+			["BuddyListHandler.RemoveCancelPopup"] = typeof(RemoveCancelPopupHandler),
+			["BuddyListHandler.SendChipsPopup"] = typeof(ChipsSendPopupHandler),
+			["BuddyListHandler.YesNoPopup"] = typeof(YesNolPopupHandler),
+			["BuddyListHandler.BuddyChatPopup"] = typeof(BuddyChatHandler),
+			["BuddyListHandler.JoinGame_Popup"] = typeof(JoinGameBuddyHandler),
+			["FBFriendListHandler.SendChipPopup"] = typeof(ChipsSendPopupHandler),
+			["FBFriendListHandler.YesNoPopup"] = typeof(YesNolPopupHandler),
+			["FBFriendListHandler.BuddyChatPopup"] = typeof(BuddyChatHandler),
+			["FBFriendListHandler.JoinGame_Popup"] = typeof(JoinGameBuddyHandler),
 		};
 
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>
@@ -113,12 +133,19 @@ namespace Host
 			["TableController.ImageCheckChaal"] = "ChaalButton/Check",
 			["TableController.ImageCheckPack"] = "PackButton/Check",
 			["TableController.ImageCheckShow"] = "ShowButton/Check",
+			// ".." is the owner's parent: an empty seat hides itself and shows the invite panel beside it
+			["PlayerController.Game_InvitePanel"] = "..",
 		};
 
 		/// <summary>Fields ("Type.Field", Type or a base of it) whose object the scene holds inactive at its start.</summary>
 		public static readonly Dictionary<string, bool> Inactive = new Dictionary<string, bool>
 		{
 			["PlayerController.WaveView"] = true,
+			["BuddyListPopupHandler.AddBuddyList"] = true,
+			["BuddyListPopupHandler.FriendList"] = true,
+			["BuddyListPopupHandler.BlockBuddyList"] = true,
+			["PopupHandler._BuddyListPopupHandler"] = true,
+			["PopupHandler._FriendListPopupHandler"] = true,
 		};
 
 		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>

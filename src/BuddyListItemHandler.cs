@@ -209,8 +209,6 @@ public class BuddyListItemHandler : MonoBehaviour
 					}
 					else if(Application.loadedLevelName == "TeenPattiGamePlay"){
 						GameController.Instance.TransferChips(PlayerData.UserID, GameController.Instance.currentBuddyListItem.BuddyList.BuddyID, TransferChips.ToString(), "insert", true);
-
-                        GameController.Instance.TransferChips (PlayerData.UserID, BuddyList.BuddyID, TransferChips.ToString (), "insert", true);
                     }
 
                 }, delegate {

@@ -42,10 +42,11 @@ public class JoinGameBuddyHandler : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		// Each button runs its stored callback first, then closes the popup.
+		// No runs its stored callback first, then closes the popup; Yes closes it first, so that its callback can
+		// open the info dialog (too few chips) on it.
 		Button_Yes.onClick.AddListener (() => {
-			JoinGame_Yes ();
 			HidePopup ();
+			JoinGame_Yes ();
 		});
 		Button_No.onClick.AddListener (() => {
 			JoinGame_No ();
@@ -112,6 +113,7 @@ public class JoinGameBuddyHandler : MonoBehaviour
 	}
 
 	public void ShowInfoDialog (string Message) {
+		this.gameObject.SetActive (true);
 		JoinGame_Dialog.SetActive (false);
 		ProgressDialogHandler.HideProgress ();
 		Info_Dialog.GetComponent<InfoPopup_Handler> ().ShowInfoPopup (Message);

@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK 7.x (Facebook.Unity): Init succeeds; login succeeds only when FacebookSettings.User (env FB_USER) names a user, else it is cancelled; Graph calls answer from files in the game-server stand-in's folder.
+// Stand-in for the Facebook SDK 7.x (Facebook.Unity): Init succeeds; login succeeds only when FacebookSettings.User (env FB_USER) names a user, else it is cancelled; Graph calls and app invites answer from files in the game-server stand-in's folder (facebook/).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -117,32 +117,29 @@ namespace Facebook.Unity
 		// filling {id}, {name}, {first_name}, {last_name} and {email} from the signed-in user; no file or no login: an error.
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
 		{
-			string path = query.Split('?')[0].Trim('/').Replace('/', '_');
-			string file = Path.Combine(ServerStandIn.GameServer.DataFolder, "facebook", path + ".json");
-			Result result;
-			if (!IsLoggedIn)
-			{
-				result = new Result(null) { Error = "Facebook: not logged in" };
-			}
-			else if (!File.Exists(file))
-			{
-				result = new Result(null) { Error = "Facebook: no Graph answer for " + query + " (" + file + ")" };
-			}
-			else
-			{
-				string[] user = (FacebookSettings.User ?? "").Split('|');
-				string name = user.Length > 1 ? user[1] : "";
-				int space = name.IndexOf(' ');
-				string json = File.ReadAllText(file)
-					.Replace("{id}", Escape(user[0]))
-					.Replace("{name}", Escape(name))
-					.Replace("{first_name}", Escape(space < 0 ? name : name.Substring(0, space)))
-					.Replace("{last_name}", Escape(space < 0 ? "" : name.Substring(space + 1)))
-					.Replace("{email}", Escape(user.Length > 2 ? user[2] : ""));
-				result = new Result(json);
-			}
+			Result result = IsLoggedIn ? Answer(query.Split('?')[0].Trim('/').Replace('/', '_')) : new Result(null) { Error = "Facebook: not logged in" };
 			Debug.Log("Facebook: Graph " + method + " " + query + " -> " + (result.Error ?? result.RawResult));
 			callback(result);
+		}
+
+		// The answer in facebook/<name>.json, filled from the signed-in user; no file: an error.
+		static Result Answer(string name)
+		{
+			string file = Path.Combine(ServerStandIn.GameServer.DataFolder, "facebook", name + ".json");
+			if (!File.Exists(file))
+			{
+				return new Result(null) { Error = "Facebook: no answer for " + name + " (" + file + ")" };
+			}
+			string[] user = (FacebookSettings.User ?? "").Split('|');
+			string userName = user.Length > 1 ? user[1] : "";
+			int space = userName.IndexOf(' ');
+			string json = File.ReadAllText(file)
+				.Replace("{id}", Escape(user[0]))
+				.Replace("{name}", Escape(userName))
+				.Replace("{first_name}", Escape(space < 0 ? userName : userName.Substring(0, space)))
+				.Replace("{last_name}", Escape(space < 0 ? "" : userName.Substring(space + 1)))
+				.Replace("{email}", Escape(user.Length > 2 ? user[2] : ""));
+			return new Result(json);
 		}
 
 		static string Escape(string value)
@@ -155,10 +152,11 @@ namespace Facebook.Unity
 		{
 			public static ShareDialogMode ShareDialogMode { get; set; }
 
+			// The invite dialog's result is the file facebook/appinvite.json in the server folder (its raw result).
 			public static void AppInvite(Uri appLinkUrl, Uri previewImageUrl, FacebookDelegate<IAppInviteResult> callback)
 			{
 				Debug.Log("Facebook: app invite " + appLinkUrl + " preview " + previewImageUrl);
-				callback(new Result("{\"didComplete\":true}"));
+				callback(Answer("appinvite"));
 			}
 		}
 	}

@@ -6,7 +6,8 @@
 // WebRPC reply files: <name>.json, the web service's Data for the RPC <name> (a JSON object). Each {Key} in the
 // file is replaced with the request's value of Key (JSON-escaped); {Key|text} gives text where the request has no
 // value for Key, {Key*n} gives the value times n. With no file the reply is an error: ReturnCode 1 and the
-// message "no reply for <name>". Every request is logged.
+// message "no reply for <name>". A request with an Action answers from <name>.<Action>.json where that file is there
+// (one RPC serving several lists). Every request is logged.
 //
 // Table script: GameServer.TableScript (setting GAME_TABLE_SCRIPT; default "table.json") in the data folder, read
 // when a room is created, with {Key}, {Key|text}, {Key*n} filled from the room's properties as above (the client's
@@ -23,6 +24,9 @@
 //     data  - the event's content: a string is sent as it is, an object or array as its JSON text, none as null;
 //     delay - seconds on the virtual clock after the event before it (or after the trigger; default 0).
 //   Events sent in answer wait for those already on their way. Client events and PhotonView RPCs are logged.
+//
+// Rooms other players play in: rooms.json in the data folder, { "<room name>": { room properties } }; JoinRoom by name
+// enters one of these (the table script then plays as for a room the client made), any other name fails.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -65,6 +69,8 @@ namespace ServerStandIn
 			OperationResponse response = new OperationResponse();
 			response[WebRpcResponse.UriPath] = name;
 			string path = Path.Combine(DataFolder, name + ".json");
+			if (parameters != null && parameters.Contains("Action") && File.Exists(Path.Combine(DataFolder, name + "." + parameters["Action"] + ".json")))
+				path = Path.Combine(DataFolder, name + "." + parameters["Action"] + ".json");
 			if (!File.Exists(path))
 			{
 				response[WebRpcResponse.WebRpcReturnCode] = 1;
@@ -92,6 +98,18 @@ namespace ServerStandIn
 				foreach (JProperty property in properties.Properties())
 					room.customProperties[property.Name] = Content(property.Value);
 			Send(script["join"] as JArray);
+		}
+
+		// The properties of a room another player plays in, as rooms.json lists them; null for a room not listed.
+		internal static ExitGames.Client.Photon.Hashtable OtherRoom(string name)
+		{
+			string path = Path.Combine(DataFolder, "rooms.json");
+			JObject room = File.Exists(path) ? JObject.Parse(File.ReadAllText(path))[name] as JObject : null;
+			if (room == null) return null;
+			var properties = new ExitGames.Client.Photon.Hashtable();
+			foreach (JProperty property in room.Properties())
+				properties[property.Name] = Content(property.Value);
+			return properties;
 		}
 
 		internal static void RoomLeft(Room room)

@@ -74,6 +74,12 @@ public static class PhotonNetwork
 	{
 		Log("JoinRoom '" + roomName + "'");
 		if (!Ready("JoinRoom")) return false;
+		Hashtable properties = GameServer.OtherRoom(roomName);
+		if (properties != null)
+		{
+			EnterRoom(roomName, new RoomOptions { CustomRoomProperties = properties }, null, false);
+			return true;
+		}
 		busy = true;
 		Post("OnPhotonJoinRoomFailed", b => b.OnPhotonJoinRoomFailed(new object[] { (short)32758, "Game does not exist" }), () => busy = false);
 		return true;
@@ -131,14 +137,16 @@ public static class PhotonNetwork
 		return false;
 	}
 
-	// No other room exists, so joining or creating one makes a new room with the local player as master client.
-	static void EnterRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
+	// Only the rooms the game server lists for other players exist besides the client's own, so joining or creating any
+	// other makes a new room (create); either way the local player is its master client.
+	static void EnterRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby, bool create = true)
 	{
 		busy = true;
 		Room newRoom = new Room { name = roomName, lobby = typedLobby };
 		Merge(newRoom.customProperties, roomOptions.CustomRoomProperties);
-		Post("OnCreatedRoom", b => b.OnCreatedRoom(), () => { currentRoom = newRoom; GameServer.RoomEntered(newRoom); });
-		Post("OnJoinedRoom", b => b.OnJoinedRoom(), () => busy = false);
+		Action enter = () => { currentRoom = newRoom; GameServer.RoomEntered(newRoom); };
+		if (create) Post("OnCreatedRoom", b => b.OnCreatedRoom(), enter);
+		Post("OnJoinedRoom", b => b.OnJoinedRoom(), () => { if (!create) enter(); busy = false; });
 	}
 
 	static void LeaveServerRoom()

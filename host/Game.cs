@@ -204,8 +204,8 @@ namespace Host
 					placeUnder.Add(new KeyValuePair<string, Action>(key, () =>
 					{
 						var parts = under.Split('/');
-						// "/child": a child of the owner's own object, made where the scene table names it.
-						var t = parts[0] == "" ? owner.transform : ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
+						// "/child": a child of the owner's own object, made where the scene table names it; "..": the owner's parent.
+						var t = parts[0] == "" ? owner.transform : parts[0] == ".." ? owner.transform.parent : ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
 						for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]) ?? Placeholder(parts[i], t).transform;
 						(v is GameObject g2 ? g2.transform : ((Component)v).transform).SetParent(t, false);
 					}));

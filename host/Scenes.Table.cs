@@ -16,15 +16,17 @@ namespace Host
 			new SceneObject("SettingPopup", false, typeof(SettingsPopup)),
 			new SceneObject("AboutUsPopup", false, typeof(AboutUsPopup)),
 			new SceneObject("SupportPopup", false, typeof(SupportPopup)),
+			new SceneObject("RemoveCancelPopup", false, typeof(RemoveCancelPopupHandler)),
+			new SceneObject("SendChipsPopup", false, typeof(YesNolPopupHandler), typeof(ChipsSendPopupHandler)),
+			new SceneObject("BuddyChatPopup", false, typeof(BuddyChatHandler)),
+			new SceneObject("JoinGamePopup", false, typeof(JoinGameBuddyHandler)),
 			new SceneObject("SoundManager", true, typeof(SoundManager)),
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
 			new SceneObject("TeenPattiGamePlay/GiftParent", true),
 			new SceneObject("GiftPopup", false, typeof(GiftPopupHandler)),
 			new SceneObject("PopupOverlay/QuickChatPopup", false, typeof(QuichChat), typeof(DefaultMessage)),
 			new SceneObject("PopupOverlay/PlayerProfilePopup", false, typeof(PlayerProfileHandler)),
-			new SceneObject("PopupOverlay/BuddyChatPopup", false, typeof(BuddyChatHandler)),
 			new SceneObject("PopupOverlay/DealerListPopup", false, typeof(DealerListPopupHandler), typeof(DealerListHandler)),
-			new SceneObject("PopupOverlay/YesNoPopup", false, typeof(YesNolPopupHandler)),
 		};
 	}
 }

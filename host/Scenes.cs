@@ -81,6 +81,13 @@ namespace Host
 			// the store popup's tabs, each a plan list
 			["BuyPopup.CoinListPanel"] = new[] { typeof(BuyListScript) },
 			["BuyPopup.DiamondListPanel"] = new[] { typeof(VipBuyListScript) },
+			// The buddy popup's three tabs; at the table, the buddy list and the invite list are two popups under the overlay
+			["BuddyListPopupHandler.AddBuddyList"] = new[] { typeof(BuddyListHandler) },
+			["BuddyListPopupHandler.FriendList"] = new[] { typeof(FBFriendListHandler) },
+			["BuddyListPopupHandler.BlockBuddyList"] = new[] { typeof(BlockBuddyListHandler) },
+			["JoinGameBuddyHandler.Info_Dialog"] = new[] { typeof(InfoPopup_Handler) },
+			["PopupHandler._BuddyListPopupHandler"] = new Type[0],
+			["PopupHandler._FriendListPopupHandler"] = new Type[0],
 		};
 
 		/// <summary>Prefab fields ("Type.Field", Type or a base of it): the scripts the prefab carries. Instantiate makes live copies.</summary>
@@ -100,6 +107,9 @@ namespace Host
 			["GiftPopupHandler.PrefabGiftType"] = new[] { typeof(GiftTypeHandler), typeof(UnityEngine.UI.Button) },
 			["GiftPopupHandler.GiftItemPrefab"] = new[] { typeof(GiftItemHandler), typeof(UnityEngine.UI.Button) },
 			["DealerListHandler.DealerImagePrefeb"] = new[] { typeof(DealerListItemHandler), typeof(UnityEngine.UI.Button) },
+			["BuddyListHandler.AddBuddyPrefeb"] = new[] { typeof(BuddyListItemHandler) },
+			["BlockBuddyListHandler.BlockBuddyPrefeb"] = new[] { typeof(BlockBuddyListItemHandler) },
+			["FBFriendListHandler.FBFriendPrefeb"] = new[] { typeof(FBFriendListItemHandler) },
 		};
 
 		/// <summary>Array and list fields ("Type.Field") with their length: each element a blank placeholder (a script on its own object).</summary>
@@ -167,6 +177,16 @@ namespace Host
 			["PopupHandler.SettingPopup"] = typeof(SettingsPopup),
 			["PopupHandler.AboutPopup"] = typeof(AboutUsPopup),
 			["PopupHandler.SupportPopup"] = typeof(SupportPopup),
+			// The buddy popups that the buddy and Facebook friend tabs share (the chips form sits on the yes/no popup's object)
+			["BuddyListHandler.RemoveCancelPopup"] = typeof(RemoveCancelPopupHandler),
+			["BuddyListHandler.SendChipsPopup"] = typeof(ChipsSendPopupHandler),
+			["BuddyListHandler.YesNoPopup"] = typeof(YesNolPopupHandler),
+			["BuddyListHandler.BuddyChatPopup"] = typeof(BuddyChatHandler),
+			["BuddyListHandler.JoinGame_Popup"] = typeof(JoinGameBuddyHandler),
+			["FBFriendListHandler.SendChipPopup"] = typeof(ChipsSendPopupHandler),
+			["FBFriendListHandler.YesNoPopup"] = typeof(YesNolPopupHandler),
+			["FBFriendListHandler.BuddyChatPopup"] = typeof(BuddyChatHandler),
+			["FBFriendListHandler.JoinGame_Popup"] = typeof(JoinGameBuddyHandler),
 		};
 
 		/// <summary>Fields whose object holds that many blank children, which a script reaches by index or in turn: "Type.Field" → n.</summary>
@@ -189,6 +209,8 @@ namespace Host
 			["UiManagerHiLo.cardCurrent"] = "currentDeck",
 			["UiManagerHiLo.cardNext"] = "nextDeck",
 			["PlayerProfileHandler.buddyDetailmsg"] = "/BuddyDetail",
+			// ".." is the owner's parent: an empty seat hides itself and shows the invite panel beside it
+			["PlayerController.Game_InvitePanel"] = "..",
 		};
 
 		/// <summary>Fields whose object the code finds by name (GameObject.Find): "Type.Field" → that name.</summary>
@@ -211,6 +233,11 @@ namespace Host
 			["PopupHandler.InformationPopup"] = true,
 			["ChooseGameSceneScript.ForceExitPopup"] = true,
 			["GlobalTeenpattidemo.buttonContaioner"] = true,
+			["BuddyListPopupHandler.AddBuddyList"] = true,
+			["BuddyListPopupHandler.FriendList"] = true,
+			["BuddyListPopupHandler.BlockBuddyList"] = true,
+			["PopupHandler._BuddyListPopupHandler"] = true,
+			["PopupHandler._FriendListPopupHandler"] = true,
 		};
 
 		/// <summary>The animation clips' events: state → (seconds into the clip, method the clip calls on its object's scripts).</summary>

@@ -7,7 +7,8 @@
 // file is replaced with the request's value of Key (JSON-escaped); {Key|text} gives text where the request has no
 // value for Key, {Key*n} gives the value times n; {Key!} is {Key} for a value the request must give, and without
 // one the reply is an error (the web service refuses the call). With no file the reply is an error: ReturnCode 1
-// and the message "no reply for <name>". Every request is logged.
+// and the message "no reply for <name>". A request with an Action answers from <name>.<Action>.json where that file
+// is there (one RPC serving several lists). Every request is logged.
 //
 // Open rooms: rooms.json, { "<room name>": { room properties } }, the rooms other players hold open. JoinRoom
 // enters one of these (played with the table script, filled from those properties); any other name does not exist.
@@ -28,6 +29,9 @@
 //     data  - the event's content: a string is sent as it is, an object or array as its JSON text, none as null;
 //     delay - seconds on the virtual clock after the event before it (or after the trigger; default 0).
 //   Events sent in answer wait for those already on their way. Client events and PhotonView RPCs are logged.
+//
+// Rooms other players play in: rooms.json in the data folder, { "<room name>": { room properties } }; JoinRoom by name
+// enters one of these (the table script then plays as for a room the client made), any other name fails.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -70,6 +74,8 @@ namespace ServerStandIn
 			OperationResponse response = new OperationResponse();
 			response[WebRpcResponse.UriPath] = name;
 			string path = Path.Combine(DataFolder, name + ".json");
+			if (parameters != null && parameters.Contains("Action") && File.Exists(Path.Combine(DataFolder, name + "." + parameters["Action"] + ".json")))
+				path = Path.Combine(DataFolder, name + "." + parameters["Action"] + ".json");
 			string text = File.Exists(path) ? File.ReadAllText(path) : null;
 			Match missing = text == null ? null : Regex.Matches(text, @"\{(\w+)!\}").Cast<Match>()
 				.FirstOrDefault(m => parameters == null || string.IsNullOrEmpty(Convert.ToString(parameters[m.Groups[1].Value])));

@@ -167,6 +167,15 @@ namespace Host
 				bool off;
 				if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out off) && f.GetValue(owner) is UnityEngine.Object held2)
 					(held2 is GameObject g3 ? g3 : ((Component)held2).gameObject).SetActive(false);
+				string click;
+				if (Lookup(Scenes.Clicks, owner.GetType(), f.Name, out click) && f.GetValue(owner) is UnityEngine.Object cv)
+				{
+					var go = cv is GameObject g4 ? g4 : ((Component)cv).gameObject;
+					int dot = click.LastIndexOf('.');
+					var target = sceneInstances[Scripts.GetTypes().First(t => t.Name == click.Substring(0, dot))];
+					var method = target.GetType().GetMethod(click.Substring(dot + 1), System.Type.EmptyTypes);
+					(go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddListener(() => method.Invoke(target, null));
+				}
 				string under;
 				if (Lookup(Scenes.Under, owner.GetType(), f.Name, out under) && f.GetValue(owner) is UnityEngine.Object v)
 				{
@@ -286,7 +295,8 @@ namespace Host
 		static void Press(string path)
 		{
 			Component owner;
-			var b = Member(path, out owner) as Button;
+			var held = Member(path, out owner);
+			var b = held as Button ?? (held as GameObject)?.GetComponent<Button>();
 			if (b == null) throw new Exception(path + " is not a Button");
 			if (!b.gameObject.activeInHierarchy || !b.interactable) { Out.WriteLine("[press] " + path + " is not active"); return; }
 			Out.WriteLine("[press] " + path);

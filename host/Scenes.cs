@@ -107,6 +107,12 @@ namespace Host
 			["ChoosePopScript.MessagePopupObject"] = typeof(MessagePopupScript),
 		};
 
+		/// <summary>Fields whose object is a button wired in the scene to a public method: "Type.Field" → "Script.Method".</summary>
+		public static readonly Dictionary<string, string> Clicks = new Dictionary<string, string>
+		{
+			["PlayerController.SitherePanel"] = "TeenPattiController.SendSitHereEvent",
+		};
+
 		/// <summary>Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/...".</summary>
 		public static readonly Dictionary<string, string> Under = new Dictionary<string, string>
 		{

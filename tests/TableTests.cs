@@ -8,41 +8,41 @@ namespace Tests
 	/// <summary>Issue #4: a table joined from the lobby plays a round against the server stand-in's table script.</summary>
 	public class TableTests
 	{
-		static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
+		internal static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
 
-		static string Text(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).FirstOrDefault();
+		internal static string Text(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).FirstOrDefault();
 
 		static string[] Faces(PlayerController seat) => new[] { seat.Card1, seat.Card2, seat.Card3 }.Select(c => c.sprite == null ? null : c.sprite.name).ToArray();
 
-		static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
+		internal static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
 
-		static string Ev(string code, string data, double delay = 0) =>
+		internal static string Ev(string code, string data, double delay = 0) =>
 			"{\"code\":\"" + code + "\",\"data\":" + data + ",\"delay\":" + delay.ToString(System.Globalization.CultureInfo.InvariantCulture) + "}";
 
 		static string Seat(int actor, int position, bool bot, string type) =>
 			"{\"ActorNr\":" + actor + ",\"UserId\":\"" + actor + "\",\"DbUserId\":" + (bot ? "null" : "\"me\"") + ",\"PlayerType\":\"" + type +
 			"\",\"IsBot\":" + (bot ? "true" : "false") + ",\"Position\":" + position + ",\"IsPlayer\":true}";
 
-		static string Turn(int actor, int position) => "{\"ActorNr\":" + actor + ",\"Position\":" + position + ",\"Time\":0,\"ChalValue\":\"\",\"LastChalStatus\":\"\",\"IsPlayer\":true}";
+		internal static string Turn(int actor, int position) => "{\"ActorNr\":" + actor + ",\"Position\":" + position + ",\"Time\":0,\"ChalValue\":\"\",\"LastChalStatus\":\"\",\"IsPlayer\":true}";
 
 		static string Cards(int actor, int position, string cards) =>
 			"{\"ActorNr\":" + actor + ",\"Possition\":" + position + ",\"Cards\":" + cards + ",\"FinalCards\":" + cards + ",\"HukumCard\":0}";
 
 		/// <summary>The player (seat 0) against one bot (seat 1, the dealer); the table's rules come from the room the client made.</summary>
-		static string Script(string on) =>
+		internal static string Script(string on) =>
 			"{\"room\":{\"BotProperties\":{\"UserID\":\"9001\",\"UserName\":\"Bot Ravi\",\"Score\":\"45000\",\"Level\":\"3\",\"Hammer\":\"5\"}}," +
 			"\"join\":[" + Ev("TABLE_RULES", "{\"BootAmt\":\"{BootAmount|100}\",\"MaxBlind\":\"4\",\"MaxChaal\":\"{BootAmount*4|400}\",\"MaxPot\":\"{MaxPot|10000}\",\"DealerPhotoURL\":\"\"}", 0.5) +
 			"," + Deal + "]," +
 			"\"on\":{" + on + "}}";
 
 		/// <summary>Seats, deal and pot of one round.</summary>
-		static readonly string Deal = string.Join(",",
+		internal static readonly string Deal = string.Join(",",
 				Ev("NORMAL_PLAYER_START", "[" + Seat(1, 0, false, "P") + "," + Seat(1001, 1, true, "D") + "]", 1),
 				Ev("GAME_CARDS", "[" + Cards(1, 0, "[{\"cardType\":3,\"cardNumber\":13},{\"cardType\":2,\"cardNumber\":13},{\"cardType\":0,\"cardNumber\":5}]") + "," +
 					Cards(1001, 1, "[{\"cardType\":1,\"cardNumber\":14},{\"cardType\":0,\"cardNumber\":9},{\"cardType\":2,\"cardNumber\":4}]") + "]", 1),
 				Ev("UPDATE_POT_VALUE", "{\"Chaal\":\"100\",\"PotValue\":\"200\"}", 0.2));
 
-		static void EnterLobby(TestGame t, string points = "50000")
+		internal static void EnterLobby(TestGame t, string points = "50000")
 		{
 			t.Server(("getuserdatanew.json", System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "server", "getuserdatanew.json"))
 				.Replace("\"Points\": \"50000\"", "\"Points\": \"" + points + "\"")),

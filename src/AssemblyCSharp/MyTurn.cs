@@ -204,6 +204,12 @@ namespace AssemblyCSharp
                 StartCoroutine(AutoPackCoroutine());
             }
 
+            // Auto-show acts like auto-chaal, when the turn offers a show.
+            if (this.TableController.IsAutoShow() && IsChaalEnabled == true && this.TableController.ShowButton.gameObject.activeSelf)
+            {
+                StartCoroutine(AutoShow());
+            }
+
             if (IsChaalEnabled == false)
             {
                 this.TableController.DisableChaalButton();
@@ -595,6 +601,12 @@ namespace AssemblyCSharp
             }
 
             Debug.Log("MinChal Value is ######".Colored(Colors.magenta) + MinChaalValue + "  Max Chal Value is ####".Colored(Colors.magenta) + MaxChaalValue);
+        }
+
+        IEnumerator AutoShow()
+        {
+            yield return new WaitForSeconds(2f);
+            this.ShowEvent(null, null);
         }
 
         IEnumerator AutoPackCoroutine()

@@ -611,6 +611,7 @@ namespace AssemblyCSharp
         public void ShowHammerView()
         {
             HammerViewButton.gameObject.SetActive(true);
+            EnableHammer();
         }
 
         public void HideHammerView()

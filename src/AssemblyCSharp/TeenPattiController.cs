@@ -416,6 +416,7 @@ namespace AssemblyCSharp
 			ChangeState<HiddenState>();
 			var CurrentState = (HiddenState)this.CurrentState;
 			CurrentState.SetWaitMessage("Searching table...");
+			TableController.ShowNextGameMessage();
 			SwitchTable();
 
 			TableController.Instance.GamePlayTableDesign();
@@ -586,6 +587,7 @@ namespace AssemblyCSharp
 			if (Player.PlayerData.UserID != PlayerConfig.GetPlayerData().UserID)
 			{
 				Player.ShowCardsSeenObject();
+				Player.ChaalType = 1;
 				return;
 			}
 			Player.ChaalType = 1;

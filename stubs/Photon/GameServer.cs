@@ -22,6 +22,9 @@
 //     code  - a PhotonEventCodes member name or a number (client codes in "on" likewise);
 //     data  - the event's content: a string is sent as it is, an object or array as its JSON text, none as null;
 //     delay - seconds on the virtual clock after the event before it (or after the trigger; default 0).
+//   or an RPC of another player (the server passes RPCs on): { "rpc": "SideShowAcceptRpc", "data": [args...], "delay": 1 }
+//     runs that [PunRPC] method of the client's scripts with the arguments.
+//   A key of "on" may also name an RPC the client sends (the server sees it pass): "SideShowPlayerRpc": [[event, ...]].
 //   Events sent in answer wait for those already on their way. Client events and PhotonView RPCs are logged.
 using System;
 using System.Collections;
@@ -46,7 +49,7 @@ namespace ServerStandIn
 		public static readonly List<string> Received = new List<string>();
 
 		static JObject script;
-		static readonly Dictionary<byte, int> answered = new Dictionary<byte, int>();
+		static readonly Dictionary<string, int> answered = new Dictionary<string, int>();
 		static float lastDue;
 
 		// Forgets the connection, the room, pending answers and the log (tests run many scenarios in one process).
@@ -103,21 +106,29 @@ namespace ServerStandIn
 		internal static void ClientEvent(byte code, object content)
 		{
 			Record("event " + code + " " + CodeName(code) + " " + content);
-			JObject on = script == null ? null : script["on"] as JObject;
-			if (on == null) return;
-			JProperty answers = on.Properties().FirstOrDefault(p => Code(p.Name) == code);
-			if (answers == null) return;
-			int count;
-			answered.TryGetValue(code, out count);
-			answered[code] = count + 1;
-			JArray batches = (JArray)answers.Value;
-			if (count < batches.Count) Send(batches[count] as JArray);
-			else Log("no more answers to " + CodeName(code));
+			object value;
+			byte number;
+			Answer(name => byte.TryParse(name, out number) ? number == code : Enum.TryParse(Codes(), name, out value) && Convert.ToByte(value) == code);
 		}
 
 		internal static void Rpc(string method, PhotonTargets target, object[] parameters)
 		{
 			Record("RPC " + method + "(" + string.Join(", ", parameters.Select(p => Convert.ToString(p))) + ") " + target);
+			Answer(name => name == method);
+		}
+
+		// Sends the next batch of answers under the first key of "on" that matches.
+		static void Answer(Func<string, bool> matches)
+		{
+			JObject on = script == null ? null : script["on"] as JObject;
+			JProperty answers = on == null ? null : on.Properties().FirstOrDefault(p => matches(p.Name));
+			if (answers == null) return;
+			int count;
+			answered.TryGetValue(answers.Name, out count);
+			answered[answers.Name] = count + 1;
+			JArray batches = (JArray)answers.Value;
+			if (count < batches.Count) Send(batches[count] as JArray);
+			else Log("no more answers to " + answers.Name);
 		}
 
 		static void Send(JArray events)
@@ -127,7 +138,9 @@ namespace ServerStandIn
 			foreach (JObject e in events)
 			{
 				due += e["delay"] == null ? 0f : (float)e["delay"];
-				PhotonHandler.Enqueue(new PhotonHandler.Item { IsEvent = true, Code = Code((string)e["code"]), Content = Content(e["data"]), Delay = due - Time.time });
+				string rpc = (string)e["rpc"];
+				PhotonHandler.Enqueue(new PhotonHandler.Item { IsEvent = true, Rpc = rpc, Code = rpc == null ? Code((string)e["code"]) : (byte)0,
+					Content = rpc == null ? Content(e["data"]) : Plain(e["data"] ?? new JArray()), Delay = due - Time.time });
 			}
 			lastDue = due;
 		}

@@ -13,6 +13,7 @@ public class PhotonHandler : MonoBehaviour
 		public Action Change;                 // state change made just before the callback
 		public Action<PunBehaviour> Callback; // PUN callback for every live PunBehaviour
 		public bool IsEvent;
+		public string Rpc;                    // an event that is another player's RPC: its method (Content: the arguments)
 		public byte Code;
 		public object Content;
 	}
@@ -55,7 +56,8 @@ public class PhotonHandler : MonoBehaviour
 			if (item.IsEvent && PhotonNetwork.OnEventCall == null) continue;
 			Pending.Remove(item);
 			if (item.Change != null) item.Change();
-			if (item.IsEvent)
+			if (item.Rpc != null) PhotonView.Receive(item.Rpc, (object[])item.Content);
+			else if (item.IsEvent)
 			{
 				PhotonNetwork.Log("event " + item.Code + " " + ServerStandIn.GameServer.CodeName(item.Code) + " -> client: " + item.Content);
 				PhotonNetwork.OnEventCall(item.Code, item.Content, 0);

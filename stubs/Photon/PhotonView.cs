@@ -1,5 +1,7 @@
-// Stand-in for Photon PUN Classic 1.x's PhotonView: RPC calls the [PunRPC] methods of the view's object (All and the master client run them here at once; other players are not here).
+// Stand-in for Photon PUN Classic 1.x's PhotonView: RPC calls the [PunRPC] methods of the view's object (All and the master client run them here at once; other players are not here, their RPCs come from the game-server stand-in).
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using ServerStandIn;
@@ -17,12 +19,25 @@ public class PhotonView : MonoBehaviour
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters)
 	{
 		GameServer.Rpc(methodName, target, parameters);
-		foreach (MonoBehaviour script in GetComponents<MonoBehaviour>())
+		Run(GetComponents<MonoBehaviour>(), methodName, parameters);
+	}
+
+	// Another player's RPC reaches this client: the [PunRPC] methods of that name on the live objects run with its arguments.
+	internal static void Receive(string methodName, object[] parameters)
+	{
+		PhotonNetwork.Log("RPC " + methodName + "(" + string.Join(", ", parameters) + ") -> client");
+		Run(EngineHost.Objects.Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<MonoBehaviour>()).ToList(), methodName, parameters);
+	}
+
+	static void Run(IEnumerable<MonoBehaviour> scripts, string methodName, object[] parameters)
+	{
+		foreach (MonoBehaviour script in scripts)
 		{
 			foreach (MethodInfo method in script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 			{
 				if (method.Name != methodName || !method.IsDefined(typeof(PunRPC), true) || method.GetParameters().Length != parameters.Length) continue;
-				try { method.Invoke(script, parameters); }
+				object[] arguments = method.GetParameters().Select((p, i) => Convert.ChangeType(parameters[i], p.ParameterType)).ToArray();
+				try { method.Invoke(script, arguments); }
 				catch (TargetInvocationException e) { ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 			}
 		}

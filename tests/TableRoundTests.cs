@@ -1,0 +1,267 @@
+using System;
+using System.IO;
+using System.Linq;
+using AssemblyCSharp;
+using Host;
+using Xunit;
+using static Tests.TableTests;
+
+namespace Tests
+{
+	/// <summary>Issue #7: at the table beyond one round, against the server stand-in's table scripts (stubs/server/table_*.json).</summary>
+	public class TableRoundTests
+	{
+		static readonly string Shipped = Path.Combine(AppContext.BaseDirectory, "server");
+
+		/// <summary>Asha (with that many hammers) joins a quick-play table that plays the script: a shipped file's name or the script itself.</summary>
+		static TeenPattiController Join(TestGame t, string script, string hammers = "10")
+		{
+			t.Server(("table.json", script.StartsWith("{") ? script : File.ReadAllText(Path.Combine(Shipped, script))),
+				("getuserdatanew.json", File.ReadAllText(Path.Combine(Shipped, "getuserdatanew.json")).Replace("\"Hammer\": \"10\"", "\"Hammer\": \"" + hammers + "\"")));
+			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
+			t.Start();
+			t.Wait(5f);
+			t.Run("press ChooseGameSceneScript.QuickPlay", "press ChooseGameSceneScript.QuickPlay");
+			t.Wait(1f);
+			return (TeenPattiController)Game.Find("TeenPattiController");
+		}
+
+		static string[] Faces(PlayerController seat) => new[] { seat.Card1, seat.Card2, seat.Card3 }.Select(c => c.sprite == null ? null : c.sprite.name).ToArray();
+
+		static string Bot(int position, string points, string status) => Ev("BOT_CHAAL", "{\"Points\":\"" + points + "\",\"ChalStatus\":\"" + status + "\",\"Position\":" + position + "}", 2);
+
+		[Fact]
+		public void TheShowButtonAsksThePreviousPlayerForASideShowAndTheForcedAcceptPacksTheLoser()
+		{
+			using (var t = new TestGame())
+			{
+				var table = Join(t, "table_sideshow.json");
+				t.Wait(20f);
+				t.Run("press MyPlayerController.SeeCardButton");
+				Assert.Equal("Side Show", Text("TableController.ShowButtonText"));
+				t.Run("press TableController.ShowButton");
+				Assert.True(Sent("RPC SideShowPlayerRpc(200, 1, 0, 2)"));
+				t.Wait(3f);
+				Assert.True(Shows("Bot Ravi accept the side show."));
+				t.Wait(4f);
+				Assert.True(Sent("event 19 SIDE_SHOW_ACCEPT {\"from\":0,\"to\":2}"));
+				Assert.Equal(new[] { "0_12", "1_11", "3_7" }, Faces(table.PlayerController5));
+				Assert.True(table.PlayerController5.CardPackObject.activeSelf);
+				t.Wait(8f);
+				Assert.True(Shows("Asha has Won! [All Fold]"));
+			}
+		}
+
+		[Fact]
+		public void ASideShowAskedOfThePlayerIsRejectedOrLeftToTimeOut()
+		{
+			using (var t = new TestGame())
+			{
+				var table = Join(t, "table_sideshow_rejected.json");
+				t.Wait(12f);
+				t.Run("press MyPlayerController.SeeCardButton", "press TableController.ChaalButton");
+				t.Wait(6f);
+				Assert.True(Shows("Bot Ravi has sent side show to Asha"));
+				Assert.True(table.TableController.SideShowToView.activeSelf);
+				t.Run("press TableController.SideShowReject");
+				System.IO.File.WriteAllText("/tmp/w7/dbg_rej.txt", t.Log);
+				Assert.True(Sent("event 20 SIDE_SHOW_CANCEL {\"UserId\":\"7\",\"IsDeclineByUser\":true}"));
+				Assert.False(table.TableController.SideShowToView.activeSelf);
+				t.Wait(7f);
+				t.Run("press TableController.ChaalButton");
+				t.Wait(5f);
+				Assert.True(table.TableController.SideShowToView.activeSelf);
+				t.Wait(10f);
+				Assert.False(Sent("\"IsDeclineByUser\":false"));
+				t.Wait(2f);
+				Assert.True(Sent("event 20 SIDE_SHOW_CANCEL {\"UserId\":\"7\",\"IsDeclineByUser\":false}"));
+				Assert.False(table.TableController.SideShowToView.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void TheHammerNeedsFifteenHammersAndTheServersResultShowsTheWinner()
+		{
+			using (var t = new TestGame())
+			{
+				Join(t, "table_hammer.json");
+				t.Wait(20f);
+				t.Run("press MyPlayerController.SeeCardButton", "press TableController.HammerViewButton");
+				System.IO.File.WriteAllText("/tmp/w7/dbg_hm1.txt", t.Log);
+				Assert.False(Sent("HAMMER_CHAAL"));
+
+				var table = Join(t, "table_hammer.json", "20");
+				t.Wait(20f);
+				t.Run("press MyPlayerController.SeeCardButton", "press TableController.HammerViewButton");
+				Assert.True(Sent("event 21 HAMMER_CHAAL {\"UserId\":\"7\",\"Points\":\"200\",\"ChalStatus\":\"hammer\",\"HammerValue\":\"15\""));
+				Assert.Equal(new[] { 5L, 5L }, new[] { table.PlayerController0.Hammers, Convert.ToInt64(PlayerConfig.GetPlayerData().Hammer) });
+				System.IO.File.WriteAllText("/tmp/w7/dbg_hm.txt", t.Log + string.Join("\n", Game.Texts()));
+				Assert.True(Shows("Asha used hammer on Bot Ravi."));
+				t.Wait(3f);
+				Assert.True(Shows("Asha won the hammer."));
+				Assert.True(Sent("event 22 HAMMER_RESULT {\"from\":0,\"to\":2}"));
+				t.Wait(1f);
+				Assert.True(table.PlayerController5.CardPackObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void TheAutoShowChaalAndPackBoxesActAtTheStartOfThePlayersTurn()
+		{
+			using (var t = new TestGame())
+			{
+				string botThenMe = Ev("TURN_EVENT", Turn(1001, 1), 0.5) + "," + Bot(1, "100", "blind") + "," + Ev("TURN_EVENT", Turn(1, 0), 3);
+				Join(t, Script("\"GAME_START\":[[" + botThenMe + "],[" + botThenMe + "]],\"CHAAL_EVENT\":[[" + botThenMe + "]]," +
+					"\"SHOW_EVENT\":[[" + Ev("MAX_POT_WINNER_EVENT", "{\"Position\":0,\"WinResion\":\"Pair\"}", 1) + "]],\"GAME_COMPLETE\":[[" + Deal + "]]"));
+				t.Run("press TableController.ShowButton");
+				t.Wait(14f);
+				Assert.False(Sent("SHOW_EVENT"));
+				t.Wait(2f);
+				Assert.True(Sent("event 16 SHOW_EVENT"));
+				// the next round: the chaal box, then (unchecking it) the pack box
+				t.Wait(18f);
+				t.Run("press TableController.ChaalButton");
+				Assert.False(Sent("CHAAL_EVENT"));
+				t.Wait(6f);
+				Assert.True(Sent("event 8 CHAAL_EVENT {\"UserId\":\"7\",\"Points\":\"100\",\"ChalStatus\":\"blind\""));
+				t.Wait(2f);
+				t.Run("press TableController.PackButton");
+				t.Wait(4f);
+				Assert.True(Sent("event 12 USER_PACK_EVENT"));
+				Assert.Single(ServerStandIn.GameServer.Received.Where(r => r.Contains("CHAAL_EVENT")));
+			}
+		}
+
+		[Fact]
+		public void ASecondTurnLeftToRunOutSendsThePlayerBackToTheLobby()
+		{
+			using (var t = new TestGame())
+			{
+				EnterLobby(t);
+				t.Run("press ChooseGameSceneScript.QuickPlay", "press ChooseGameSceneScript.QuickPlay");
+				t.Wait(47f);
+				Assert.True(Sent("event 12 USER_PACK_EVENT"));
+				Assert.Equal("TeenPattiGamePlay", Game.Scene);
+				t.Wait(40f);
+				Assert.Equal("choose_scene", Game.Scene);
+				Assert.Equal(2, ServerStandIn.GameServer.Received.Count(r => r.Contains("USER_PACK_EVENT")));
+				Assert.True(((ChooseGameSceneScript)Game.Find("ChooseGameSceneScript")).ForceExitPopup.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void TheSeatButtonsSitAndStandAndALeavingOrKickedPlayerFreesTheSeat()
+		{
+			using (var t = new TestGame())
+			{
+				var table = Join(t, "table_seats.json");
+				t.Wait(2f);
+				Assert.True(Shows("Sit to Play Game..."));
+				Assert.True(table.PlayerController0.SitherePanel.activeSelf);
+				t.Run("press MyPlayerController.SitherePanel");
+				Assert.True(Sent("event 27 SITHERE_EVENT {\"UserId\":\"7\",\"Position\":\"0\"}"));
+				t.Wait(1f);
+				Assert.Equal("Asha", Text("MyPlayerController.PlayerName"));
+				Assert.False(table.PlayerController0.SitherePanel.activeSelf);
+				t.Wait(3f);
+				Assert.True(Shows("Bot Ravi Left the Game!"));
+				Assert.True(table.PlayerController5.Game_InvitePanel.activeSelf);
+				t.Run("press TeenPattiController.StandUpButton");
+				Assert.True(Sent("event 26 STANDUP_EVENT {\"UserId\":\"7\",\"Position\":\"0\"}"));
+				t.Wait(1f);
+				Assert.True(Shows("Asha Left the Game!"));
+				Assert.True(table.PlayerController0.SitherePanel.activeSelf);
+
+				table = Join(t, "table_kick.json");
+				t.Wait(5f);
+				Assert.True(Shows("Bot Ravi Left the Game!"));
+				Assert.Equal("TeenPattiGamePlay", Game.Scene);
+				t.Wait(3f);
+				Assert.Equal("choose_scene", Game.Scene);
+				Assert.False(PhotonNetwork.inRoom);
+			}
+		}
+
+		[Fact]
+		public void SwitchTableJoinsTheOtherRememberedTableOrSaysNoneIsFound()
+		{
+			using (var t = new TestGame())
+			{
+				Join(t, "table.json");
+				t.Run("press TeenPattiSceneScript.MenuButton", "press MenuPopup.SwitchTableButton");
+				Assert.True(Shows("No Table Found!"));
+
+				PlayerConfig.SaveSwitchTableData("[{\"TableId\":\"12\",\"GameType\":2,\"RoomName\":\"Table 12\",\"LobbyName\":\"renradex_table\",\"BootAmount\":\"500\",\"MaxBlind\":\"4\",\"MaxChaal\":\"8000\",\"MaxPot\":\"64000\"}]");
+				Join(t, "table.json");
+				string room = PhotonNetwork.room.name;
+				t.Run("press TeenPattiSceneScript.MenuButton", "press MenuPopup.SwitchTableButton");
+				Assert.False(PhotonNetwork.inRoom);
+				Assert.True(Shows("Searching table..."));
+				t.Wait(3f);
+				Assert.Equal(new[] { "Table 12", "renradex_table", "500" }, new[] { PhotonNetwork.room.name, PhotonNetwork.room.lobby.Name, (string)PhotonNetwork.room.customProperties["BootAmount"] });
+				Assert.True(t.Log.Contains("room '" + room + "' left"));
+				Assert.Equal("Table 12", Text("TableController.TableName"));
+			}
+		}
+
+		[Fact]
+		public void BackgroundSendsTheStatusAndTheForegroundRecordBringsTheTableBack()
+		{
+			using (var t = new TestGame())
+			{
+				string record = "{\"CurrentPotValue\":\"700\",\"UserData\":[" +
+					"{\"ActorNr\":1,\"Position\":0,\"Score\":49500,\"Hammer\":\"10\",\"ActorDetail\":{\"ActorNr\":1,\"UserId\":\"7\",\"PlayerState\":\"Active\",\"PlayerType\":\"P\",\"IsCardSeen\":true,\"IsPlayer\":true}}," +
+					"{\"ActorNr\":1001,\"Position\":1,\"Score\":44800,\"Hammer\":\"5\",\"ActorDetail\":{\"ActorNr\":1001,\"PlayerState\":\"Active\",\"PlayerType\":\"D\",\"IsBot\":true,\"IsPlayer\":true}}]}";
+				var table = Join(t, Script("\"GAME_START\":[[" + Ev("TURN_EVENT", Turn(1, 0), 0.5) + "]],\"USER_BACKGROUND\":[[" + Ev("TURN_EVENT", Turn(1001, 1), 0.5) + "],[" +
+					Ev("FOREGROUND_PLAYER", record, 0.5) + "," + Ev("TURN_EVENT_AFTER_FOREGROUND", Turn(1, 0), 0.5) + "]]"));
+				t.Wait(13f);
+				Assert.IsType<MyTurn>(table.CurrentState);
+				t.Run("pause");
+				Assert.True(Sent("event 29 USER_BACKGROUND {\"PlayerStatus\":true}"));
+				t.Wait(2f);
+				Assert.IsType<MyTurn>(table.CurrentState);
+				t.Run("resume");
+				Assert.True(Sent("event 29 USER_BACKGROUND {\"PlayerStatus\":false}"));
+				t.Wait(0.7f);
+				Assert.IsType<GuestPlayerJoinState>(table.CurrentState);
+				Assert.Equal(new[] { "700", "49,500", "44,800" }, new[] { Text("TableController.TableChips"), Text("MyPlayerController.PlayerScore"), Text("PlayerController.PlayerScore") });
+				t.Wait(1f);
+				Assert.IsType<MyTurn>(table.CurrentState);
+				Assert.Equal("Chaal", Text("TableController.ChaalButtonText"));
+			}
+		}
+
+		[Fact]
+		public void JoiningARoundInProgressShowsTheServersRecordThenSeatsThePlayerNextRound()
+		{
+			using (var t = new TestGame())
+			{
+				var table = Join(t, "table_guest.json");
+				t.Wait(2f);
+				Assert.IsType<GuestPlayerJoinState>(table.CurrentState);
+				Assert.Equal(new[] { "900", "Asha", "44,600" }, new[] { Text("TableController.TableChips"), Text("MyPlayerController.PlayerName"), table.PlayerController6.PlayerScore.text });
+				Assert.True(table.TableController.NextGameWaitMessageGuest.activeSelf);
+				Assert.True(table.PlayerController5.CardPackObject.activeSelf);
+				Assert.False(table.TableController.ChaalButton.gameObject.activeSelf);
+				t.Wait(18f);
+				Assert.True(Sent("event 23 GAME_COMPLETE"));
+				Assert.IsType<MyTurn>(table.CurrentState);
+			}
+		}
+
+		[Fact]
+		public void TooFewChipsForTheBootWhenTheGameStartsSendsThePlayerBackToTheLobby()
+		{
+			using (var t = new TestGame())
+			{
+				Join(t, Script("\"GAME_START\":[[" + Ev("37", "{\"FromUserId\":\"9001\",\"ToUserId\":\"7\",\"FromUserCoin\":\"150\",\"ToUserCoin\":\"45000\"}", 0.5) +
+					",{\"rpc\":\"StartTeenPattiRpc\",\"delay\":0.5}]]"));
+				t.Wait(12f);
+				System.IO.File.WriteAllText("/tmp/w7/dbg_chips.txt", t.Log);
+				Assert.Equal("150", PlayerConfig.GetPlayerData().Score);
+				Assert.Equal("choose_scene", Game.Scene);
+				Assert.False(PhotonNetwork.inRoom);
+			}
+		}
+	}
+}

@@ -221,7 +221,7 @@ namespace Host
 
 		public const string Help =
 @"commands:
-  press <Script>.<ButtonField>      press a Button field of a scene script (its onClick)
+  press <Script>.<ButtonField>      press a Button field of a scene script (its onClick), or a GameObject field that is a button
   type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit)
   call <Script>.<Method> [args...]  press a button wired in the scene to a public method
   slide <Script>.<Slider> <value>   move a Slider field to a value (its onValueChanged)

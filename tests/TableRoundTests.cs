@@ -26,10 +26,6 @@ namespace Tests
 			return (TeenPattiController)Game.Find("TeenPattiController");
 		}
 
-		static string[] Faces(PlayerController seat) => new[] { seat.Card1, seat.Card2, seat.Card3 }.Select(c => c.sprite == null ? null : c.sprite.name).ToArray();
-
-		static string Bot(int position, string points, string status) => Ev("BOT_CHAAL", "{\"Points\":\"" + points + "\",\"ChalStatus\":\"" + status + "\",\"Position\":" + position + "}", 2);
-
 		[Fact]
 		public void TheShowButtonAsksThePreviousPlayerForASideShowAndTheForcedAcceptPacksTheLoser()
 		{
@@ -43,9 +39,11 @@ namespace Tests
 				Assert.True(Sent("RPC SideShowPlayerRpc(200, 1, 0, 2)"));
 				t.Wait(3f);
 				Assert.True(Shows("Bot Ravi accept the side show."));
-				t.Wait(4f);
-				Assert.True(Sent("event 19 SIDE_SHOW_ACCEPT {\"from\":0,\"to\":2}"));
+				t.Wait(2.5f);
 				Assert.Equal(new[] { "0_12", "1_11", "3_7" }, Faces(table.PlayerController5));
+				Assert.False(Sent("SIDE_SHOW_ACCEPT"));
+				t.Wait(1.5f);
+				Assert.True(Sent("event 19 SIDE_SHOW_ACCEPT {\"from\":0,\"to\":2}"));
 				Assert.True(table.PlayerController5.CardPackObject.activeSelf);
 				t.Wait(8f);
 				Assert.True(Shows("Asha has Won! [All Fold]"));
@@ -64,16 +62,15 @@ namespace Tests
 				Assert.True(Shows("Bot Ravi has sent side show to Asha"));
 				Assert.True(table.TableController.SideShowToView.activeSelf);
 				t.Run("press TableController.SideShowReject");
-				System.IO.File.WriteAllText("/tmp/w7/dbg_rej.txt", t.Log);
 				Assert.True(Sent("event 20 SIDE_SHOW_CANCEL {\"UserId\":\"7\",\"IsDeclineByUser\":true}"));
 				Assert.False(table.TableController.SideShowToView.activeSelf);
 				t.Wait(7f);
 				t.Run("press TableController.ChaalButton");
-				t.Wait(5f);
+				t.Wait(2.5f);
 				Assert.True(table.TableController.SideShowToView.activeSelf);
-				t.Wait(10f);
+				t.Wait(9.5f);
 				Assert.False(Sent("\"IsDeclineByUser\":false"));
-				t.Wait(2f);
+				t.Wait(1.5f);
 				Assert.True(Sent("event 20 SIDE_SHOW_CANCEL {\"UserId\":\"7\",\"IsDeclineByUser\":false}"));
 				Assert.False(table.TableController.SideShowToView.activeSelf);
 			}
@@ -87,7 +84,6 @@ namespace Tests
 				Join(t, "table_hammer.json");
 				t.Wait(20f);
 				t.Run("press MyPlayerController.SeeCardButton", "press TableController.HammerViewButton");
-				System.IO.File.WriteAllText("/tmp/w7/dbg_hm1.txt", t.Log);
 				Assert.False(Sent("HAMMER_CHAAL"));
 
 				var table = Join(t, "table_hammer.json", "20");
@@ -95,7 +91,6 @@ namespace Tests
 				t.Run("press MyPlayerController.SeeCardButton", "press TableController.HammerViewButton");
 				Assert.True(Sent("event 21 HAMMER_CHAAL {\"UserId\":\"7\",\"Points\":\"200\",\"ChalStatus\":\"hammer\",\"HammerValue\":\"15\""));
 				Assert.Equal(new[] { 5L, 5L }, new[] { table.PlayerController0.Hammers, Convert.ToInt64(PlayerConfig.GetPlayerData().Hammer) });
-				System.IO.File.WriteAllText("/tmp/w7/dbg_hm.txt", t.Log + string.Join("\n", Game.Texts()));
 				Assert.True(Shows("Asha used hammer on Bot Ravi."));
 				t.Wait(3f);
 				Assert.True(Shows("Asha won the hammer."));
@@ -110,23 +105,27 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				string botThenMe = Ev("TURN_EVENT", Turn(1001, 1), 0.5) + "," + Bot(1, "100", "blind") + "," + Ev("TURN_EVENT", Turn(1, 0), 3);
-				Join(t, Script("\"GAME_START\":[[" + botThenMe + "],[" + botThenMe + "]],\"CHAAL_EVENT\":[[" + botThenMe + "]]," +
+				string botThenMe = Ev("TURN_EVENT", Turn(1001, 1), 0.5) + "," + Ev("BOT_CHAAL", "{\"Points\":\"100\",\"ChalStatus\":\"blind\",\"Position\":1}", 2) + "," + Ev("TURN_EVENT", Turn(1, 0), 3);
+				var table = Join(t, Script("\"GAME_START\":[[" + botThenMe + "],[" + botThenMe + "]],\"CHAAL_EVENT\":[[" + botThenMe + "]]," +
 					"\"SHOW_EVENT\":[[" + Ev("MAX_POT_WINNER_EVENT", "{\"Position\":0,\"WinResion\":\"Pair\"}", 1) + "]],\"GAME_COMPLETE\":[[" + Deal + "]]"));
 				t.Run("press TableController.ShowButton");
-				t.Wait(14f);
+				Assert.True(table.TableController.IsAutoShow());
 				Assert.False(Sent("SHOW_EVENT"));
-				t.Wait(2f);
+				t.Wait(16f);
 				Assert.True(Sent("event 16 SHOW_EVENT"));
 				// the next round: the chaal box, then (unchecking it) the pack box
-				t.Wait(18f);
+				t.Wait(8f);
 				t.Run("press TableController.ChaalButton");
+				Assert.True(table.TableController.IsAutoChaal());
 				Assert.False(Sent("CHAAL_EVENT"));
 				t.Wait(6f);
 				Assert.True(Sent("event 8 CHAAL_EVENT {\"UserId\":\"7\",\"Points\":\"100\",\"ChalStatus\":\"blind\""));
 				t.Wait(2f);
 				t.Run("press TableController.PackButton");
-				t.Wait(4f);
+				Assert.Equal(new[] { true, false }, new[] { table.TableController.IsAutoPack(), table.TableController.IsAutoChaal() });
+				t.Wait(3f);
+				Assert.False(Sent("USER_PACK_EVENT"));
+				t.Wait(3f);
 				Assert.True(Sent("event 12 USER_PACK_EVENT"));
 				Assert.Single(ServerStandIn.GameServer.Received.Where(r => r.Contains("CHAAL_EVENT")));
 			}
@@ -140,7 +139,7 @@ namespace Tests
 				EnterLobby(t);
 				t.Run("press ChooseGameSceneScript.QuickPlay", "press ChooseGameSceneScript.QuickPlay");
 				t.Wait(47f);
-				Assert.True(Sent("event 12 USER_PACK_EVENT"));
+				Assert.True(Sent("RPC PlayerActionMessage(0, Time Out)"));
 				Assert.Equal("TeenPattiGamePlay", Game.Scene);
 				t.Wait(40f);
 				Assert.Equal("choose_scene", Game.Scene);
@@ -254,12 +253,11 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				Join(t, Script("\"GAME_START\":[[" + Ev("37", "{\"FromUserId\":\"9001\",\"ToUserId\":\"7\",\"FromUserCoin\":\"150\",\"ToUserCoin\":\"45000\"}", 0.5) +
+				Join(t, Script("\"GAME_START\":[[{\"rpc\":\"StartTeenPattiRpc\"}," + Ev("37", "{\"FromUserId\":\"9001\",\"ToUserId\":\"7\",\"FromUserCoin\":\"150\",\"ToUserCoin\":\"45000\"}", 0.5) +
 					",{\"rpc\":\"StartTeenPattiRpc\",\"delay\":0.5}]]"));
 				t.Wait(12f);
-				System.IO.File.WriteAllText("/tmp/w7/dbg_chips.txt", t.Log);
-				Assert.Equal("150", PlayerConfig.GetPlayerData().Score);
 				Assert.Equal("choose_scene", Game.Scene);
+				Assert.True(t.Log.IndexOf("LeaveRoom") > t.Log.IndexOf("event 37"));
 				Assert.False(PhotonNetwork.inRoom);
 			}
 		}

@@ -12,7 +12,7 @@ namespace Tests
 
 		internal static string Text(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).FirstOrDefault();
 
-		static string[] Faces(PlayerController seat) => new[] { seat.Card1, seat.Card2, seat.Card3 }.Select(c => c.sprite == null ? null : c.sprite.name).ToArray();
+		internal static string[] Faces(PlayerController seat) => new[] { seat.Card1, seat.Card2, seat.Card3 }.Select(c => c.sprite == null ? null : c.sprite.name).ToArray();
 
 		internal static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
 

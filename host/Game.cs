@@ -197,6 +197,15 @@ namespace Host
 				bool off;
 				if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out off) && f.GetValue(owner) is UnityEngine.Object held2)
 					(held2 is GameObject g3 ? g3 : ((Component)held2).gameObject).SetActive(false);
+				string click;
+				if (Lookup(Scenes.Clicks, owner.GetType(), f.Name, out click) && f.GetValue(owner) is UnityEngine.Object cv)
+				{
+					var go = cv is GameObject g4 ? g4 : ((Component)cv).gameObject;
+					int dot = click.LastIndexOf('.');
+					var target = sceneInstances[Scripts.GetTypes().First(t => t.Name == click.Substring(0, dot))];
+					var method = target.GetType().GetMethod(click.Substring(dot + 1), System.Type.EmptyTypes);
+					(go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddListener(() => method.Invoke(target, null));
+				}
 				string under, name;
 				if (Lookup(Scenes.Names, owner.GetType(), f.Name, out name) && f.GetValue(owner) is UnityEngine.Object named) named.name = name;
 				if (Lookup(Scenes.Under, owner.GetType(), f.Name, out under) && f.GetValue(owner) is UnityEngine.Object v)
@@ -246,7 +255,7 @@ namespace Host
 
 		public const string Help =
 @"commands:
-  press <Script>.<ButtonField>      press a Button field of a scene script (its onClick)
+  press <Script>.<ButtonField>      press a Button field of a scene script (its onClick), or a GameObject field that is a button
   type <Script>.<InputField> <text> type into an InputField field (then its onEndEdit), or into the Text an InputField shows
   call <Script>.<Method> [args...]  press a button wired in the scene to a public method
                                     (a GameObject argument: <Script>[n], the object that script is on)
@@ -329,7 +338,8 @@ namespace Host
 		static void Press(string path)
 		{
 			Component owner;
-			var b = Member(path, out owner) as Button;
+			var held = Member(path, out owner);
+			var b = held as Button ?? (held as GameObject)?.GetComponent<Button>();
 			if (b == null) throw new Exception(path + " is not a Button");
 			if (!b.gameObject.activeInHierarchy || !b.interactable) { Out.WriteLine("[press] " + path + " is not active"); return; }
 			Out.WriteLine("[press] " + path);

@@ -195,6 +195,12 @@ namespace Host
 			["photoandcoins.BestHand"] = 3,
 		};
 
+		/// <summary>Fields whose object is a button wired in the scene to a public method: "Type.Field" → "Script.Method".</summary>
+		public static readonly Dictionary<string, string> Clicks = new Dictionary<string, string>
+		{
+			["PlayerController.SitherePanel"] = "TeenPattiController.SendSitHereEvent",
+		};
+
 		/// <summary>
 		/// Fields whose object sits under another field's object: "Type.Field" → "OtherField/child/..." ("/child": under the
 		/// owner's own object), placed in this table's order.

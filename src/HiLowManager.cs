@@ -166,7 +166,6 @@ public class HiLowManager : MonoBehaviour
 
     public void onWonHand()
     {
-        inputBet.text = string.Empty;
         handsWon++;
         _handsWon.text = handsWon.ToString();
         StartCoroutine("moveNextToCurrent");

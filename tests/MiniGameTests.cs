@@ -134,6 +134,11 @@ namespace Tests
 				t.Wait(1f);
 				Assert.Equal("0", hiLo._handsWon.text);
 				Assert.False(hiLo.yourBet.gameObject.activeSelf);
+				// seven lower cards in a row pay the bet seven times
+				Deal(0, 9, 0, 8, 0, 7, 0, 6, 0, 5, 0, 4, 0, 3, 0, 2);
+				Bet(t, "2000", "HiLowManager");
+				for (int i = 0; i < 7; i++) { t.Run("press HiLowManager.down"); t.Wait(1f); }
+				Assert.Equal(new[] { "7", "60000" }, new[] { hiLo._handsWon.text, hiLo.totalCoins.text });
 			}
 		}
 

@@ -17,9 +17,10 @@ namespace Tests
 		internal static string Stub(string file, string from, string to) =>
 			File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file)).Replace(from, to);
 
-		/// <summary>Starts with a saved profile, so the splash goes straight to the lobby.</summary>
-		internal static void EnterLobby(TestGame t)
+		/// <summary>Starts with a saved profile (and the server replies given), so the splash goes straight to the lobby.</summary>
+		internal static void EnterLobby(TestGame t, params (string file, string json)[] files)
 		{
+			t.Server(files);
 			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
 			t.Start();
 			t.Wait(5f);

@@ -30,14 +30,6 @@ namespace Tests
 
 		static T Script<T>() where T : UnityEngine.Component => (T)Game.Find(typeof(T).Name);
 
-		static void EnterLobby(TestGame t, params (string file, string json)[] server)
-		{
-			t.Server(server);
-			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
-			t.Start();
-			t.Wait(5f);
-			Assert.Equal("choose_scene", Game.Scene);
-		}
 
 		static (string, string) Hammer(string hammer) => ("getuserdatanew.json",
 			File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", "getuserdatanew.json")).Replace("\"Hammer\": \"10\"", "\"Hammer\": \"" + hammer + "\""));
@@ -61,7 +53,7 @@ namespace Tests
 			{
 				// 2 of spades, then 3 to 9 guessed higher; next round a 10, then a 5 guessed higher
 				Deal(0, 2, 1, 3, 2, 4, 3, 5, 0, 6, 1, 7, 2, 8, 3, 9, 0, 10, 1, 5);
-				EnterLobby(t);
+				LobbyTests.EnterLobby(t);
 				OpenHiLo(t);
 				var hiLo = Script<UiManagerHiLo>();
 				Bet(t, "1000");
@@ -91,7 +83,7 @@ namespace Tests
 			using (var t = new TestGame())
 			{
 				Deal(0, 10, 1, 5);
-				EnterLobby(t, Hammer("1"));
+				LobbyTests.EnterLobby(t, Hammer("1"));
 				OpenHiLo(t);
 				var hiLo = Script<UiManagerHiLo>();
 				Bet(t, "500");
@@ -121,7 +113,7 @@ namespace Tests
 			{
 				// a 9, then a 5 guessed lower, then a 3 guessed higher
 				Deal(0, 9, 1, 5, 2, 3);
-				EnterLobby(t);
+				LobbyTests.EnterLobby(t);
 				t.Run("call SceneManagers.openHilow");
 				Assert.Equal("hilow_scene", Game.Scene);
 				var hiLo = Script<HiLowManager>();
@@ -147,7 +139,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t);
+				LobbyTests.EnterLobby(t);
 				t.Run("press ChooseGameSceneScript.Play_ScratchGame");
 				t.Wait(0.5f);
 				var scratch = Script<ScratchGameManager>();
@@ -167,7 +159,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t, ("scratchcards.json", "{ \"method\": \"scratchcards\", \"CanPlay\": false, \"cards\": [] }"));
+				LobbyTests.EnterLobby(t, ("scratchcards.json", "{ \"method\": \"scratchcards\", \"CanPlay\": false, \"cards\": [] }"));
 				t.Run("press ChooseGameSceneScript.Play_ScratchGame");
 				t.Wait(0.5f);
 				Assert.Equal("You can't play the scratch card now", Script<ScratchGameManager>().messageText.text);
@@ -180,7 +172,7 @@ namespace Tests
 			using (var t = new TestGame())
 			{
 				Deal(100, 200, 300, 400, 500);
-				EnterLobby(t);
+				LobbyTests.EnterLobby(t);
 				t.Run("call SceneManagers.tapCard");
 				Assert.Equal("tapcard_scene", Game.Scene);
 				var ui = Script<UiManagerScratch>();

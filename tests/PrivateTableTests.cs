@@ -24,19 +24,11 @@ namespace Tests
 		static string Shipped(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file));
 
 		/// <summary>Starts with a saved profile (50,000 chips from the server's poll), so the splash goes straight to the lobby.</summary>
-		static void EnterLobby(TestGame t, params (string file, string json)[] files)
-		{
-			t.Server(files);
-			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
-			t.Start();
-			t.Wait(5f);
-			Assert.Equal("choose_scene", Game.Scene);
-		}
 
 		/// <summary>The lobby's Create button: the server's createtable reply names the table, which is joined before the game scene loads.</summary>
 		static void CreateAtOnce(TestGame t)
 		{
-			EnterLobby(t);
+			LobbyTests.EnterLobby(t);
 			t.Run("press ChooseGameSceneScript.PrivateTableButton", "press PrivateTablePopupScript.CreateButton");
 			t.Wait(3f);
 			Assert.Equal("TeenPattiGamePlay", Game.Scene);
@@ -75,7 +67,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t);
+				LobbyTests.EnterLobby(t);
 				t.Run("press ChooseGameSceneScript.PrivateTableButton", "slide SliderHandler.SliderBar 16", "press CreatePrivateTable.ButtonCreateTable");
 				Assert.Equal(new[] { "262,144/3.3 Cr", "53.6 Cr" }, new[] { Text("SliderHandler.TextInitialBootBetValue"), Text("SliderHandler.TextPotValue") });
 				Assert.True(Shows("You don't have enough chips to play game. Please buy some chips"));
@@ -100,7 +92,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t, ("jointable.json", "{ \"Exists\": \"false\", \"TableNo\": \"{TableNo}\", \"TableName\": \"\" }"));
+				LobbyTests.EnterLobby(t, ("jointable.json", "{ \"Exists\": \"false\", \"TableNo\": \"{TableNo}\", \"TableName\": \"\" }"));
 				t.Run("press ChooseGameSceneScript.PrivateTableButton", "press PrivateTablePopupScript.EnterButton");
 				Assert.False(Sent("WebRpc jointable"));
 				t.Run("type PrivateTablePopupScript.EnterCodeText 999", "press PrivateTablePopupScript.EnterButton");
@@ -124,7 +116,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t, ("table.json", Shipped("table_private.json")));
+				LobbyTests.EnterLobby(t, ("table.json", Shipped("table_private.json")));
 				t.Run("press ChooseGameSceneScript.RenraDexTable");
 				t.Wait(1f);
 				Assert.Equal(new[] { "normal-junior-normal-1", "normal-junior-normal-2" }, Texts("SetTableData.TableName"));

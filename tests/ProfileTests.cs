@@ -18,18 +18,13 @@ namespace Tests
 
 		static string Stub(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file));
 
-		static void EnterLobby(TestGame t, params (string file, string json)[] files)
-		{
-			t.Server(files);
-			LobbyTests.EnterLobby(t);
-		}
 
 		[Fact]
 		public void OwnProfileShowsTheServersStatisticsAndBestHand()
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t, ("getplayerstatics.json", Stub("getplayerstatics.json").Replace("\"TotalGamePlayed\": \"12\"", "\"TotalGamePlayed\": \"40\"")));
+				LobbyTests.EnterLobby(t, ("getplayerstatics.json", Stub("getplayerstatics.json").Replace("\"TotalGamePlayed\": \"12\"", "\"TotalGamePlayed\": \"40\"")));
 				// Closed before the reply comes: the lobby still hands the statistics to the popup.
 				t.Run("press ChooseGameSceneScript.PlayerImageButton", "press photoandcoins.CloseButton");
 				t.Wait(1f);
@@ -47,7 +42,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t, ("getuserdatanew.json", Stub("getuserdatanew.json").Replace("\"AvatarImage\": [ ", "\"AvatarImage\": [ { \"Image\": \"https://images.example/avatar2.png\" }, ")));
+				LobbyTests.EnterLobby(t, ("getuserdatanew.json", Stub("getuserdatanew.json").Replace("\"AvatarImage\": [ ", "\"AvatarImage\": [ { \"Image\": \"https://images.example/avatar2.png\" }, ")));
 				t.Run("press ChooseGameSceneScript.ImagePanel");
 				Assert.Equal(2, EngineHost.Objects.Count(o => o.activeInHierarchy && o.GetComponent<AvtarImageScript>() != null));
 				t.Run("press AvtarImageScript[0].Button");
@@ -64,7 +59,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t);
+				LobbyTests.EnterLobby(t);
 				t.Run("press ChooseGameSceneScript.LeaderBoardButton");
 				t.Wait(1f);
 				Assert.True(Sent("getleaderboard", "{\"UserId\":\"7\",\"Action\":\"all\"}"));
@@ -88,7 +83,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t, ("notificationlist.json", "{ \"Items\": [ { \"Id\": \"31\", \"Msg\": \"Welcome\" }, { \"Id\": \"32\", \"Msg\": \"\" }, { \"Id\": \"33\", \"Msg\": \"Table tonight\" } ] }"));
+				LobbyTests.EnterLobby(t, ("notificationlist.json", "{ \"Items\": [ { \"Id\": \"31\", \"Msg\": \"Welcome\" }, { \"Id\": \"32\", \"Msg\": \"\" }, { \"Id\": \"33\", \"Msg\": \"Table tonight\" } ] }"));
 				t.Run("press ChooseGameSceneScript.InboxButton");
 				t.Wait(1f);
 				Assert.Equal(new[] { "1. Welcome", "3. Table tonight" }, Texts("NotificationListItemScript.Message"));
@@ -109,7 +104,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t);
+				LobbyTests.EnterLobby(t);
 				t.Run("press ChooseGameSceneScript.Button_Notification");
 				t.Wait(1f);
 				Assert.True(Sent("addbuddy", "\"UserID\":\"7\"") && Sent("addbuddy", "\"Action\":\"getNotificationList\""));
@@ -133,7 +128,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				EnterLobby(t, ("rooms.json", "{}"));
+				LobbyTests.EnterLobby(t, ("rooms.json", "{}"));
 				t.Run("press ChooseGameSceneScript.Button_Notification");
 				t.Wait(1f);
 				t.Run("press NotificationItem_JoinGame[0].Button_Accept");

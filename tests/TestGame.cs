@@ -24,11 +24,11 @@ namespace Tests
 			Game.Out = Output;
 		}
 
-		/// <summary>Copies the plain server replies, then lets the test overwrite some of them.</summary>
+		/// <summary>Copies the plain server replies (once), then lets the test overwrite some of them.</summary>
 		public TestGame Server(params (string file, string json)[] files)
 		{
 			string server = Path.Combine(Dir, "server");
-			CopyDir(Path.Combine(AppContext.BaseDirectory, "server"), server);
+			if (!Directory.Exists(server)) CopyDir(Path.Combine(AppContext.BaseDirectory, "server"), server);
 			foreach (var f in files) File.WriteAllText(Path.Combine(server, f.file), f.json);
 			GameServerFolder(server);
 			return this;

@@ -178,6 +178,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FromASeatsProfileABuddyIsRequestedAndBlocked()
+		{
+			using (var t = AtTable())
+			{
+				t.Run("call PlayerController[0].SetProfileData");
+				t.Wait(0.5f);
+				t.Run("press PlayerProfileHandler.Button_AddBuddy");
+				Assert.True(Sent("WebRpc addbuddy {\"UserID\":\"7\",\"BuddyID\":\"9001\",\"Message\":\"Asha sent a buddy request.\",\"RequestType\":\"Buddy\",\"Action\":\"requestBuddy\""));
+				var profile = (PlayerProfileHandler)Game.Find("PlayerProfileHandler");
+				Assert.False(profile.Button_AddBuddy.gameObject.activeSelf);
+				t.Run("press PlayerProfileHandler.Button_Block");
+				Assert.True(Sent("WebRpc BlockUser {\"UserID\":\"7\",\"BuddyID\":\"9001\",\"Message\":\"Asha Blocked You.\",\"RequestType\":\"Buddy\",\"Action\":\"blockuser\""));
+				Assert.False(profile.gameObject.activeInHierarchy);
+			}
+		}
+
+		[Fact]
 		public void TheInfoPopupShowsTheTablesLimits()
 		{
 			using (var t = AtTable())

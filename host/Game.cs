@@ -116,6 +116,9 @@ namespace Host
 			else { var list = (IList)Activator.CreateInstance(f.FieldType); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
 		}
 
+		/// <summary>The object a reference holds: a GameObject, or the object a component is on.</summary>
+		static GameObject ObjectOf(object o) => o as GameObject ?? ((Component)o).gameObject;
+
 		static bool IsScript(Type t) => t.Assembly == Scripts && typeof(Component).IsAssignableFrom(t);
 
 		static IEnumerable<FieldInfo> SerializedFields(Type t)
@@ -143,7 +146,7 @@ namespace Host
 					for (int i = 0; i < arr.Length; i++) arr.SetValue(typeof(UnityEngine.Object).IsAssignableFrom(et) ? Reference(et, key + "[" + i + "]", owner, true) : null, i);
 					bool hidden;
 					if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out hidden))
-						foreach (var e in arr) (e is GameObject eg ? eg : ((Component)e).gameObject).SetActive(false);
+						foreach (var e in arr) ObjectOf(e).SetActive(false);
 					if (ft.IsArray) f.SetValue(owner, arr);
 					else { var list = (IList)Activator.CreateInstance(ft); foreach (var e in arr) list.Add(e); f.SetValue(owner, list); }
 					continue;
@@ -186,24 +189,24 @@ namespace Host
 				else if (Lookup(Scenes.Own, owner.GetType(), f.Name, out extra))
 				{
 					var o = Reference(ft, key, owner, true);
-					var go = o is GameObject g ? g : ((Component)o).gameObject;
+					var go = ObjectOf(o);
 					foreach (var t in extra) { var c = go.AddComponent(t); if (IsScript(t)) Fill(c); }
 					f.SetValue(owner, o);
 				}
 				else f.SetValue(owner, Reference(ft, key, owner));
 				int kids;
 				if (Lookup(Scenes.Children, owner.GetType(), f.Name, out kids) && f.GetValue(owner) is UnityEngine.Object parent)
-					for (int i = 0; i < kids; i++) Placeholder(key + "/" + i, parent is GameObject g4 ? g4.transform : ((Component)parent).transform);
+					for (int i = 0; i < kids; i++) Placeholder(key + "/" + i, ObjectOf(parent).transform);
 				bool off;
 				if (Lookup(Scenes.Inactive, owner.GetType(), f.Name, out off) && f.GetValue(owner) is UnityEngine.Object held2)
-					(held2 is GameObject g3 ? g3 : ((Component)held2).gameObject).SetActive(false);
+					ObjectOf(held2).SetActive(false);
 				string click;
 				if (Lookup(Scenes.Clicks, owner.GetType(), f.Name, out click) && f.GetValue(owner) is UnityEngine.Object cv)
 				{
-					var go = cv is GameObject g4 ? g4 : ((Component)cv).gameObject;
-					int dot = click.LastIndexOf('.');
-					var target = sceneInstances[Scripts.GetTypes().First(t => t.Name == click.Substring(0, dot))];
-					var method = target.GetType().GetMethod(click.Substring(dot + 1), System.Type.EmptyTypes);
+					var go = ObjectOf(cv);
+					FieldInfo none;
+					var target = Owner(click, out none);
+					var method = target.GetType().GetMethod(click.Substring(click.LastIndexOf('.') + 1), System.Type.EmptyTypes);
 					(go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddListener(() => method.Invoke(target, null));
 				}
 				string under, name;
@@ -216,7 +219,7 @@ namespace Host
 						// "/child": a child of the owner's own object, made where the scene table names it; "..": the owner's parent.
 						var t = parts[0] == "" ? owner.transform : parts[0] == ".." ? owner.transform.parent : ((Component)owner.GetType().GetField(parts[0]).GetValue(owner)).transform;
 						for (int i = 1; i < parts.Length; i++) t = t.Find(parts[i]) ?? Placeholder(parts[i], t).transform;
-						(v is GameObject g2 ? g2.transform : ((Component)v).transform).SetParent(t, false);
+						ObjectOf(v).transform.SetParent(t, false);
 					}));
 			}
 		}

@@ -32,9 +32,6 @@
 //     runs that [PunRPC] method of the client's scripts with the arguments.
 //   A key of "on" may also name an RPC the client sends (the server sees it pass): "SideShowPlayerRpc": [[event, ...]].
 //   Events sent in answer wait for those already on their way. Client events and PhotonView RPCs are logged.
-//
-// Rooms other players play in: rooms.json in the data folder, { "<room name>": { room properties } }; JoinRoom by name
-// enters one of these (the table script then plays as for a room the client made), any other name fails.
 using System;
 using System.Collections;
 using System.Collections.Generic;

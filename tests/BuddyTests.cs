@@ -4,14 +4,13 @@ using System.Linq;
 using AssemblyCSharp;
 using Host;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	/// <summary>Issue #12: the buddy popup's tabs in the lobby and at the table, against the server stand-in's replies.</summary>
 	public class BuddyTests
 	{
-		static string[] Texts(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).ToArray();
-
 		static string[] Sent(string part) => ServerStandIn.GameServer.Received.Where(r => r.Contains(part)).ToArray();
 
 		static T Find<T>(string name) where T : UnityEngine.Component => (T)Game.Find(name);

@@ -5,13 +5,12 @@ using AssemblyCSharp;
 using Host;
 using UnityEngine;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	public class LobbyTests
 	{
-		static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
-
 		static string Text(string field) => Game.Texts().Where(s => s.StartsWith("ChooseGameSceneScript." + field + ": ")).Select(s => s.Substring(s.IndexOf(": ") + 2)).FirstOrDefault();
 
 		internal static string Stub(string file, string from, string to) =>

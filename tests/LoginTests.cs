@@ -4,13 +4,12 @@ using System.Linq;
 using AssemblyCSharp;
 using Host;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	public class LoginTests
 	{
-		static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
-
 		static bool Sent(string rpc, string part) => ServerStandIn.GameServer.Received.Any(r => r.StartsWith("WebRpc " + rpc + " ") && r.Contains(part));
 
 		[Fact]

@@ -6,6 +6,7 @@ using System.Reflection;
 using AssemblyCSharp;
 using Host;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
@@ -25,8 +26,6 @@ namespace Tests
 		static void Deal(params int[] numbers) => Rng.SetValue(null, new Deck(numbers));
 
 		public void Dispose() => Rng.SetValue(null, new System.Random());
-
-		static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
 
 		static T Script<T>() where T : UnityEngine.Component => (T)Game.Find(typeof(T).Name);
 

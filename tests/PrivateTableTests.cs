@@ -5,20 +5,13 @@ using System.Text.RegularExpressions;
 using AssemblyCSharp;
 using Host;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	/// <summary>Issue #8: private tables (create, create with options, join by code, share the code) and the RenraDex table list.</summary>
 	public class PrivateTableTests
 	{
-		static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
-
-		static string[] Texts(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).ToArray();
-
-		static string Text(string field) => Texts(field).FirstOrDefault();
-
-		static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
-
 		static string Room(string property) => (string)PhotonNetwork.room.customProperties[property];
 
 		static string Shipped(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file));

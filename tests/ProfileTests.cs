@@ -6,14 +6,13 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	/// <summary>Issue #11: the lobby's own profile, avatar, leaderboard, inbox and notifications popups.</summary>
 	public class ProfileTests
 	{
-		static string[] Texts(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).ToArray();
-
 		static bool Sent(string rpc, string part) => ServerStandIn.GameServer.Received.Any(r => r.StartsWith("WebRpc " + rpc + " ") && r.Contains(part));
 
 		static string Stub(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file));

@@ -4,14 +4,13 @@ using AssemblyCSharp;
 using Host;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	/// <summary>Issue #9: the lobby's rewards (daily bonus, redeem offer, rewarded video, referral code, slot bonus).</summary>
 	public class RewardsTests
 	{
-		static string Text(string field) => TableTests.Text(field);
-
 		static bool Sent(string request) => ServerStandIn.GameServer.Received.Contains(request);
 
 		[Fact]

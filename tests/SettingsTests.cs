@@ -5,6 +5,7 @@ using AssemblyCSharp;
 using Host;
 using UnityEngine;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
@@ -12,10 +13,6 @@ namespace Tests
 	public class SettingsTests
 	{
 		static T Get<T>() where T : Component => (T)Game.Find(typeof(T).Name);
-
-		static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
-
-		static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
 
 		static string Sprite(UnityEngine.UI.Button button) => button.image.sprite.name;
 

@@ -4,14 +4,13 @@ using Host;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	/// <summary>Issue #10: the store's plan lists, the special offer, purchases through the billing stand-in, the VIP bank and bank popups.</summary>
 	public class StoreTests
 	{
-		static string Text(string field) => TableTests.Text(field);
-
 		/// <summary>The prices of the plan rows a list of type T shows.</summary>
 		static string[] Prices<T>() where T : Component =>
 			EngineHost.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<BuySpecialOffer>())

@@ -5,6 +5,7 @@ using AssemblyCSharp;
 using Host;
 using Xunit;
 using static Tests.TableTests;
+using static Tests.TestGame;
 
 namespace Tests
 {

@@ -6,18 +6,13 @@ using Host;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	/// <summary>Issue #13: at the table, quick chat, private messages, gifts, dealers, seat profiles and the info popup.</summary>
 	public class TableSocialTests
 	{
-		static string Text(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).FirstOrDefault();
-
-		static string[] Texts(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).ToArray();
-
-		static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
-
 		static TeenPattiController Table => (TeenPattiController)Game.Find("TeenPattiController");
 
 		/// <summary>The player (seat 0) and a bot (global seat 1, local seat 6); the server answers the dealer, tip and private-message events.</summary>

@@ -2,19 +2,14 @@ using System.Linq;
 using AssemblyCSharp;
 using Host;
 using Xunit;
+using static Tests.TestGame;
 
 namespace Tests
 {
 	/// <summary>Issue #4: a table joined from the lobby plays a round against the server stand-in's table script.</summary>
 	public class TableTests
 	{
-		internal static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
-
-		internal static string Text(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).FirstOrDefault();
-
 		internal static string[] Faces(PlayerController seat) => new[] { seat.Card1, seat.Card2, seat.Card3 }.Select(c => c.sprite == null ? null : c.sprite.name).ToArray();
-
-		internal static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
 
 		internal static string Ev(string code, string data, double delay = 0) =>
 			"{\"code\":\"" + code + "\",\"data\":" + data + ",\"delay\":" + delay.ToString(System.Globalization.CultureInfo.InvariantCulture) + "}";

@@ -52,6 +52,17 @@ namespace Tests
 
 		public string Log => Output.ToString();
 
+		/// <summary>Whether a text on screen ends with this one.</summary>
+		public static bool Shows(string text) => Game.Texts().Any(s => s.EndsWith(": " + text));
+
+		/// <summary>The texts on screen that the field names ("Script.Field").</summary>
+		public static string[] Texts(string field) => Game.Texts().Where(s => s.StartsWith(field + ": ")).Select(s => s.Substring(field.Length + 2)).ToArray();
+
+		public static string Text(string field) => Texts(field).FirstOrDefault();
+
+		/// <summary>Whether the client sent something containing this (a WebRPC, an event, an RPC).</summary>
+		public static bool Sent(string part) => ServerStandIn.GameServer.Received.Any(r => r.Contains(part));
+
 		public void Dispose()
 		{
 			EngineHost.Reset();

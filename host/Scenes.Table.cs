@@ -27,6 +27,11 @@ namespace Host
 			new SceneObject("PopupOverlay/QuickChatPopup", false, typeof(QuichChat), typeof(DefaultMessage)),
 			new SceneObject("PopupOverlay/PlayerProfilePopup", false, typeof(PlayerProfileHandler)),
 			new SceneObject("PopupOverlay/DealerListPopup", false, typeof(DealerListPopupHandler), typeof(DealerListHandler)),
+			// the lobby's store, leaderboard, notifications and message popups, under the overlay
+			new SceneObject("PopupOverlay/BuyPopup", false, typeof(BuyPopup)),
+			new SceneObject("PopupOverlay/LeaderboardPopup", false, typeof(LeaderboardPopup)),
+			new SceneObject("PopupOverlay/NotificationPopup", false, typeof(NotificationPopupHandler), typeof(NotificationHandler)),
+			new SceneObject("PopupOverlay/MessagePopup", false, typeof(MessagePopupScript)),
 		};
 	}
 }

@@ -177,6 +177,9 @@ namespace Host
 			["PopupHandler.SettingPopup"] = typeof(SettingsPopup),
 			["PopupHandler.AboutPopup"] = typeof(AboutUsPopup),
 			["PopupHandler.SupportPopup"] = typeof(SupportPopup),
+			["PopupHandler.BuyPopup"] = typeof(BuyPopup),
+			["PopupHandler._LeaderboardPopup"] = typeof(LeaderboardPopup),
+			["PopupHandler.MessagePopupObject"] = typeof(MessagePopupScript),
 			// The buddy popups that the buddy and Facebook friend tabs share (the chips form sits on the yes/no popup's object)
 			["BuddyListHandler.RemoveCancelPopup"] = typeof(RemoveCancelPopupHandler),
 			["BuddyListHandler.SendChipsPopup"] = typeof(ChipsSendPopupHandler),

@@ -8,7 +8,7 @@ using JsonData;
 /// The leaderboard popup's parts that the lobby switches between the global and weekly boards. Each time it
 /// is shown it asks for getleaderboard; the reply's players become rows: the global board's under
 /// LedaerboardObject, last week's contest winners under WeeklyObject when the weekly board was chosen
-/// (GameConstants.LEADERBOARD_TYPE, set before the popup is shown).
+/// (GameConstants.LEADERBOARD_TYPE, set before the popup is shown, or by its Weekly and Global tabs).
 /// </summary>
 public class LeaderboardPopup : MonoBehaviour
 {
@@ -28,6 +28,19 @@ public class LeaderboardPopup : MonoBehaviour
 	public GameObject CellPrefab;
 
 	List<GameObject> Rows = new List<GameObject> ();
+
+	void Start ()
+	{
+		// The tabs ask again for the board they name.
+		WeeklyContest.onClick.AddListener (() => ShowBoard (GameConstants.LEADERBOARD_WEEKLY));
+		GlobalButton.onClick.AddListener (() => ShowBoard (GameConstants.LEADERBOARD_FRIENDLIST));
+	}
+
+	void ShowBoard (int Type)
+	{
+		GameConstants.LEADERBOARD_TYPE = Type;
+		GameController.Instance.GetLeaderBoard ();
+	}
 
 	void OnEnable ()
 	{

@@ -37,8 +37,8 @@ namespace Tests
 				t.Run("press MyPlayerController.SeeCardButton");
 				Assert.Equal("Side Show", Text("TableController.ShowButtonText"));
 				t.Run("press TableController.ShowButton");
-				Assert.True(Sent("RPC SideShowPlayerRpc(200, 1, 0, 2)"));
 				t.Wait(3f);
+				Assert.True(Sent("event 18 SIDE_SHOW {\"UserId\":\"7\",\"Points\":\"200\",\"ChalStatus\":\"side_show\",\"HammerValue\":null,\"ToUserId\":\"9001\"}"));
 				Assert.True(Shows("Bot Ravi accept the side show."));
 				t.Wait(2.5f);
 				Assert.Equal(new[] { "0_12", "1_11", "3_7" }, Faces(table.PlayerController5));

@@ -198,5 +198,35 @@ namespace Tests
 				Assert.Equal(new[] { "100", "4", "400", "10000" }, new[] { "BootAmt", "MaxBlind", "MaxChaal", "MaxPot" }.Select(f => Text("InfoPopup." + f)));
 			}
 		}
+
+		/// <summary>Issue #19: the lobby's store, leaderboard and notification popups, opened from the table.</summary>
+		[Fact]
+		public void TheStoreLeaderboardAndNotificationsOpenAtTheTableAsInTheLobby()
+		{
+			using (var t = AtTable())
+			{
+				t.Run("press TeenPattiSceneScript.BuyButton");
+				t.Wait(0.5f);
+				Assert.Equal(new[] { "Rs. 99", "Rs. 399" }, Texts("BuySpecialOffer.Price"));
+				t.Run("press BuySpecialOffer[0].Button");
+				Assert.Contains("Billing: chips_100k not paid", t.Log);
+				Assert.Equal("Please download original APK from Play Store", Text("MessagePopupScript.Message"));
+				t.Run("press TeenPattiSceneScript.LeaderBoard");
+				t.Wait(0.5f);
+				Assert.Equal(new[] { "Ravi", "Meera" }, Texts("LeaderBoardCellDataSet.Name"));
+				t.Run("press LeaderboardPopup.WeeklyContest");
+				t.Wait(0.5f);
+				Assert.Equal(new[] { "Kabir" }, Texts("LeaderBoardCellDataSet.Name"));
+				t.Run("press LeaderboardPopup.GlobalButton");
+				t.Wait(0.5f);
+				Assert.Equal(new[] { "Ravi", "Meera" }, Texts("LeaderBoardCellDataSet.Name"));
+				t.Run("press TeenPattiSceneScript.Button_Notification");
+				t.Wait(0.5f);
+				Assert.Equal(new[] { "Kabir sent a buddy request." }, Texts("NotificationItem_AddBuddy.Message"));
+				t.Run("press NotificationItem_AddBuddy[0].Button_Accept");
+				Assert.True(Sent("WebRpc addbuddy {\"UserID\":\"7\",\"BuddyID\":\"1002\",\"Message\":\"Asha accepted your buddy request.\",\"RequestType\":\"Buddy\",\"Action\":\"acceptBuddy\""));
+				Assert.True(Sent("event 36  {\"UserID\":\"7\",\"BuddyID\":\"1002\""));
+			}
+		}
 	}
 }

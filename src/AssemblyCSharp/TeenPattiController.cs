@@ -761,6 +761,7 @@ namespace AssemblyCSharp
 				{
 					Game.SideShowFrom = FromPosition;
 					Game.SideShowTo = ToPosition;
+					SendChaalEvent(model.ChaalType.SIDE_SHOW, userID, ChaalValue, ToUserId);
 					ChangeState<SideShowState>();
 				}));
 			}

@@ -71,7 +71,7 @@ namespace Host
 			foreach (var b in built) if (b.Value) b.Key.SetActive(true);
 		}
 
-		/// <summary>An inspector value of the scripts on an object that have the field: a Text's text, an Image's sprite (by name), or the field's value.</summary>
+		/// <summary>An inspector value of the scripts on an object that have the field: a Text's text, an Image's sprite or an AudioClip (by name), or the field's value.</summary>
 		static void SetValue(GameObject go, string field, object value)
 		{
 			foreach (var c in go.GetComponents<MonoBehaviour>())
@@ -81,6 +81,7 @@ namespace Host
 				var held = f.GetValue(c);
 				if (held is Text t) t.text = (string)value;
 				else if (held is Image i) i.sprite = Resources.Load<Sprite>((string)value);
+				else if (held is AudioClip) f.SetValue(c, Resources.Load<AudioClip>((string)value));
 				else f.SetValue(c, Convert.ChangeType(value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}

@@ -45,7 +45,7 @@ namespace Host
 			new SceneObject("SendChipsPopup", false, typeof(YesNolPopupHandler), typeof(ChipsSendPopupHandler)),
 			new SceneObject("BuddyChatPopup", false, typeof(BuddyChatHandler)),
 			new SceneObject("JoinGamePopup", false, typeof(JoinGameBuddyHandler)),
-			new SceneObject("SoundManager", true, typeof(SoundManager)),
+			Sounds,
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
 			new SceneObject("SceneManagers", true, typeof(SceneManagers)),
 			new SceneObject("HiLoPopup", false, typeof(UiManagerHiLo), typeof(ControllerHiLo)) { Values = { ["totalTurns"] = 7 } },

@@ -14,7 +14,7 @@ namespace Host
 			new SceneObject("SignupPopup", false, typeof(SignupPopup)),
 			new SceneObject("LoginOverlay", false, typeof(LoginOverlay)),
 			new SceneObject("ProgressLoader", false, typeof(ProgressLoader)),
-			new SceneObject("SoundManager", true, typeof(SoundManager)),
+			Sounds,
 		};
 	}
 }

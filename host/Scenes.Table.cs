@@ -20,7 +20,7 @@ namespace Host
 			new SceneObject("SendChipsPopup", false, typeof(YesNolPopupHandler), typeof(ChipsSendPopupHandler)),
 			new SceneObject("BuddyChatPopup", false, typeof(BuddyChatHandler)),
 			new SceneObject("JoinGamePopup", false, typeof(JoinGameBuddyHandler)),
-			new SceneObject("SoundManager", true, typeof(SoundManager)),
+			Sounds,
 			new SceneObject("DownLoadImg", true, typeof(DownLoadImg)),
 			new SceneObject("TeenPattiGamePlay/GiftParent", true),
 			new SceneObject("GiftPopup", false, typeof(GiftPopupHandler)),

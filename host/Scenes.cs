@@ -44,6 +44,14 @@ namespace Host
 			["tapcard_scene"] = TapCard,
 		};
 
+		/// <summary>The sound object of the login, lobby and table scenes, with its clips (blank placeholders, named as sound files).</summary>
+		static SceneObject Sounds => new SceneObject("SoundManager", true, typeof(SoundManager))
+		{
+			Values = { ["ClickSound"] = "click", ["ChipCollectSound"] = "chip_collect", ["SideShowAcDcSound"] = "sideshow", ["TimeUpSound"] = "time_up",
+				["TurnCoinSound"] = "turn_coin", ["MyPackSound"] = "pack", ["SimpleShowSound"] = "show", ["HammerSound"] = "hammer",
+				["SeenByOtherSound"] = "seen", ["OtherWinnerSound"] = "winner" }
+		};
+
 		/// <summary>
 		/// Fields ("Type.Field", Type or a base of it) that hold their own object rather than the scene's one
 		/// instance of their type, with the other scripts that object carries.

@@ -72,6 +72,32 @@ namespace Tests
 			}
 		}
 
+		/// <summary>Issue #20: the sounds and the vibration (printed by the engine stand-in) follow the switches, also after a new start.</summary>
+		[Fact]
+		public void SoundsAndVibrationPlayOnlyWhileTheirSwitchesAreOn()
+		{
+			using (var t = new TestGame())
+			{
+				t.Server();
+				EnterLobby(t);
+				EnterTable(t);
+				t.Wait(12f);
+				Assert.Contains("[vibrate]", t.Log); // the player's turn
+				t.Run("press TeenPattiSceneScript.SettingButton");
+				int start = t.Log.Length;
+				t.Run("press SettingsPopup.btnSound", "press SettingsPopup.btnVibrate");
+				Assert.Equal("[sound] click", t.Log.Substring(start).Split('\n').Select(l => l.Trim()).Single(l => l.StartsWith("[sound]") || l == "[vibrate]"));
+				t.Start();
+				t.Wait(5f);
+				start = t.Log.Length;
+				t.Run("press ChooseGameSceneScript.SettingButton", "press SettingsPopup.btnNotification");
+				EnterTable(t);
+				t.Wait(12f);
+				Assert.DoesNotContain("[sound]", t.Log.Substring(start));
+				Assert.DoesNotContain("[vibrate]", t.Log.Substring(start));
+			}
+		}
+
 		[Fact]
 		public void LogoutFromSettingsSendsUserlogoutClearsTheSavedDataAndLoadsLogin()
 		{

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's services and assets: Application, Screen, Input, Debug, Resources, PlayerPrefs, JsonUtility, WWW, Sprite, Texture2D, Animator ... (engine not rebuilt).
+// Stand-in for the Unity engine's services and assets: Application, Screen, Input, Debug, Resources, PlayerPrefs, JsonUtility, WWW, Sprite, Texture2D, Animator, AudioSource, Handheld ... (engine not rebuilt).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -222,6 +222,20 @@ namespace UnityEngine
 	}
 
 	public class Material : Object { }
+
+	public sealed class AudioClip : Object { }
+
+	/// <summary>The device's speaker: prints the clip it would play.</summary>
+	public class AudioSource : Behaviour
+	{
+		public void PlayOneShot(AudioClip clip) { Debug.Log("[sound] " + clip.name); }
+	}
+
+	/// <summary>The device: prints that it would vibrate.</summary>
+	public static class Handheld
+	{
+		public static void Vibrate() { Debug.Log("[vibrate]"); }
+	}
 
 	public class Mesh : Object
 	{

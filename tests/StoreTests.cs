@@ -48,7 +48,7 @@ namespace Tests
 				Assert.Contains("Billing: offer_400k not paid", t.Log);
 				Assert.Equal("Please download original APK from Play Store", Text("MessagePopupScript.Message"));
 				Assert.Contains("WebRpc planpurchase {\"UserId\":\"7\",\"PlanId\":\"21\",\"Receipt\":\"\"}", ServerStandIn.GameServer.Received);
-				Assert.Contains("refused: no Receipt for planpurchase", t.Log);
+				Assert.Contains("refused: no paid receipt for planpurchase", t.Log);
 				Assert.Equal("50000", PlayerConfig.GetPlayerData().Score);
 				Assert.Null(PlayerConfig.GetIAPData());
 			}
@@ -59,7 +59,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				t.Server(("planpurchase.json", "{ \"UserId\": \"{UserId}\", \"Receipt\": \"{Receipt!}\", \"Points\": \"150000\", \"Hammer\": \"25\" }"));
+				t.Server(("planpurchase.json", "{ \"UserId\": \"{UserId}\", \"Receipt\": \"{Receipt}\", \"Points\": \"150000\", \"Hammer\": \"25\" }"));
 				LobbyTests.EnterLobby(t);
 				UnityPurchasing.Paid = true;
 				try
@@ -74,6 +74,21 @@ namespace Tests
 				Assert.Equal(new[] { "150,000", "25" }, new[] { Text("ChooseGameSceneScript.UserCoin"), Text("ChooseGameSceneScript.UserHamer") });
 				Assert.Equal("1", PlayerConfig.GetIAPData().PlanId);
 				Assert.Empty(Prices<BuyListScript>());
+			}
+		}
+
+		/// <summary>Issue #21: the server credits only a receipt that billing issued for a paid purchase.</summary>
+		[Fact]
+		public void AHandWrittenSavedPurchaseIsReSentAndRefused()
+		{
+			using (var t = new TestGame())
+			{
+				PlayerPrefs.SetString("Iap_Data", "{\"PlanId\":\"7\",\"ReceptDetail\":\"forged-by-hand\"}");
+				LobbyTests.EnterLobby(t);
+				t.Wait(1f);
+				Assert.Contains("WebRpc planpurchase {\"UserId\":\"7\",\"PlanId\":\"7\",\"Receipt\":\"forged-by-hand\"}", ServerStandIn.GameServer.Received);
+				Assert.Contains("refused: no paid receipt for planpurchase", t.Log);
+				Assert.Equal("50,000", Text("ChooseGameSceneScript.UserCoin"));
 			}
 		}
 

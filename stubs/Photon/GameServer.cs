@@ -5,10 +5,10 @@
 //
 // WebRPC reply files: <name>.json, the web service's Data for the RPC <name> (a JSON object). Each {Key} in the
 // file is replaced with the request's value of Key (JSON-escaped); {Key|text} gives text where the request has no
-// value for Key, {Key*n} gives the value times n; {Key!} is {Key} for a value the request must give, and without
-// one the reply is an error (the web service refuses the call). With no file the reply is an error: ReturnCode 1
-// and the message "no reply for <name>". A request with an Action answers from <name>.<Action>.json where that file
-// is there (one RPC serving several lists). Every request is logged.
+// value for Key, {Key*n} gives the value times n. With no file the reply is an error: ReturnCode 1 and the message
+// "no reply for <name>". A request with an Action answers from <name>.<Action>.json where that file is there (one RPC
+// serving several lists). planpurchase is answered only for a receipt that the billing stand-in issued for a paid
+// purchase in this run; any other receipt, or none, gets an error reply. Every request is logged.
 //
 // Open rooms: rooms.json, { "<room name>": { room properties } }, the rooms other players hold open. JoinRoom
 // enters one of these (played with the table script, filled from those properties); any other name does not exist.
@@ -77,16 +77,15 @@ namespace ServerStandIn
 			if (parameters != null && parameters.Contains("Action") && File.Exists(Path.Combine(DataFolder, name + "." + parameters["Action"] + ".json")))
 				path = Path.Combine(DataFolder, name + "." + parameters["Action"] + ".json");
 			string text = File.Exists(path) ? File.ReadAllText(path) : null;
-			Match missing = text == null ? null : Regex.Matches(text, @"\{(\w+)!\}").Cast<Match>()
-				.FirstOrDefault(m => parameters == null || string.IsNullOrEmpty(Convert.ToString(parameters[m.Groups[1].Value])));
-			if (text == null || missing != null)
+			bool unpaid = name == "planpurchase" && !UnityEngine.Purchasing.UnityPurchasing.PaidReceipts.Contains(Convert.ToString(parameters?["Receipt"]));
+			if (text == null || unpaid)
 			{
 				response[WebRpcResponse.WebRpcReturnCode] = 1;
-				response[WebRpcResponse.WebRpcReturnMessage] = text == null ? "no reply for " + name : "no " + missing.Groups[1].Value + " for " + name;
+				response[WebRpcResponse.WebRpcReturnMessage] = text == null ? "no reply for " + name : "no paid receipt for " + name;
 				Log(text == null ? "no reply file " + path : "refused: " + response[WebRpcResponse.WebRpcReturnMessage]);
 				return response;
 			}
-			text = Fill(Regex.Replace(text, @"\{(\w+)!\}", "{$1}"), parameters);
+			text = Fill(text, parameters);
 			response[WebRpcResponse.WebRpcReturnCode] = 0;
 			response[WebRpcResponse.WebRpcReturnMessage] = "";
 			response[WebRpcResponse.WebRpcParameters] = Plain(JToken.Parse(text));

@@ -74,6 +74,9 @@ namespace UnityEngine.Purchasing
 		// Billing setting: false (the default) answers every purchase unpaid; only a test's own call sets it.
 		public static bool Paid;
 
+		// The receipts of the purchases paid in this run, which the game-server stand-in credits.
+		internal static readonly HashSet<string> PaidReceipts = new HashSet<string>();
+
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
 			Store store = new Store { listener = listener, products = builder.products.Select(d => new Product { definition = d }).ToArray() };
@@ -103,6 +106,7 @@ namespace UnityEngine.Purchasing
 				{
 					string transactionID = "stand-in-" + ++transactions;
 					product.receipt = "{\"Store\":\"stand-in\",\"TransactionID\":\"" + transactionID + "\"}";
+					PaidReceipts.Add(product.receipt);
 					Debug.Log("Billing: " + productId + " paid, transaction " + transactionID);
 					listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
 				}

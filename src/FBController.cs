@@ -184,9 +184,8 @@ public class FBController{
 				Dictionary<string, object> singleFriend = obj as Dictionary<string, object>;
 				Debug.Log ("ID is :: " +singleFriend ["id"]);
 				MyFBFriendsIds = MyFBFriendsIds+ Convert.ToString(singleFriend["id"])+",";
-				int lastIndex = MyFBFriendsIds.LastIndexOf(','); // get last index of comma
-				MyFBFriendsIds.Remove(lastIndex, 1);
 			}
+			MyFBFriendsIds = MyFBFriendsIds.TrimEnd(','); // the last id's comma
 
 
 		} else {

@@ -134,6 +134,7 @@ public class HiLowManager : MonoBehaviour
             int numberNext = int.Parse(cardNew.sprite.name.Substring(2));
             int numberCurrent = int.Parse(cardCurrent.sprite.name.Substring(2));
             print(numberNext + "_____" + numberCurrent);
+            cardNext = cardNew;
 
             // Equal ranks match no branch, so the hand is neither won nor lost.
             if (caller == "up" && numberNext > numberCurrent)
@@ -170,6 +171,8 @@ public class HiLowManager : MonoBehaviour
         _handsWon.text = handsWon.ToString();
         StartCoroutine("moveNextToCurrent");
         cardNext.transform.SetParent(currentDeck);
+        // The won card is the one the next guess is judged against.
+        cardCurrent = cardNext;
         // Payout only happens when the streak reaches totalTurns. It adds betAmount × 7 whatever
         // totalTurns is; a 2000 bet adds 14000.
         if (handsWon == totalTurns)

@@ -38,7 +38,7 @@ namespace Tests
 				t.Run("press LoginSceneScript.FacebookLoginButton");
 				t.Wait(2f);
 				Assert.True(Sent("\"Name\":\"Asha Rao\",\"IsGuest\":\"0\",\"Email\":\"asha@example.com\",\"Pic\":\"https://graph.facebook.com/555/picture"));
-				Assert.True(Sent("\"FacebookId\":\"555\"") && Sent("\"FacebookFriendsIds\":\"2001"));
+				Assert.True(Sent("\"FacebookId\":\"555\"") && Sent("\"FacebookFriendsIds\":\"2001\""));
 				Assert.False(FB.IsLoggedIn);
 				Assert.Equal("choose_scene", Game.Scene);
 				Assert.Equal(new[] { "1002", "555", "false" }, new[] { PlayerConfig.GetPlayerData().UserID, PlayerConfig.GetPlayerData().FacebookID, PlayerConfig.GetPlayerData().IsGuest });
@@ -56,7 +56,7 @@ namespace Tests
 				t.Wait(5f);
 				t.Run("press ChooseGameSceneScript.FacebookLoginButton");
 				t.Wait(1f);
-				Assert.True(Sent("\"FacebookId\":\"555\"") && Sent("\"FacebookFriendsIds\":\"2001"));
+				Assert.True(Sent("\"FacebookId\":\"555\"") && Sent("\"FacebookFriendsIds\":\"2001\""));
 				Assert.Equal(new[] { "1002", "555", "false" }, new[] { PlayerConfig.GetPlayerData().UserID, PlayerConfig.GetPlayerData().FacebookID, PlayerConfig.GetPlayerData().IsGuest });
 				Assert.False(Game.Find("LoginOverlay").gameObject.activeSelf);
 				Assert.Equal("choose_scene", Game.Scene);

@@ -110,8 +110,8 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				// a 9, then a 5 guessed lower, then a 3 guessed higher
-				Deal(0, 9, 1, 5, 2, 3);
+				// a 9, then a 5 guessed lower, a 7 guessed higher (than the 5), then a 3 guessed higher
+				Deal(0, 9, 1, 5, 2, 7, 3, 3);
 				LobbyTests.EnterLobby(t);
 				t.Run("call SceneManagers.openHilow");
 				Assert.Equal("hilow_scene", Game.Scene);
@@ -121,6 +121,9 @@ namespace Tests
 				t.Run("press HiLowManager.down");
 				t.Wait(1f);
 				Assert.Equal("1", hiLo._handsWon.text);
+				t.Run("press HiLowManager.up");
+				t.Wait(1f);
+				Assert.Equal(new[] { "2", "2_7" }, new[] { hiLo._handsWon.text, hiLo.cardCurrent.sprite.name });
 				t.Run("press HiLowManager.up");
 				t.Wait(1f);
 				Assert.Equal("0", hiLo._handsWon.text);

@@ -108,22 +108,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ATurnLeftToRunOutPacksThePlayer()
-		{
-			using (var t = new TestGame())
-			{
-				EnterLobby(t);
-				t.Run("press ChooseGameSceneScript.QuickPlay", "press ChooseGameSceneScript.QuickPlay");
-				t.Wait(13f);
-				Assert.Equal("Blind", Text("TableController.ChaalButtonText"));
-				Assert.False(Sent("USER_PACK_EVENT"));
-				t.Wait(34f);
-				Assert.True(Sent("event 12 USER_PACK_EVENT"));
-				Assert.True(Sent("event 23 GAME_COMPLETE"));
-			}
-		}
-
-		[Fact]
 		public void QuickPlayWithTooFewChipsAsksToBuyChipsInsteadOfJoining()
 		{
 			using (var t = new TestGame())

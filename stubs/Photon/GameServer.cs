@@ -30,7 +30,6 @@
 //     delay - seconds on the virtual clock after the event before it (or after the trigger; default 0).
 //   or an RPC of another player (the server passes RPCs on): { "rpc": "SideShowAcceptRpc", "data": [args...], "delay": 1 }
 //     runs that [PunRPC] method of the client's scripts with the arguments.
-//   A key of "on" may also name an RPC the client sends (the server sees it pass): "SideShowPlayerRpc": [[event, ...]].
 //   Events sent in answer wait for those already on their way. Client events and PhotonView RPCs are logged.
 using System;
 using System.Collections;
@@ -145,7 +144,6 @@ namespace ServerStandIn
 		internal static void Rpc(string method, PhotonTargets target, object[] parameters)
 		{
 			Record("RPC " + method + "(" + string.Join(", ", parameters.Select(p => Convert.ToString(p))) + ") " + target);
-			Answer(name => name == method, null);
 		}
 
 		// Sends the next batch of answers under the first key of "on" that matches.

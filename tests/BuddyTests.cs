@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Host;
@@ -15,19 +13,13 @@ namespace Tests
 
 		static T Find<T>(string name) where T : UnityEngine.Component => (T)Game.Find(name);
 
-		static void Reply(TestGame t, string file, string json) => File.WriteAllText(Path.Combine(t.Dir, "server", file), json);
-
 		static string TableInfo(string lobby, string boot) =>
 			"{\"UserId\":3001,\"TableName\":\"3001_202612131000000000\",\"BootAmt\":\"" + boot + "\",\"MaxBet\":\"12800\",\"PotLimit\":\"102400\",\"lobbyName\":\"" + lobby + "\",\"GameVariation\":\"\",\"GameSpeed\":\"False\"}";
 
 		/// <summary>Starts with a saved profile (the lobby's poll gives it 50,000 chips) and opens the buddy popup.</summary>
 		static void OpenBuddyList(TestGame t, params (string file, string json)[] replies)
 		{
-			t.Server(replies);
-			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
-			t.Start();
-			t.Wait(5f);
-			Assert.Equal("choose_scene", Game.Scene);
+			LobbyTests.EnterLobby(t, replies);
 			t.Run("press ChooseGameSceneScript.Button_BuddyList");
 			t.Wait(1f);
 		}
@@ -118,7 +110,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				string table = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", "table.json"))
+				string table = Shipped("table.json")
 					.Replace("\"UserID\": \"9001\"", "\"UserID\": \"3001\"")
 					.Replace("\"ToUserId\": \"3001\", \"FromUserCoin\": \"34000\"", "\"ToUserId\": \"3001\", \"FromUserCoin\": \"34500\"");
 				t.Server(("table.json", table), ("buddygiftcoin.json", "{\"FromUserId\":\"{FromUserId}\",\"ToUserId\":\"{ToUserId}\",\"FromUserCoin\":\"48000\",\"ToUserCoin\":\"34000\"}"));
@@ -164,13 +156,13 @@ namespace Tests
 				Assert.False(join.Button_Yes.gameObject.activeSelf);
 				t.Run("press JoinGameBuddyHandler.Button_No");
 
-				Reply(t, "getbuddytableinfo.json", TableInfo("quickplay_table", "50001"));
+				t.Server(("getbuddytableinfo.json", TableInfo("quickplay_table", "50001")));
 				t.Run("press BuddyListItemHandler[2].Button_JoinGame");
 				t.Wait(1f);
 				t.Run("press JoinGameBuddyHandler.Button_Yes");
 				Assert.Equal(new[] { "You don't have enough chips to play game. Please buy some chips" }, Texts("InfoPopup_Handler.Text_Message"));
 
-				Reply(t, "getbuddytableinfo.json", TableInfo("quickplay_table", "100"));
+				t.Server(("getbuddytableinfo.json", TableInfo("quickplay_table", "100")));
 				t.Run("press BuddyListItemHandler[2].Button_JoinGame");
 				t.Wait(1f);
 				Assert.Equal(new[] { "Would You Like To Play Game With Your Buddy Kabir" }, Texts("JoinGameBuddyHandler.Text_TableInfo_Title"));

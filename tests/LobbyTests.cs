@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Host;
@@ -12,9 +10,6 @@ namespace Tests
 	public class LobbyTests
 	{
 		static string Text(string field) => Game.Texts().Where(s => s.StartsWith("ChooseGameSceneScript." + field + ": ")).Select(s => s.Substring(s.IndexOf(": ") + 2)).FirstOrDefault();
-
-		internal static string Stub(string file, string from, string to) =>
-			File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file)).Replace(from, to);
 
 		/// <summary>Starts with a saved profile (and the server replies given), so the splash goes straight to the lobby.</summary>
 		internal static void EnterLobby(TestGame t, params (string file, string json)[] files)
@@ -37,8 +32,8 @@ namespace Tests
 				Assert.Contains(ServerStandIn.GameServer.Received, r => r.StartsWith("WebRpc getuserdatanew {\"UserId\":\"7\""));
 				Assert.Equal(new[] { "50,000", "10", "Ravi" }, new[] { Text("UserCoin"), Text("UserHamer"), Text("UserName") });
 				Assert.Equal(new[] { "3", "4" }, new[] { Text("Text_Notification"), Text("Text_OnlineBuddy") });
-				File.WriteAllText(Path.Combine(t.Dir, "server", "getuserdatanew.json"),
-					Stub("getuserdatanew.json", "\"Points\": \"50000\", \"Hammer\": \"10\"", "\"Points\": \"75000\", \"Hammer\": \"8\""));
+				t.Server(("getuserdatanew.json",
+					Stub("getuserdatanew.json", "\"Points\": \"50000\", \"Hammer\": \"10\"", "\"Points\": \"75000\", \"Hammer\": \"8\"")));
 				t.Wait(5f);
 				Assert.Equal(new[] { "75,000", "8" }, new[] { Text("UserCoin"), Text("UserHamer") });
 			}
@@ -66,8 +61,8 @@ namespace Tests
 					"\"IsActive\": \"false\", \"IsSessionKey\": \"1\", \"StatusMessage\": \"Account blocked\"")));
 				EnterLobby(t);
 				Assert.True(Shows("Account blocked"));
-				File.WriteAllText(Path.Combine(t.Dir, "server", "getuserdatanew.json"), Stub("getuserdatanew.json",
-					"\"IsSessionKey\": \"1\", \"StatusMessage\": \"\", \"SessionError\": \"\"", "\"IsSessionKey\": \"0\", \"StatusMessage\": \"\", \"SessionError\": \"Logged in elsewhere\""));
+				t.Server(("getuserdatanew.json", Stub("getuserdatanew.json",
+					"\"IsSessionKey\": \"1\", \"StatusMessage\": \"\", \"SessionError\": \"\"", "\"IsSessionKey\": \"0\", \"StatusMessage\": \"\", \"SessionError\": \"Logged in elsewhere\"")));
 				t.Wait(5f);
 				Assert.True(Shows("Logged in elsewhere"));
 			}

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using AssemblyCSharp;
@@ -46,7 +45,7 @@ namespace Tests
 				t.Run("type LoginSceneScript.LogInUsername asha", "type LoginSceneScript.LogInPassWord secret", "press LoginSceneScript.Login");
 				t.Wait(1f);
 				Assert.True(Shows("Name taken"));
-				File.WriteAllText(Path.Combine(t.Dir, "server", "createguestprofile.json"), "{\"UserNameAlready\":\"false\",\"AlreadyPlaying\":true,\"LogoutMsg\":\"Playing elsewhere\"}");
+				t.Server(("createguestprofile.json", "{\"UserNameAlready\":\"false\",\"AlreadyPlaying\":true,\"LogoutMsg\":\"Playing elsewhere\"}"));
 				t.Run("press LoginSceneScript.Login");
 				t.Wait(1f);
 				Assert.True(Shows("Playing elsewhere"));
@@ -97,7 +96,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				string common = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", "defaultuserdatanew.json"));
+				string common = Shipped("defaultuserdatanew.json");
 				t.Server(("defaultuserdatanew.json", common.Replace("\"FacebookPoint\": \"10000\"", "\"FacebookPoint\": \"25000\"")));
 				t.Start();
 				t.Wait(5f);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using AssemblyCSharp;
@@ -30,8 +29,7 @@ namespace Tests
 		static T Script<T>() where T : UnityEngine.Component => (T)Game.Find(typeof(T).Name);
 
 
-		static (string, string) Hammer(string hammer) => ("getuserdatanew.json",
-			File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", "getuserdatanew.json")).Replace("\"Hammer\": \"10\"", "\"Hammer\": \"" + hammer + "\""));
+		static (string, string) Hammer(string hammer) => ("getuserdatanew.json", Stub("getuserdatanew.json", "\"Hammer\": \"10\"", "\"Hammer\": \"" + hammer + "\""));
 
 		static void OpenHiLo(TestGame t)
 		{

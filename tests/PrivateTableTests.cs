@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using AssemblyCSharp;
@@ -13,8 +11,6 @@ namespace Tests
 	public class PrivateTableTests
 	{
 		static string Room(string property) => (string)PhotonNetwork.room.customProperties[property];
-
-		static string Shipped(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file));
 
 		/// <summary>Starts with a saved profile (50,000 chips from the server's poll), so the splash goes straight to the lobby.</summary>
 
@@ -94,7 +90,7 @@ namespace Tests
 				Assert.Equal("Entered code is not valid", Text("PrivateTablePopupScript.MessageText"));
 				Assert.False(PhotonNetwork.inRoom);
 
-				File.WriteAllText(Path.Combine(t.Dir, "server", "jointable.json"), Shipped("jointable.json"));
+				t.Server(("jointable.json", Shipped("jointable.json")));
 				t.Run("type PrivateTablePopupScript.EnterCodeText 555111", "press PrivateTablePopupScript.EnterButton");
 				t.Wait(3f);
 				Assert.Equal("TeenPattiGamePlay", Game.Scene);

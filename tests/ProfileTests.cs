@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Host;
@@ -15,7 +13,6 @@ namespace Tests
 	{
 		static bool Sent(string rpc, string part) => ServerStandIn.GameServer.Received.Any(r => r.StartsWith("WebRpc " + rpc + " ") && r.Contains(part));
 
-		static string Stub(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file));
 
 
 		[Fact]
@@ -23,7 +20,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				LobbyTests.EnterLobby(t, ("getplayerstatics.json", Stub("getplayerstatics.json").Replace("\"TotalGamePlayed\": \"12\"", "\"TotalGamePlayed\": \"40\"")));
+				LobbyTests.EnterLobby(t, ("getplayerstatics.json", Stub("getplayerstatics.json", "\"TotalGamePlayed\": \"12\"", "\"TotalGamePlayed\": \"40\"")));
 				// Closed before the reply comes: the lobby still hands the statistics to the popup.
 				t.Run("press ChooseGameSceneScript.PlayerImageButton", "press photoandcoins.CloseButton");
 				t.Wait(1f);
@@ -41,7 +38,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				LobbyTests.EnterLobby(t, ("getuserdatanew.json", Stub("getuserdatanew.json").Replace("\"AvatarImage\": [ ", "\"AvatarImage\": [ { \"Image\": \"https://images.example/avatar2.png\" }, ")));
+				LobbyTests.EnterLobby(t, ("getuserdatanew.json", Stub("getuserdatanew.json", "\"AvatarImage\": [ ", "\"AvatarImage\": [ { \"Image\": \"https://images.example/avatar2.png\" }, ")));
 				t.Run("press ChooseGameSceneScript.ImagePanel");
 				Assert.Equal(2, EngineHost.Objects.Count(o => o.activeInHierarchy && o.GetComponent<AvtarImageScript>() != null));
 				t.Run("press AvtarImageScript[0].Button");
@@ -90,7 +87,7 @@ namespace Tests
 				t.Wait(1f);
 				Assert.True(Sent("readnotification", "{\"UserId\":\"7\",\"Id\":\"33\"}"));
 				Assert.False(Game.Find("InboxPopup").gameObject.activeInHierarchy);
-				File.WriteAllText(Path.Combine(t.Dir, "server", "notificationlist.json"), "{ \"Items\": [] }");
+				t.Server(("notificationlist.json", "{ \"Items\": [] }"));
 				t.Run("press ChooseGameSceneScript.InboxButton");
 				t.Wait(1f);
 				Assert.True(Game.Find("InboxPopup").gameObject.activeInHierarchy);

@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Host;
@@ -18,14 +17,14 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				t.Server(("getuserdatanew.json", LobbyTests.Stub("getuserdatanew.json", "\"UpComingRedeemOn\": \"2026-12-13 12:00:00\"", "\"UpComingRedeemOn\": \"2026-12-13 09:00:00\"")));
+				t.Server(("getuserdatanew.json", Stub("getuserdatanew.json", "\"UpComingRedeemOn\": \"2026-12-13 12:00:00\"", "\"UpComingRedeemOn\": \"2026-12-13 09:00:00\"")));
 				LobbyTests.EnterLobby(t);
 				Assert.Equal("Get Bonus", Text("ChooseGameSceneScript.BonusTimerText"));
 				Assert.True(Sent("WebRpc redeembonus {\"UserId\":\"7\"}"));
 				Assert.Equal(new[] { "1000", "1" }, new[] { Text("BonusPopupScript.BonusCoins"), Text("BonusPopupScript.BonusHammer") });
 				// The server has paid the bonus: its next bonus time is hours away.
-				File.WriteAllText(Path.Combine(t.Dir, "server", "getuserdatanew.json"),
-					LobbyTests.Stub("getuserdatanew.json", "\"Points\": \"50000\", \"Hammer\": \"10\"", "\"Points\": \"51000\", \"Hammer\": \"11\""));
+				t.Server(("getuserdatanew.json",
+					Stub("getuserdatanew.json", "\"Points\": \"50000\", \"Hammer\": \"10\"", "\"Points\": \"51000\", \"Hammer\": \"11\"")));
 				t.Run("press BonusPopupScript.CollectButton");
 				Assert.InRange(decimal.Parse(Text("ChooseGameSceneScript.UserCoin").Replace(",", "")), 50001m, 50999m);
 				t.Wait(1f);
@@ -41,7 +40,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				t.Server(("getuserdatanew.json", LobbyTests.Stub("getuserdatanew.json", "\"redeemoffer\": []",
+				t.Server(("getuserdatanew.json", Stub("getuserdatanew.json", "\"redeemoffer\": []",
 					"\"redeemoffer\": [ { \"OfferId\": \"3\", \"OfferCoins\": \"2000\", \"OfferHammer\": \"2\", \"OfferMessage\": \"Festival gift\" } ]")));
 				LobbyTests.EnterLobby(t);
 				Assert.Equal(new[] { "Festival gift", "2000", "2" },
@@ -86,8 +85,8 @@ namespace Tests
 				foreach (var status in new[] { "Invalid Referral Code", "Already Redeemed", "Redeemed" })
 				{
 					Assert.Null(Text("BonusPopupScript.BonusCoins"));
-					File.WriteAllText(Path.Combine(t.Dir, "server", "redeemreferral.json"), "{ \"Status\": \"" + status +
-						"\", \"OfferCoins\": \"5000\", \"OfferHammer\": \"5\", \"TotalCoins\": \"55000\", \"TotalHammer\": \"15\" }");
+					t.Server(("redeemreferral.json", "{ \"Status\": \"" + status +
+						"\", \"OfferCoins\": \"5000\", \"OfferHammer\": \"5\", \"TotalCoins\": \"55000\", \"TotalHammer\": \"15\" }"));
 					t.Run("type EnterCodepopupScript.CodeInput RAVI7", "press EnterCodepopupScript.SubmitButton");
 					t.Wait(0.5f);
 					Assert.Equal(status, Text("EnterCodepopupScript.MessageText"));

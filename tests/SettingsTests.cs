@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Host;
@@ -15,9 +14,6 @@ namespace Tests
 		static T Get<T>() where T : Component => (T)Game.Find(typeof(T).Name);
 
 		static string Sprite(UnityEngine.UI.Button button) => button.image.sprite.name;
-
-		static string UserData(string from, string to) =>
-			File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", "getuserdatanew.json")).Replace(from, to);
 
 		/// <summary>Starts with a saved guest profile, so the splash goes straight to the lobby.</summary>
 		static void EnterLobby(TestGame t, string isGuest = "true")
@@ -130,7 +126,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				t.Server(("getuserdatanew.json", UserData("\"Points\": \"50000\", \"Hammer\": \"10\", \"Method\": \"GetScore\"", "\"Points\": \"100\", \"Hammer\": \"10\", \"Method\": \"GetScore\"")
+				t.Server(("getuserdatanew.json", Stub("getuserdatanew.json", "\"Points\": \"50000\", \"Hammer\": \"10\", \"Method\": \"GetScore\"", "\"Points\": \"100\", \"Hammer\": \"10\", \"Method\": \"GetScore\"")
 					.Replace("\"IsActive\": \"true\", \"IsSessionKey\": \"1\", \"StatusMessage\": \"\"", "\"IsActive\": \"false\", \"IsSessionKey\": \"1\", \"StatusMessage\": \"Account blocked\"")));
 				PlayerConfig.SaveBotAvailabilioty(1);
 				GameController.IsKickedPlayerByTimeOut = true;

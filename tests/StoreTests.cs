@@ -97,7 +97,7 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				t.Server(("getuserdatanew.json", LobbyTests.Stub("getuserdatanew.json", "\"TableCoin\": \"12\"", "\"TableCoin\": \"4\"")));
+				t.Server(("getuserdatanew.json", Stub("getuserdatanew.json", "\"TableCoin\": \"12\"", "\"TableCoin\": \"4\"")));
 				LobbyTests.EnterLobby(t);
 				t.Run("press ChooseGameSceneScript.VipBankButton");
 				t.Wait(0.5f);

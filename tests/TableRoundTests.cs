@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Host;
@@ -12,16 +11,11 @@ namespace Tests
 	/// <summary>Issue #7: at the table beyond one round, against the server stand-in's table scripts (stubs/server/table_*.json).</summary>
 	public class TableRoundTests
 	{
-		static readonly string Shipped = Path.Combine(AppContext.BaseDirectory, "server");
-
 		/// <summary>Asha (with that many hammers) joins a quick-play table that plays the script: a shipped file's name or the script itself.</summary>
 		static TeenPattiController Join(TestGame t, string script, string hammers = "10")
 		{
-			t.Server(("table.json", script.StartsWith("{") ? script : File.ReadAllText(Path.Combine(Shipped, script))),
-				("getuserdatanew.json", File.ReadAllText(Path.Combine(Shipped, "getuserdatanew.json")).Replace("\"Hammer\": \"10\"", "\"Hammer\": \"" + hammers + "\"")));
-			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
-			t.Start();
-			t.Wait(5f);
+			LobbyTests.EnterLobby(t, ("table.json", script.StartsWith("{") ? script : Shipped(script)),
+				("getuserdatanew.json", Stub("getuserdatanew.json", "\"Hammer\": \"10\"", "\"Hammer\": \"" + hammers + "\"")));
 			t.Run("press ChooseGameSceneScript.QuickPlay", "press ChooseGameSceneScript.QuickPlay");
 			t.Wait(1f);
 			return (TeenPattiController)Game.Find("TeenPattiController");

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using Host;
@@ -32,11 +31,8 @@ namespace Tests
 		static TestGame AtTable(string points = "50000")
 		{
 			var t = new TestGame();
-			t.Server(("table.json", Script.Replace('\'', '"')),
-				("getuserdatanew.json", File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", "getuserdatanew.json")).Replace("\"Points\": \"50000\"", "\"Points\": \"" + points + "\"")));
-			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
-			t.Start();
-			t.Wait(5f);
+			LobbyTests.EnterLobby(t, ("table.json", Script.Replace('\'', '"')),
+				("getuserdatanew.json", Stub("getuserdatanew.json", "\"Points\": \"50000\"", "\"Points\": \"" + points + "\"")));
 			t.Run("press ChooseGameSceneScript.QuickPlay", "press ChooseGameSceneScript.QuickPlay");
 			t.Wait(5f);
 			Assert.Equal(new[] { "Asha", "Bot Ravi" }, new[] { Text("MyPlayerController.PlayerName"), Text("PlayerController.PlayerName") });
@@ -148,12 +144,11 @@ namespace Tests
 		{
 			using (var t = AtTable())
 			{
-				string statics = Path.Combine(t.Dir, "server", "getplayerstatics.json");
 				var profile = (PlayerProfileHandler)Game.Find("PlayerProfileHandler");
 				Func<string, string, bool[]> open = (seat, reply) =>
 				{
-					File.WriteAllText(statics, "{ \"UserId\": \"{UserId}\", \"BestHand\": \"\", \"TotalGamePlayed\": \"{UserId}2\", \"TotalGameWin\": \"5\", \"HeigstWinCoin\": \"4000\", " +
-						"\"BiggestWinCoin\": \"9000\", \"Level\": \"3\", \"Friends\": \"2\", \"Diamond\": \"10\", \"IsBlocked\": false, \"IsBuddy\": false, \"IsOpponentBlocked\": false, \"ResponseMessage\": \"" + reply + "\" }");
+					t.Server(("getplayerstatics.json", "{ \"UserId\": \"{UserId}\", \"BestHand\": \"\", \"TotalGamePlayed\": \"{UserId}2\", \"TotalGameWin\": \"5\", \"HeigstWinCoin\": \"4000\", " +
+						"\"BiggestWinCoin\": \"9000\", \"Level\": \"3\", \"Friends\": \"2\", \"Diamond\": \"10\", \"IsBlocked\": false, \"IsBuddy\": false, \"IsOpponentBlocked\": false, \"ResponseMessage\": \"" + reply + "\" }"));
 					t.Run("call " + seat + ".SetProfileData");
 					t.Wait(0.5f);
 					return new[] { profile.Button_AddBuddy.gameObject.activeSelf, profile.Button_RemoveBuddy.gameObject.activeSelf, profile.buddyDetailmsg.transform.parent.gameObject.activeSelf };

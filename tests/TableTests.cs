@@ -39,8 +39,7 @@ namespace Tests
 
 		internal static void EnterLobby(TestGame t, string points = "50000")
 		{
-			t.Server(("getuserdatanew.json", System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "server", "getuserdatanew.json"))
-				.Replace("\"Points\": \"50000\"", "\"Points\": \"" + points + "\"")),
+			LobbyTests.EnterLobby(t, ("getuserdatanew.json", Stub("getuserdatanew.json", "\"Points\": \"50000\"", "\"Points\": \"" + points + "\"")),
 				("table.json", Script(
 					"\"GAME_START\":[[" + Ev("TURN_EVENT", Turn(1, 0), 0.5) + "],[" + Ev("TURN_EVENT", Turn(1, 0), 0.5) + "]]," +
 					"\"CHAAL_EVENT\":[[" + string.Join(",", Ev("UPDATE_POT_VALUE", "{\"Chaal\":\"400\",\"PotValue\":\"600\"}"), Ev("TURN_EVENT", Turn(1001, 1), 0.5),
@@ -50,10 +49,6 @@ namespace Tests
 					"\"USER_PACK_EVENT\":[[" + Ev("PACK_EVENT", Turn(1, 0), 0.5) + "]]," +
 					"\"PACK_TURN_EVENT\":[[" + Ev("PACK_WINNER_EVENT", "{\"Position\":1,\"WinResion\":\"All Fold\"}", 0.5) + "]]," +
 					"\"GAME_COMPLETE\":[[" + Deal + "]]")));
-			PlayerConfig.SavePlayerData(new PlayerDataModel { UserID = "7", UserName = "Asha", SessionKey = "s-7" });
-			t.Start();
-			t.Wait(5f);
-			Assert.Equal("choose_scene", Game.Scene);
 		}
 
 		[Fact]

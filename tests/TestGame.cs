@@ -42,6 +42,12 @@ namespace Tests
 			foreach (var d in Directory.GetDirectories(from)) CopyDir(d, Path.Combine(to, Path.GetFileName(d)));
 		}
 
+		/// <summary>A reply file as shipped (stubs/server).</summary>
+		public static string Shipped(string file) => File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "server", file));
+
+		/// <summary>A shipped reply file with one piece of its text replaced.</summary>
+		public static string Stub(string file, string from, string to) => Shipped(file).Replace(from, to);
+
 		public static void GameServerFolder(string dir) { ServerStandIn.GameServer.DataFolder = dir; }
 
 		public void Start() { Game.Start(); }

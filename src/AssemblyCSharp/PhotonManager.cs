@@ -364,8 +364,9 @@ namespace AssemblyCSharp
 				this.PostNotification("buddy_game_table_info_on_fb", TableInfo);
 				break;
 			case "buddygiftcoin":
-				this.PostNotification("chips_send_success_on_buddy", JsonUtility.FromJson<TransferChips_RPC_GET>(Json));
-				this.PostNotification("chips_send_success_on_fb", JsonUtility.FromJson<TransferChips_RPC_GET>(Json));
+				TransferChips_RPC_GET Transfer = JsonUtility.FromJson<TransferChips_RPC_GET>(Json);
+				this.PostNotification("chips_send_success_on_buddy", Transfer);
+				this.PostNotification("chips_send_success_on_fb", Transfer);
 				this.PostNotification("NotificationSent", Json);
 				break;
 			case "dealerlist":

@@ -85,8 +85,9 @@ public class ControllerHiLo : MonoBehaviour
             print("SAME CARD FOUND!!!");
             UiManagerHiLo.ins.cardNext.sprite = Resources.Load("cards/" + Random.Range(0, 4) + "_" + Random.Range(2, 15), typeof(Sprite)) as Sprite;
         }
-        // Redraws while this exact sprite has already been dealt this round.
-        while (UiManagerHiLo.ins.cardsAdded.Contains(UiManagerHiLo.ins.cardNext.sprite))
+        // Redraws while this exact sprite has already been dealt this round, or a redraw has the
+        // face-up card's rank again.
+        while (UiManagerHiLo.ins.cardsAdded.Contains(UiManagerHiLo.ins.cardNext.sprite) || checkSameCard())
         {
             UiManagerHiLo.ins.cardNext.sprite = Resources.Load("cards/" + Random.Range(0, 4) + "_" + Random.Range(2, 15), typeof(Sprite)) as Sprite;
         }

@@ -4,7 +4,7 @@ public class DeckManager
 {
     private static DeckManager ins;
 
-    public ArrayList deck;
+    public ArrayList deck = new ArrayList();
 
     private DeckManager() {
         deckCreate();

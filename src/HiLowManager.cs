@@ -53,9 +53,14 @@ public class HiLowManager : MonoBehaviour
     public void onSubmit()
     {
         // The bet needs non-empty input and betAmount within 1000..200000 inclusive. int.Parse
-        // throws on non-numeric text.
+        // throws on non-numeric text. It must also not exceed the coins held.
         if (inputBet.text != string.Empty && int.Parse(betAmount.text) >= 1000 && int.Parse(betAmount.text) <= 200000)
         {
+            if (int.Parse(betAmount.text) > int.Parse(totalCoins.text))
+            {
+                print("bet amount greater than number of available coins...");
+                return;
+            }
             foreach (GameObject g in onSubmitDisable)
             {
                 g.SetActive(false);
@@ -129,6 +134,7 @@ public class HiLowManager : MonoBehaviour
             cardNew.transform.eulerAngles = new Vector3(0f, 90f, 0f);
             cardNew.gameObject.SetActive(true);
             cardNew.transform.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.5f);
+            cardsDrawn.Add(cardNew.sprite);
 
             // Rank is parsed from the sprite name after "<suit>_". For example, "2_14" gives 14.
             int numberNext = int.Parse(cardNew.sprite.name.Substring(2));
@@ -183,11 +189,13 @@ public class HiLowManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the drawn list so every card can be dealt again, folds both cards, and re-shows the
-    /// bet controls. The stake stays lost.
+    /// Clears the drawn list so every card can be dealt again, folds both cards, turns the arrows
+    /// off until the next bet, and re-shows the bet controls. The stake stays lost.
     /// </summary>
     public void onLostHand()
     {
+        up.interactable = false;
+        down.interactable = false;
         inputBet.text = string.Empty;
         yourBet.transform.gameObject.SetActive(false);
         winingPrize.transform.gameObject.SetActive(false);

@@ -48,8 +48,9 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				// 2 of spades, then 3 to 9 guessed higher; next round a 10, then a 5 guessed higher
-				Deal(0, 2, 1, 3, 2, 4, 3, 5, 0, 6, 1, 7, 2, 8, 3, 9, 0, 10, 1, 5);
+				// 2 of spades, then 3 to 9 guessed higher (the 2 drawn again, and then a 3 like the face-up one, are
+				// redrawn); next round a 10, then a 5 guessed higher
+				Deal(0, 2, 1, 3, 0, 2, 2, 3, 2, 4, 3, 5, 0, 6, 1, 7, 2, 8, 3, 9, 0, 10, 1, 5);
 				LobbyTests.EnterLobby(t);
 				OpenHiLo(t);
 				var hiLo = Script<UiManagerHiLo>();
@@ -108,12 +109,14 @@ namespace Tests
 		{
 			using (var t = new TestGame())
 			{
-				// a 9, then a 5 guessed lower, a 7 guessed higher (than the 5), then a 3 guessed higher
-				Deal(0, 9, 1, 5, 2, 7, 3, 3);
+				// a 9, then a 5 guessed lower, a 7 guessed higher (than the 5; the 5 drawn again is redrawn), then a 3 guessed higher
+				Deal(0, 9, 1, 5, 1, 5, 2, 7, 3, 3);
 				LobbyTests.EnterLobby(t);
 				t.Run("call SceneManagers.openHilow");
 				Assert.Equal("hilow_scene", Game.Scene);
 				var hiLo = Script<HiLowManager>();
+				Bet(t, "60000", "HiLowManager");
+				Assert.Equal("50000", hiLo.totalCoins.text);
 				Bet(t, "2000", "HiLowManager");
 				Assert.Equal(new[] { "48000", "0_9" }, new[] { hiLo.totalCoins.text, hiLo.cardCurrent.sprite.name });
 				t.Run("press HiLowManager.down");
@@ -126,12 +129,24 @@ namespace Tests
 				t.Wait(1f);
 				Assert.Equal("0", hiLo._handsWon.text);
 				Assert.False(hiLo.yourBet.gameObject.activeSelf);
+				// the arrows wait for the next bet
+				t.Run("press HiLowManager.up");
+				t.Wait(1f);
+				Assert.DoesNotContain("Exception", t.Log);
 				// seven lower cards in a row pay the bet seven times
 				Deal(0, 9, 0, 8, 0, 7, 0, 6, 0, 5, 0, 4, 0, 3, 0, 2);
 				Bet(t, "2000", "HiLowManager");
 				for (int i = 0; i < 7; i++) { t.Run("press HiLowManager.down"); t.Wait(1f); }
 				Assert.Equal(new[] { "7", "60000" }, new[] { hiLo._handsWon.text, hiLo.totalCoins.text });
 			}
+		}
+
+		[Fact]
+		public void HiLoDeckManagerBuildsTheFiftyTwoCards()
+		{
+			// no scene makes one (its constructor is private), so the test does
+			var deck = ((DeckManager)Activator.CreateInstance(typeof(DeckManager), true)).deck;
+			Assert.Equal(new object[] { 52, "0_2", "3_14" }, new object[] { deck.Count, ((HiLowCardProperty)deck[0]).resourceName, ((HiLowCardProperty)deck[51]).resourceName });
 		}
 
 		[Fact]

@@ -119,10 +119,11 @@ public class HiLowManager : MonoBehaviour
         cardNew.sprite = nextCardFold.sprite;
         cardNew.gameObject.SetActive(false);
         cardNew.sprite = Resources.Load("cards/" + Random.Range(0, 4) + "_" + Random.Range(2, 15), typeof(Sprite)) as Sprite;
-        // On a duplicate sprite this instance stops and a fresh one draws again. The else branch
-        // is skipped, so this run does nothing more.
+        // On a duplicate sprite this instance drops its copy, stops, and a fresh one draws again.
+        // The else branch is skipped, so this run does nothing more.
         if (cardsDrawn.Contains(cardNew.sprite))
         {
+            Destroy(cardNew.gameObject);
             StopCoroutine("getNextCard");
             StartCoroutine("getNextCard");
         }

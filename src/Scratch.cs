@@ -31,6 +31,10 @@ public class Scratch : MonoBehaviour, IBeginDragHandler,IDragHandler
 		if (oldTexture == null) {
 			return;
 		}
+		if (scratchTexture != null) {
+			Destroy (scratchImage.sprite);
+			Destroy (scratchTexture);
+		}
 
 		scratchTexture = new Texture2D (oldTexture.width, oldTexture.height, oldTexture.format, false);
 

@@ -20,13 +20,14 @@ public class TouchManager : MonoBehaviour
 
     /// <summary>
     /// A double tap is two taps on the same card within lap_time seconds; the starting values make
-    /// the first tap never count.
+    /// the first tap never count, and a double tap puts the card back to its starting value.
     /// </summary>
     public void onTapCard(int buttonId)
     {
         if( (Time.time - lastTapTime < lap_time) && (buttonId == lastCardTapped))
         {
             print("canflipCard");
+            lastCardTapped = 1000;
             ControllerScratch.ins.onDoubleTap(buttonId);
         }
         else

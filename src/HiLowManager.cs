@@ -53,9 +53,14 @@ public class HiLowManager : MonoBehaviour
     public void onSubmit()
     {
         // The bet needs non-empty input and betAmount within 1000..200000 inclusive. int.Parse
-        // throws on non-numeric text.
+        // throws on non-numeric text. It must also not exceed the coins held.
         if (inputBet.text != string.Empty && int.Parse(betAmount.text) >= 1000 && int.Parse(betAmount.text) <= 200000)
         {
+            if (int.Parse(betAmount.text) > int.Parse(totalCoins.text))
+            {
+                print("bet amount greater than number of available coins...");
+                return;
+            }
             foreach (GameObject g in onSubmitDisable)
             {
                 g.SetActive(false);
@@ -114,10 +119,11 @@ public class HiLowManager : MonoBehaviour
         cardNew.sprite = nextCardFold.sprite;
         cardNew.gameObject.SetActive(false);
         cardNew.sprite = Resources.Load("cards/" + Random.Range(0, 4) + "_" + Random.Range(2, 15), typeof(Sprite)) as Sprite;
-        // On a duplicate sprite this instance stops and a fresh one draws again. The else branch
-        // is skipped, so this run does nothing more.
+        // On a duplicate sprite this instance drops its copy, stops, and a fresh one draws again.
+        // The else branch is skipped, so this run does nothing more.
         if (cardsDrawn.Contains(cardNew.sprite))
         {
+            Destroy(cardNew.gameObject);
             StopCoroutine("getNextCard");
             StartCoroutine("getNextCard");
         }
@@ -129,6 +135,7 @@ public class HiLowManager : MonoBehaviour
             cardNew.transform.eulerAngles = new Vector3(0f, 90f, 0f);
             cardNew.gameObject.SetActive(true);
             cardNew.transform.DOLocalRotate(new Vector3(0f, 0f, 0f), 0.5f);
+            cardsDrawn.Add(cardNew.sprite);
 
             // Rank is parsed from the sprite name after "<suit>_". For example, "2_14" gives 14.
             int numberNext = int.Parse(cardNew.sprite.name.Substring(2));
@@ -183,11 +190,13 @@ public class HiLowManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Clears the drawn list so every card can be dealt again, folds both cards, and re-shows the
-    /// bet controls. The stake stays lost.
+    /// Clears the drawn list so every card can be dealt again, folds both cards, turns the arrows
+    /// off until the next bet, and re-shows the bet controls. The stake stays lost.
     /// </summary>
     public void onLostHand()
     {
+        up.interactable = false;
+        down.interactable = false;
         inputBet.text = string.Empty;
         yourBet.transform.gameObject.SetActive(false);
         winingPrize.transform.gameObject.SetActive(false);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -198,10 +199,10 @@ public class ChooseGameSceneScript : BaseScene
 
         JsonUtils.CommonUserDataPojo CommonUserDatas = PlayerConfig.GetCommonData();
         JsonUtils.SignUpBenefit[] SignupBenefits = CommonUserDatas.signupbenefit;
-        if (SignupBenefits != null)
+        if (SignupBenefits != null && SignupBenefits.Length > 0)
         {
-            float ApplicationVersion = (float)Math.Round(double.Parse(Application.version), 2);
-            float ServerVersion = float.Parse(double.Parse(SignupBenefits[0].CurrentVersion).ToString("0.00"));
+            float ApplicationVersion = (float)Math.Round(double.Parse(Application.version, CultureInfo.InvariantCulture), 2);
+            float ServerVersion = string.IsNullOrEmpty(SignupBenefits[0].CurrentVersion) ? 0f : float.Parse(double.Parse(SignupBenefits[0].CurrentVersion, CultureInfo.InvariantCulture).ToString("0.00"));
             if (!string.IsNullOrEmpty(SignupBenefits[0].CurrentVersion) && ApplicationVersion < ServerVersion)
             {
                 ChoosePopScripts.ShowUpdatePopup();
@@ -740,7 +741,7 @@ public class ChooseGameSceneScript : BaseScene
             elapsedTime += Time.deltaTime;
             yield return new WaitForEndOfFrame();
         }
-        transform.position = end;
+        objectToMove.transform.position = end;
     }
     public void FacebookLogin()
     {
@@ -887,7 +888,7 @@ public class ChooseGameSceneScript : BaseScene
     public void UpdateScoreOnSlot(string prizeMoney)
     {
         PlayerDataModel PlayerDataModels = PlayerConfig.GetPlayerData();
-        PlayerDataModels.Score = (Convert.ToInt32(PlayerDataModels.Score) + Convert.ToInt32(prizeMoney)).ToString();
+        PlayerDataModels.Score = (Convert.ToDecimal(PlayerDataModels.Score) + Convert.ToDecimal(prizeMoney)).ToString();
         PlayerConfig.SavePlayerData(PlayerDataModels);
         UserCoin.text = PlayerDataModels.Score;
         GameController.Instance.updateScore("Points", UserCoin.text, "SlotGame");
@@ -1333,7 +1334,7 @@ public class ChooseGameSceneScript : BaseScene
        
         JsonUtils.CommonUserDataPojo CommonUserDatass = PlayerConfig.GetCommonData();
         JsonUtils.SignUpBenefit[] SignupBenefits = CommonUserDatass.signupbenefit;
-        if (GetScorePojos.Points.Length > (Convert.ToInt64(SignupBenefits[0].MaxCoinLength)) - 2)
+        if (SignupBenefits != null && SignupBenefits.Length > 0 && GetScorePojos.Points.Length > (Convert.ToInt64(SignupBenefits[0].MaxCoinLength)) - 2)
         {
             DateTime getTime = Convert.ToDateTime((String.IsNullOrEmpty(PlayerConfig.GetLimitTime()) ? DateTime.Now.ToString() : PlayerConfig.GetLimitTime()));
             if (String.IsNullOrEmpty(PlayerConfig.GetLimitTime()) || DateTime.Now > getTime.AddHours(5))

@@ -53,6 +53,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LobbyStartsAndTakesItsPollsWithAnEmptyServerVersionOrNoSignUpBenefits()
+		{
+			foreach (string common in new[] { Stub("defaultuserdatanew.json", "\"CurrentVersion\": \"1.0\"", "\"CurrentVersion\": \"\""),
+				Stub("defaultuserdatanew.json", "\"signupbenefit\"", "\"nosignupbenefit\"") })
+				using (var t = new TestGame())
+				{
+					t.Server(("defaultuserdatanew.json", common), ("buddycount.json", "{ \"Method\": \"playerCount\", \"RequestCount\": 3, \"BuddyOnline\": 4 }"));
+					EnterLobby(t);
+					t.Server(("getuserdatanew.json", Stub("getuserdatanew.json", "\"Points\": \"50000\"", "\"Points\": \"75000\"")));
+					t.Wait(5f);
+					Assert.Equal(new[] { "75,000", "3" }, new[] { Text("UserCoin"), Text("Text_Notification") });
+					Assert.Matches(@"^\d\d:\d\d:\d\d$", Text("BonusTimerText"));
+				}
+		}
+
+		[Fact]
 		public void LobbyShowsTheBlockPopupForABlockedAccountOrAStaleSession()
 		{
 			using (var t = new TestGame())

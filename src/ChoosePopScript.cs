@@ -82,10 +82,11 @@ public class ChoosePopScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Handlers are registered only while this component is enabled, and each one has a matching
-	/// RemoveObserver in OnDisable. Keep the two lists in step so no handler outlives the object.
+	/// Handlers are registered once, at Awake, so a hidden overlay still hears the notifications that
+	/// show it again, and each one has a matching RemoveObserver in OnDestroy. Keep the two lists in
+	/// step so no handler outlives the object.
 	/// </summary>
-	void OnEnable()
+	void Awake()
 	{
 		this.AddObserver(HideMainOverlays, HideMainOverlay);	
         this.AddObserver(ShowAboutPopup, ShowAboutUsPopup);
@@ -94,7 +95,7 @@ public class ChoosePopScript : MonoBehaviour
         this.AddObserver(ShowMessagePopupIap, IapErrorMessage);
     }
 
-	void OnDisable()
+	void OnDestroy()
 	{
 		this.RemoveObserver(HideMainOverlays, HideMainOverlay);	
         this.RemoveObserver(ShowAboutPopup, ShowAboutUsPopup);

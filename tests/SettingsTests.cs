@@ -68,6 +68,22 @@ namespace Tests
 			}
 		}
 
+		[Fact]
+		public void AboutOpensFromTheSettingsAfterAnotherPopupClosedTheOverlayInTheLobbyAndAtTheTable()
+		{
+			using (var t = new TestGame())
+			{
+				t.Server();
+				EnterLobby(t);
+				t.Run("press ChooseGameSceneScript.SettingButton", "press ChooseGameSceneScript.FreeBounsButton", "press InvitePopup.btnClose", "press SettingsPopup.btnAboutUs");
+				Assert.True(Get<AboutUsPopup>().gameObject.activeSelf && Get<ChoosePopScript>().gameObject.activeSelf);
+				t.Run("press AboutUsPopup.btnClose");
+				EnterTable(t);
+				t.Run("press TeenPattiSceneScript.SettingButton", "press TeenPattiSceneScript.ChatButton", "call QuichChat.HidePopup", "press SettingsPopup.btnAboutUs");
+				Assert.True(Get<AboutUsPopup>().gameObject.activeSelf && Get<PopupHandler>().gameObject.activeSelf);
+			}
+		}
+
 		/// <summary>Issue #20: the sounds and the vibration (printed by the engine stand-in) follow the switches, also after a new start.</summary>
 		[Fact]
 		public void SoundsAndVibrationPlayOnlyWhileTheirSwitchesAreOn()

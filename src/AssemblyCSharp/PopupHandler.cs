@@ -75,11 +75,10 @@ namespace AssemblyCSharp
 		public static readonly string SHOW_OVERLAY = "PopupHandler.show";
 		#region life cycle
 		/// <summary>
-		/// Observers exist only while this object is enabled. Closing the overlay triggers
-		/// OnDisable, so no notification, SHOW_OVERLAY included, is heard until something activates
-		/// this object directly.
+		/// Observers are added once, at Awake, and removed in OnDestroy, so a closed overlay still
+		/// hears every notification, SHOW_OVERLAY included.
 		/// </summary>
-		void OnEnable()
+		void Awake()
 		{
 			this.AddObserver(CloseOverlay, CLOSE_OVERLAY);
 			this.AddObserver(ShowOverlay, SHOW_OVERLAY);
@@ -93,7 +92,7 @@ namespace AssemblyCSharp
 			this.AddObserver(ShowPlayerProfilePopup, ShowPlayerProfilePopups);
 		}
 		
-		void OnDisable()
+		void OnDestroy()
 		{
 			this.RemoveObserver(CloseOverlay, CLOSE_OVERLAY);
 			this.RemoveObserver(ShowOverlay, SHOW_OVERLAY);

@@ -125,6 +125,11 @@ public class AddMobScript : BaseScene
             // and the timer refresh go through the dispatcher.
             UnityMainThreadDispatcher.Instance().Enqueue(ThisWillBeExecutedOnTheMainThread());
         }
+        else
+        {
+            // Closed before the reward: the hour saved at Show counts down all the same.
+            UnityMainThreadDispatcher.Instance().Enqueue(CheckAddTime);
+        }
         //Reset Ads for Next time
         AddVideoReward();
     }

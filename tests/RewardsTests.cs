@@ -1,5 +1,6 @@
 using System.Linq;
 using AssemblyCSharp;
+using GoogleMobileAds.Api;
 using Host;
 using UnityEngine.UI;
 using Xunit;
@@ -64,6 +65,25 @@ namespace Tests
 				t.Run("press AddMobScript.video");
 				t.Wait(0.5f);
 				Assert.Single(ServerStandIn.GameServer.Received, r => r.StartsWith("WebRpc redeemvideobonus"));
+				Assert.Single(t.Log.Split('\n'), l => l.StartsWith("GoogleMobileAds: show rewarded video"));
+			}
+		}
+
+		[Fact]
+		public void ARewardedVideoClosedBeforeItsRewardStillCountsDownTheHour()
+		{
+			using (var t = new TestGame())
+			{
+				t.Server();
+				LobbyTests.EnterLobby(t);
+				// The player closes the ad early: no reward reaches the lobby.
+				RewardBasedVideoAd.Instance.OnAdRewarded -= ((AddMobScript)Game.Find("AddMobScript")).HandleRewardBasedVideoRewarded;
+				t.Run("press AddMobScript.video");
+				t.Wait(0.5f);
+				Assert.DoesNotContain(ServerStandIn.GameServer.Received, r => r.StartsWith("WebRpc redeemvideobonus"));
+				Assert.Matches(@"^00:59:\d\d$", Text("AddMobScript.TimerText"));
+				t.Run("press AddMobScript.video");
+				t.Wait(0.5f);
 				Assert.Single(t.Log.Split('\n'), l => l.StartsWith("GoogleMobileAds: show rewarded video"));
 			}
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the UnityMainThreadDispatcher script: Instance().Enqueue(IEnumerator) runs it as a coroutine on the next frame.
+// Stand-in for the UnityMainThreadDispatcher script: Instance().Enqueue(IEnumerator) runs it as a coroutine on the next frame, Enqueue(Action) runs the action there.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -22,6 +22,17 @@ public class UnityMainThreadDispatcher : MonoBehaviour
 	public void Enqueue(IEnumerator action)
 	{
 		queue.Enqueue(action);
+	}
+
+	public void Enqueue(System.Action action)
+	{
+		queue.Enqueue(Run(action));
+	}
+
+	static IEnumerator Run(System.Action action)
+	{
+		action();
+		yield return null;
 	}
 
 	void Update()

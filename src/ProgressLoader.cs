@@ -10,11 +10,12 @@ public class ProgressLoader : MonoBehaviour {
 	string InitialText;
 
 	// Use this for initialization
-	void Start () {
-		// InitialText is captured once here, so Show() with no argument restores whatever text the
-		// view had at start.
-		ProgressText = ProgressTextView.text;
-		InitialText = ProgressTextView.text;
+	void OnEnable () {
+		// InitialText is captured on the first enable, so Show() with no argument restores whatever
+		// text the view had at start; a message given to the first Show(message) is kept. Hiding
+		// stops the animation, and each enable starts it again.
+		if (InitialText == null) InitialText = ProgressTextView.text;
+		if (ProgressText == null) ProgressText = InitialText;
 		StartCoroutine (AnimateLoadingText());
 	}
 	

@@ -35,6 +35,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ADropOnTheLoginScreenShowsTheReconnectMessageAnimatedAlsoTheSecondTime()
+		{
+			using (var t = new TestGame())
+			{
+				t.Server();
+				t.Start();
+				t.Wait(5f);
+				t.Run("disconnect 4");
+				t.Wait(16f);
+				Assert.Null(Text("ProgressLoader.ProgressTextView"));
+				t.Run("disconnect 4");
+				t.Wait(0.5f);
+				var seen = new string[3];
+				for (int i = 0; i < 3; i++) { seen[i] = Text("ProgressLoader.ProgressTextView"); t.Wait(1f); }
+				Assert.All(seen, s => Assert.StartsWith("Reconnecting to server....", s));
+				Assert.Equal(3, seen.Distinct().Count());
+			}
+		}
+
+		[Fact]
 		public void LoginShowsTheServersRefusals()
 		{
 			using (var t = new TestGame())

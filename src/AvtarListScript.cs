@@ -68,6 +68,7 @@ public class AvtarListScript : MonoBehaviour
 				GameObject go = list [i];
 				Destroy (go);
 			}
+			list.Clear ();
 		}
 
 

@@ -44,7 +44,7 @@ public class GetRenraDexTableList : BaseScene
         }
         else
         {
-            rowCount = itemCount / columCount;
+            rowCount = (itemCount + columCount - 1) / columCount;
             ContentHeight = (80 * rowCount) + 10;
         }
         RectTransform rt = Content.GetComponent<RectTransform>();

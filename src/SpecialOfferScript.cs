@@ -54,6 +54,7 @@ public class SpecialOfferScript : MonoBehaviour
                 GameObject t = list[i];
                 Destroy(t);
             }
+            list.Clear();
         }
 		JsonUtils.PlanPurchagePojo PlanPurchagePojo = (JsonUtils.PlanPurchagePojo)args;
 		plan = Plans(PlanPurchagePojo);
@@ -83,7 +84,7 @@ public class SpecialOfferScript : MonoBehaviour
 			ContentHeight = 550 * rowCount + 50;
 		}
 
-		if ((itemCount % rowCount) > 0)
+		if (rowCount * columCount < itemCount)
 		{
 			rowCount++;
 			ContentHeight = 550 * rowCount + 50;

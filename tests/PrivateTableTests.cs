@@ -126,5 +126,19 @@ namespace Tests
 				Assert.Equal(new object[] { true, "c3_9" }, new object[] { hukum.gameObject.activeSelf, hukum.sprite.name });
 			}
 		}
+
+		[Fact]
+		public void FourRenraDexTablesTakeTwoRowsOfTheList()
+		{
+			using (var t = new TestGame())
+			{
+				string row = Shipped("getplayontable.json").Split('\n')[2].Trim().TrimEnd(',');
+				LobbyTests.EnterLobby(t, ("getplayontable.json", "{ \"RenraDexTable\": [ " + string.Join(", ", Enumerable.Repeat(row, 4)) + " ] }"));
+				t.Run("press ChooseGameSceneScript.RenraDexTable");
+				t.Wait(1f);
+				Assert.Equal(4, Texts("SetTableData.TableName").Length);
+				Assert.Equal(80 * 2 + 10, ((GetRenraDexTableList)Game.Find("GetRenraDexTableList")).Content.GetComponent<UnityEngine.RectTransform>().sizeDelta.y);
+			}
+		}
 	}
 }

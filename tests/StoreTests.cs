@@ -55,6 +55,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ThreeOfferedPlansTakeTwoRowsOfTheOfferList()
+		{
+			using (var t = new TestGame())
+			{
+				string plan = Shipped("getspecialplanlist.json").Split('\n')[2].Trim();
+				t.Server(("getspecialplanlist.json", "{ \"NormalPlan\": [ " + plan + ", " + plan + ", " + plan + " ], \"VipPlan\": [] }"));
+				LobbyTests.EnterLobby(t);
+				t.Run("press ChooseGameSceneScript.SpecialOffer");
+				t.Wait(0.5f);
+				Assert.Equal(3, Prices<SpecialOfferScript>().Length);
+				Assert.Equal(550 * 2 + 50, ((SpecialOfferScript)Game.Find("SpecialOfferScript")).Content.GetComponent<RectTransform>().sizeDelta.y);
+			}
+		}
+
+		[Fact]
 		public void PaidPurchaseSendsItsReceiptAndTheRepliesChipsReachTheLobby()
 		{
 			using (var t = new TestGame())

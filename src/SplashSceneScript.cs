@@ -79,7 +79,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
 
                                 yield return new WaitForSeconds (0.2f);
                         }
-                        StartCoroutine(ConnectServer());
+                        if (i == 0) StartCoroutine(ConnectServer());
                 }
         }
 
@@ -259,7 +259,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
                 AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::BuddyGift::::ResponceData::::::::::::::::::::::::::" + ResponceData});
             }
             else if(detail.Key=="Buddyjoin"){
-                Debug.Log(detail.Key=="Buddyjoin:::::::::::::::"+ message);
+                Debug.Log("Buddyjoin:::::::::::::::"+ message);
                 // The join message is shown only while the gameplay scene is loaded.
                 if (Application.loadedLevelName=="TeenPattiGamePlay")
                 {

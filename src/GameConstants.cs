@@ -75,7 +75,7 @@ public class GameConstants : MonoBehaviour
 	public const long FIVE_HUNDRED_CRORE = 5000000000L;
 	public const long FIFTEEN_HUNDRED_CRORE = 15000000000L;
 	public const long FIVE_THOUSAND_CRORE = 50000000000L;
-	public const long TEN_THOUSAND_CRORE = 10000000000L;
+	public const long TEN_THOUSAND_CRORE = 100000000000L;
 	public const long BOT_ALLOW_SCORE = 50000000000L;
 	
 	

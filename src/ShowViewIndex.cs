@@ -6,8 +6,8 @@ public class ShowViewIndex : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Recorded once in Start; Reset puts the parent back at this index.
-		SiblingIndex = gameObject.GetComponent<RectTransform> ().GetSiblingIndex ();
+		// The parent's index, recorded once in Start; Reset puts the parent back at this index.
+		SiblingIndex = this.gameObject.transform.parent.gameObject.GetComponent<RectTransform> ().GetSiblingIndex ();
 	}
 	
 	public void SetPositionOnTop()

@@ -24,11 +24,13 @@ namespace JsonData
 			
 			//commas are used as splitter
 			string[]mapArray=jsonString.Split(",".ToCharArray());
-			// Capacity equals the number of comma fragments, one entry per fragment.
+			// Capacity equals the number of comma fragments, at least one per entry.
 			Dictionary<string ,string> jsonDictionary=new Dictionary<string, string>(@mapArray.Length);
 			for (int i = 0; i < mapArray.Length; i++)
 			{
 				string valKeyPair=mapArray[i];
+				// A fragment without a colon is the rest of a value that held a comma.
+				while (i + 1 < mapArray.Length && mapArray[i + 1].IndexOf(':') < 0) valKeyPair += "," + mapArray[++i];
 				//quotes and colons are used as splitters
 				string[] parts=valKeyPair.Split("\":".ToCharArray());
 				string key=parts[0].Replace("\"",string.Empty);
@@ -36,7 +38,7 @@ namespace JsonData
 				//for facebook url put ":" back in, since we split it above, we need to concate it back.
 				if(parts.Length>2)
 				{
-					val=val+":"+parts[2].Replace("\"",string.Empty);
+					val=string.Join(":", parts, 1, parts.Length - 1).Replace("\"",string.Empty);
 				}
 				//unescape escaped literals
 				key = Regex.Unescape(key);

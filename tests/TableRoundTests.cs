@@ -177,6 +177,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSeatListsEmptyTogetherAndAnEmptyTableHasNoOccupantOrNextChaal()
+		{
+			using (new TestGame())
+			{
+				var panels = Enumerable.Range(0, 7).Select(i => { var o = new UnityEngine.GameObject("seat" + i); o.SetActive(false); return o.AddComponent<PlayerController>(); }).ToList();
+				var seats = new PlayerContainer(panels);
+				seats.SetOffset(0);
+				Assert.False(seats.IsOccupant(panels[6]));
+				var next = System.Threading.Tasks.Task.Run(() => seats.FindNextChaalFromDealer(3));
+				Assert.True(next.Wait(1000));
+				Assert.Equal(-1, next.Result);
+				seats.AddActivePlayer(1, 1001);
+				Assert.True(seats.IsOccupant(panels[6]));   // global seat 1 is local seat 6
+				seats.SetOffset(1);
+				seats.AddActivePlayer(1, 1001);
+				Assert.Equal(new[] { panels[0] }, seats.GetAllPlayers());
+			}
+		}
+
+		[Fact]
 		public void SwitchTableJoinsTheOtherRememberedTableOrSaysNoneIsFound()
 		{
 			using (var t = new TestGame())

@@ -41,14 +41,15 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// Rebuilds the panel to global seat lookup. Clears Occupants, but not ActiveSet or
-		/// PosIDDic.
+		/// Rebuilds the panel to global seat lookup. Clears Occupants, ActiveSet and PosIDDic.
 		/// </summary>
 		public void SetOffset (int Offset)
 		{
 			this.Offset = Offset;
 			PlayerPosMap.Clear ();
 			Occupants.Clear ();
+			ActiveSet.Clear ();
+			PosIDDic.Clear ();
 			for (int i = 0; i < Players.Count; i++) {
 				PlayerPosMap.Add(Get (i), i);
 			}
@@ -380,10 +381,13 @@ namespace AssemblyCSharp
 		}
 
 		/// <summary>
-		/// Same downward wrap as FindPreviousPlayer, with no empty check.
+		/// Same downward wrap as FindPreviousPlayer, and -1 when no seat is active.
 		/// </summary>
 		public int FindNextChaalFromDealer (int DealerPosition)
 		{
+			if (ActiveSet.Count == 0)
+				return -1;
+
 			int Prev = DealerPosition - 1;
 
 			if (Prev < 0)
@@ -459,7 +463,7 @@ namespace AssemblyCSharp
 			if (Pos == -1) {
 				return false;
 			}
-			return true;
+			return Occupants.ContainsKey (Pos);
 		}
 
 

@@ -204,6 +204,8 @@ namespace Tests
 				Join(t, "table.json");
 				t.Run("press TeenPattiSceneScript.MenuButton", "press MenuPopup.SwitchTableButton");
 				Assert.True(Shows("No Table Found!"));
+				t.Wait(3f);
+				Assert.Equal("quickplay_table", PhotonNetwork.room.lobby.Name);   // rejoined as at the start, not from an empty record
 
 				PlayerConfig.SaveSwitchTableData("[{\"TableId\":\"12\",\"GameType\":2,\"RoomName\":\"Table 12\",\"LobbyName\":\"renradex_table\",\"BootAmount\":\"500\",\"MaxBlind\":\"4\",\"MaxChaal\":\"8000\",\"MaxPot\":\"64000\"}]");
 				Join(t, "table.json");

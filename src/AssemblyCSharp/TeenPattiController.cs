@@ -458,12 +458,14 @@ namespace AssemblyCSharp
 				}
 				else
 				{
+					IsClickedOnSwitchTable = false;
 					TableController.ShowNextGameMessage();
 					TableController.SetWaitMessage("No Table Found!");
 				}
 			}
 			else
 			{
+				IsClickedOnSwitchTable = false;
 				TableController.ShowNextGameMessage();
 				TableController.SetWaitMessage("No Table Found!");
 			}

@@ -186,11 +186,13 @@ public class PlayerProfileHandler : MonoBehaviour {
 			// Kept in the field because setButtons reads this field, not its argument.
 			message = myStatics.ResponseMessage;
 			// Card names are assigned to BestHand's children in child order, one per child, and
-			// loaded from Resources "cards/<name>".
+			// loaded from Resources "cards/<name>"; children past the list's end (all of them when
+			// no best hand is recorded) keep their sprite.
 			List<string> cardList = myStatics.BestHand.SplitCommaSapratedValue ();
 			int i = 0;
 			foreach (Transform itemCard in BestHand.transform) {
-				itemCard.GetComponent<Image>().sprite = Resources.Load<Sprite> ("cards/" + cardList [i++]);
+				if (i < cardList.Count)
+					itemCard.GetComponent<Image>().sprite = Resources.Load<Sprite> ("cards/" + cardList [i++]);
 			}
 
 

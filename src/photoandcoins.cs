@@ -80,10 +80,11 @@ public class photoandcoins : MonoBehaviour {
 			}
 			List<string> cardSerialist = CommonUtils.SplitCommaSapratedValue (myStatics.BestHand);
 			int index = 0;
-			// One sprite per child, in order; the list needs at least as many entries as there are
-			// children.
+			// One sprite per child, in order; children past the list's end (all of them when no
+			// best hand is recorded) keep their sprite.
 			foreach (Transform child in BestHand.transform) {
-				child.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("cards/" + cardSerialist [index++]);
+				if (index < cardSerialist.Count)
+					child.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("cards/" + cardSerialist [index++]);
 			}
 		} else {
 			Debug.LogError (" Player Statics is NULL.");

@@ -34,6 +34,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void StatisticsWithNoBestHandShowThePlaceholderOnTheOwnAndAnotherPlayersProfile()
+		{
+			using (var t = new TestGame())
+			{
+				LobbyTests.EnterLobby(t, ("getplayerstatics.json", Stub("getplayerstatics.json", "3_14,2_14,1_14", "")));
+				// another player's profile popup (Bot_Profile), built as the scene would hold it, hears the same reply
+				var bot = new GameObject("BotProfile").AddComponent<Bot_Profile>();
+				foreach (var f in typeof(Bot_Profile).GetFields().Where(f => f.FieldType == typeof(Text))) f.SetValue(bot, new GameObject(f.Name).AddComponent<Text>());
+				bot.PackCard = new GameObject("PackCard");
+				bot.BestHand = new GameObject("BestHand");
+				for (int i = 0; i < 3; i++) new GameObject("Card").AddComponent<Image>().transform.SetParent(bot.BestHand.transform);
+				t.Run("press ChooseGameSceneScript.PlayerImageButton");
+				t.Wait(1f);
+				Assert.Equal(new object[] { true, true, "Level 1" }, new object[] { ((photoandcoins)Game.Find("photoandcoins")).PackCard.activeSelf, bot.PackCard.activeSelf, bot.Level.text });
+				Assert.DoesNotContain("Exception", t.Log);
+			}
+		}
+
+		[Fact]
 		public void ChosenAvatarIsSentAndTheRepliedImageBecomesThePlayersPicture()
 		{
 			using (var t = new TestGame())

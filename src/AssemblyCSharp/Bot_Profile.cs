@@ -101,10 +101,11 @@ namespace AssemblyCSharp
 				List<string> cards = CommonUtils.SplitCommaSapratedValue (myStatics.BestHand);
 				int i = 0;
 				// Each child of BestHand takes the card at the same index in the comma-separated
-				// list. The list needs at least as many entries as BestHand has children. For
-				// example, five children read cards[0] to cards[4].
+				// list. For example, five children read cards[0] to cards[4]; children past the
+				// list's end (all of them when no best hand is recorded) keep their sprite.
 				foreach (Transform card in BestHand.transform) {
-					card.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("cards/" + cards [i++]);
+					if (i < cards.Count)
+						card.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("cards/" + cards [i++]);
 				}
 			} else {
 				Debug.LogError (" Player Statics is NULL.");

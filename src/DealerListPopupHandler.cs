@@ -24,13 +24,14 @@ public class DealerListPopupHandler : MonoBehaviour
     public Image Game_Delear;
 
     /// <summary>
-    /// The dealer image is reloaded on every enable, so reopening the popup shows the latest table
-    /// dealer. Observers live only while the popup is active, so a hidden popup ignores these
-    /// notifications.
+    /// The dealer image and the tip label are reloaded on every enable, so reopening the popup shows
+    /// the latest table dealer and the shared tip amount. Observers live only while the popup is
+    /// active, so a hidden popup ignores these notifications.
     /// </summary>
     void OnEnable()
     {
         SetGameDealer();
+        SetDealerTipamount();
 
         this.AddObserver(HideLoadingMessage, HIDE_LOADING_MESSAGE);
         this.AddObserver(ShowLoadingMessage, SHOW_LOADING_MESSAGE);
@@ -61,8 +62,8 @@ public class DealerListPopupHandler : MonoBehaviour
             HideNotificationPopup();
         });
 
-        // Start runs once. Later changes to the shared amount reach the label only through the
-        // plus and minus handlers.
+        // Start runs once. Later changes to the shared amount reach the label through OnEnable and
+        // the plus, minus and give-tip handlers.
         SetDealerTipamount();
         ButtonMinus.onClick.AddListener(SubtractionInTipAmount);
         ButtonPlus.onClick.AddListener(AdditionInTipAmount);
@@ -115,8 +116,8 @@ public class DealerListPopupHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// If the tip is more than the player's chips, it is lowered to the balance and nothing is
-    /// sent. A second press then sends the lowered amount.
+    /// If the tip is more than the player's chips, it is lowered to the balance, shown, and nothing
+    /// is sent. A second press then sends the lowered amount.
     /// </summary>
     private void DealerTip()
     {
@@ -125,6 +126,7 @@ public class DealerListPopupHandler : MonoBehaviour
         if(DealerTipButton.DealerTipAmount > _PlayerCoins)
         {
             DealerTipButton.DealerTipAmount = _PlayerCoins;
+            TextTipAmount.text = CommonUtils.getCoinsInWord(DealerTipButton.DealerTipAmount);
             this.PostNotification(SET_DEALER_SET_VALIDATE_CHIPS, "You don't have enough chips to set Dealer. Please buy some chips");
         }
         else

@@ -136,6 +136,12 @@ namespace Tests
 				Assert.True(Sent("event 69  {\"UserId\":\"7\",\"DealerUrl\":\"\",\"DealerCoins\":\"10\"}"));
 				t.Wait(1f);
 				Assert.Equal(new[] { "Asha thank you for tip", "48,990" }, new[] { Table.TableController.DealerMessageView.ChatMessage.text, Text("MyPlayerController.PlayerScore") });
+
+				// the list's own tip: raised, then the list reopened at 10 shows 10
+				t.Run("press TableController.ButtonDealerChange", "press DealerListPopupHandler.ButtonPlus");
+				Assert.Equal("20", Text("DealerListPopupHandler.TextTipAmount"));
+				t.Run("press DealerListPopupHandler.ButtonClose", "press TableController.ButtonDealerChange");
+				Assert.Equal("10", Text("DealerListPopupHandler.TextTipAmount"));
 			}
 		}
 

@@ -248,6 +248,25 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AtAHukumTableTheForegroundRecordShowsItsHukumCardThoughTheFirstSeatHoldsNone()
+		{
+			using (var t = new TestGame())
+			{
+				string record = "{\"CurrentPotValue\":\"300\",\"UserData\":[" +
+					"{\"ActorNr\":1,\"Position\":0,\"HukumCard\":0,\"ActorDetail\":{\"ActorNr\":1,\"UserId\":\"7\",\"PlayerState\":\"Active\",\"PlayerType\":\"P\",\"IsPlayer\":true}}," +
+					"{\"ActorNr\":1001,\"Position\":1,\"HukumCard\":7,\"ActorDetail\":{\"ActorNr\":1001,\"PlayerState\":\"Active\",\"PlayerType\":\"D\",\"IsBot\":true,\"IsPlayer\":true}}]}";
+				LobbyTests.EnterLobby(t, ("table.json", Script("\"GAME_START\":[[" + Ev("TURN_EVENT", Turn(1, 0), 0.5) + "]],\"USER_BACKGROUND\":[[],[" + Ev("FOREGROUND_PLAYER", record, 0.5) + "]]")));
+				t.Run("press ChooseGameSceneScript.PlayVariationButton", "press ChooseGameSceneScript.PlayHukum");
+				t.Wait(13f);
+				var hukum = ((TableController)Game.Find("TableController")).HukumCard;
+				Assert.Equal("c3_0", hukum.sprite.name);
+				t.Run("pause", "resume");
+				t.Wait(1f);
+				Assert.Equal("c3_7", hukum.sprite.name);
+			}
+		}
+
+		[Fact]
 		public void JoiningARoundInProgressShowsTheServersRecordThenSeatsThePlayerNextRound()
 		{
 			using (var t = new TestGame())

@@ -305,12 +305,12 @@ public class GuestPlayerJoinState : BaseGameState {
                 }
 
 
-                // Re-applied for every record entry and always read from the first entry's
-                // HukumCard.
+                // Re-applied for every record entry, with the first non-zero HukumCard in record
+                // order (0 if none), as in SyncGame.
                 if (GameType == GameType.HUKUM)
                 {
                     TableController.ShowHukumCard();
-                    TableController.SetHukumCardImage(gameRecord.UserData[0].HukumCard);
+                    TableController.SetHukumCardImage(gameRecord.UserData.Select(x => x.HukumCard).FirstOrDefault(x => x != 0));
                 }
                 PlayerController p = PlayerContainer.Get(data.Position);
                 p.InBackground = data.ActorDetail.IsBackground;

@@ -126,5 +126,24 @@ namespace Tests
 				Assert.Equal(new object[] { true, "c3_9" }, new object[] { hukum.gameObject.activeSelf, hukum.sprite.name });
 			}
 		}
+
+		[Fact]
+		public void AtAHukumTableThePlayersSeenHukumCardIsMarkedAsItselfNotAsTheCardItStandsFor()
+		{
+			using (var t = new TestGame())
+			{
+				// the player's hukum card (3_9) stands for a 1_9 in the final cards
+				LobbyTests.EnterLobby(t, ("table.json", Stub("table_private.json", "\"FinalCards\": [{\"cardType\": 3", "\"FinalCards\": [{\"cardType\": 1")));
+				t.Run("press ChooseGameSceneScript.RenraDexTable");
+				t.Wait(1f);
+				t.Run("press RenraDexTableScript.HukumTableBtn", "press RenraDexTableScript.Refresh");
+				t.Wait(1f);
+				t.Run("press SetTableData[1].Button");
+				t.Wait(14f);
+				t.Run("press MyPlayerController.SeeCardButton");
+				t.Wait(2f);
+				Assert.Equal(new[] { "c3_9", "2_9", "0_5" }, TableTests.Faces(((TeenPattiController)Game.Find("TeenPattiController")).PlayerController0));
+			}
+		}
 	}
 }

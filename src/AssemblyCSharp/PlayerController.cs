@@ -281,14 +281,14 @@ namespace AssemblyCSharp
 
                 if(!string.IsNullOrEmpty(HukumCard)){
                     VLog.d(GetType().Name.Colored(Colors.darkblue)+"::::::::HukumMatchCard:::::::::::::::::::::::::::"+HukumCard);
-                    // Only the first matching slot gets the "cards/c" sprite, taken from
-                    // FinalCards at that index.
+                    // Only the first matching slot gets the "cards/c" sprite of the card it
+                    // shows.
                     if(C1.Equals(HukumCard)){
-                        Card1.sprite = Resources.Load<Sprite> ("cards/c"+FinalCards [0].cardType + "_" + FinalCards [0].cardNumber);
+                        Card1.sprite = Resources.Load<Sprite> (C1.Replace ("cards/", "cards/c"));
                     }else if(C2.Equals(HukumCard)){
-                        Card2.sprite = Resources.Load<Sprite> ("cards/c" + FinalCards[1].cardType + "_" + FinalCards[1].cardNumber);
+                        Card2.sprite = Resources.Load<Sprite> (C2.Replace ("cards/", "cards/c"));
                     }else if(C3.Equals(HukumCard)){
-                        Card3.sprite = Resources.Load<Sprite>("cards/c" + FinalCards[2].cardType + "_" + FinalCards[2].cardNumber);
+                        Card3.sprite = Resources.Load<Sprite>(C3.Replace ("cards/", "cards/c"));
                     }
                 }
 

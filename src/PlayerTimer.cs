@@ -34,6 +34,7 @@ public class PlayerTimer : MonoBehaviour
 		TimeViewer = gameObject.GetComponent<Image>();
 		TimeViewer.color=Color.green;
 		TimeRunOut = true;
+		IsVibrate = false;
 		TimeViewer.fillAmount = 1;
 	}
 

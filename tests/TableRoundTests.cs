@@ -177,6 +177,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSeatListsEmptyTogetherAndAnEmptyTableHasNoOccupantOrNextChaal()
+		{
+			using (new TestGame())
+			{
+				var panels = Enumerable.Range(0, 7).Select(i => { var o = new UnityEngine.GameObject("seat" + i); o.SetActive(false); return o.AddComponent<PlayerController>(); }).ToList();
+				var seats = new PlayerContainer(panels);
+				seats.SetOffset(0);
+				Assert.False(seats.IsOccupant(panels[6]));
+				var next = System.Threading.Tasks.Task.Run(() => seats.FindNextChaalFromDealer(3));
+				Assert.True(next.Wait(1000));
+				Assert.Equal(-1, next.Result);
+				seats.AddActivePlayer(1, 1001);
+				Assert.True(seats.IsOccupant(panels[6]));   // global seat 1 is local seat 6
+				seats.SetOffset(1);
+				seats.AddActivePlayer(1, 1001);
+				Assert.Equal(new[] { panels[0] }, seats.GetAllPlayers());
+			}
+		}
+
+		[Fact]
 		public void SwitchTableJoinsTheOtherRememberedTableOrSaysNoneIsFound()
 		{
 			using (var t = new TestGame())
@@ -184,6 +204,8 @@ namespace Tests
 				Join(t, "table.json");
 				t.Run("press TeenPattiSceneScript.MenuButton", "press MenuPopup.SwitchTableButton");
 				Assert.True(Shows("No Table Found!"));
+				t.Wait(3f);
+				Assert.Equal("quickplay_table", PhotonNetwork.room.lobby.Name);   // rejoined as at the start, not from an empty record
 
 				PlayerConfig.SaveSwitchTableData("[{\"TableId\":\"12\",\"GameType\":2,\"RoomName\":\"Table 12\",\"LobbyName\":\"renradex_table\",\"BootAmount\":\"500\",\"MaxBlind\":\"4\",\"MaxChaal\":\"8000\",\"MaxPot\":\"64000\"}]");
 				Join(t, "table.json");
@@ -222,6 +244,25 @@ namespace Tests
 				t.Wait(1f);
 				Assert.IsType<MyTurn>(table.CurrentState);
 				Assert.Equal("Chaal", Text("TableController.ChaalButtonText"));
+			}
+		}
+
+		[Fact]
+		public void AtAHukumTableTheForegroundRecordShowsItsHukumCardThoughTheFirstSeatHoldsNone()
+		{
+			using (var t = new TestGame())
+			{
+				string record = "{\"CurrentPotValue\":\"300\",\"UserData\":[" +
+					"{\"ActorNr\":1,\"Position\":0,\"HukumCard\":0,\"ActorDetail\":{\"ActorNr\":1,\"UserId\":\"7\",\"PlayerState\":\"Active\",\"PlayerType\":\"P\",\"IsPlayer\":true}}," +
+					"{\"ActorNr\":1001,\"Position\":1,\"HukumCard\":7,\"ActorDetail\":{\"ActorNr\":1001,\"PlayerState\":\"Active\",\"PlayerType\":\"D\",\"IsBot\":true,\"IsPlayer\":true}}]}";
+				LobbyTests.EnterLobby(t, ("table.json", Script("\"GAME_START\":[[" + Ev("TURN_EVENT", Turn(1, 0), 0.5) + "]],\"USER_BACKGROUND\":[[],[" + Ev("FOREGROUND_PLAYER", record, 0.5) + "]]")));
+				t.Run("press ChooseGameSceneScript.PlayVariationButton", "press ChooseGameSceneScript.PlayHukum");
+				t.Wait(13f);
+				var hukum = ((TableController)Game.Find("TableController")).HukumCard;
+				Assert.Equal("c3_0", hukum.sprite.name);
+				t.Run("pause", "resume");
+				t.Wait(1f);
+				Assert.Equal("c3_7", hukum.sprite.name);
 			}
 		}
 

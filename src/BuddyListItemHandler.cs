@@ -15,7 +15,8 @@ using AssemblyCSharp;
 
 /// <summary>
 /// One row of the buddy list. It shows the buddy's profile and online state and wires this row's
-/// buttons. Its Start also adds listeners to the shared remove, chip-send and join popups.
+/// buttons. Its Start also adds listeners to the shared remove, chip-send and join popups; a press of
+/// its send-chips or delete button makes it the one row that the shared Send or Remove button acts for.
 /// </summary>
 public class BuddyListItemHandler : MonoBehaviour 
 {
@@ -69,7 +70,8 @@ public class BuddyListItemHandler : MonoBehaviour
 	#region Method
 
 	/// <summary>
-	/// Every enabled row subscribes, so a broadcast of any of these keys reaches all rows at once.
+	/// Every enabled row subscribes, so a broadcast of any of these keys reaches all rows at once;
+	/// the table info is taken up by the row whose join button was pressed.
 	/// </summary>
 	void OnEnable()
 	{
@@ -88,6 +90,8 @@ public class BuddyListItemHandler : MonoBehaviour
 	void Start () 
 	{
 		Button_JoinGame.onClick.AddListener (delegate {
+			// The table info reply reaches every row; only this one answers it.
+			GameController.Instance.currentBuddyListItem = this;
 			GetBuddyPlayedGameInfo();
 		});
 
@@ -100,6 +104,8 @@ public class BuddyListItemHandler : MonoBehaviour
 			// SendChips reads the buddy's name and ID from currentBuddyListItem, so this row must
 			// be stored before Send is pressed.
 			GameController.Instance.currentBuddyListItem = this;
+			BuddyListHandler.Instance.chips_send_popuphandler.Button_SendChips.onClick.RemoveAllListeners ();
+			BuddyListHandler.Instance.chips_send_popuphandler.Button_SendChips.onClick.AddListener (SendChips);
 		});
 
 		Button_Invite.onClick.AddListener (delegate {
@@ -115,16 +121,13 @@ public class BuddyListItemHandler : MonoBehaviour
 			// Set before the prompt because both the prompt text and RemoveBuddy read the buddy
 			// from currentBuddyListItem.
 			GameController.Instance.currentBuddyListItem = this;
+			BuddyListHandler.Instance.remove_cancel_popuphandler.Button_Remove.onClick.RemoveAllListeners ();
+			BuddyListHandler.Instance.remove_cancel_popuphandler.Button_Remove.onClick.AddListener (RemoveBuddy);
 
 			BuddyListHandler.Instance.remove_cancel_popuphandler.showYesNoPopup(string.Format("Are you want to remove {0} from buddy?", GameController.Instance.currentBuddyListItem.BuddyList.BuddyName)); 	
 		});
 
-		// Every row adds its listeners to these same shared buttons. That is why RemoveBuddy and
-		// SendChips target currentBuddyListItem rather than the row that registered them.
-		BuddyListHandler.Instance.remove_cancel_popuphandler.Button_Remove.onClick.AddListener (delegate {
-			RemoveBuddy();
-		});
-
+		// Every row adds its listeners to these same shared buttons; they only close the popups.
 		BuddyListHandler.Instance.remove_cancel_popuphandler.Button_Cancel.onClick.AddListener (delegate {
 			BuddyListHandler.Instance.remove_cancel_popuphandler.HidePopup();
 		});
@@ -132,8 +135,6 @@ public class BuddyListItemHandler : MonoBehaviour
 		BuddyListHandler.Instance.remove_cancel_popuphandler.Button_Ok.onClick.AddListener (delegate {
 			BuddyListHandler.Instance.remove_cancel_popuphandler.HidePopup();
 		});
-
-		BuddyListHandler.Instance.chips_send_popuphandler.Button_SendChips.onClick.AddListener (SendChips);
 
 		BuddyListHandler.Instance.chips_send_popuphandler.Button_Cancel.onClick.AddListener (delegate {
 			BuddyListHandler.Instance.chips_send_popuphandler.HidePopup();
@@ -338,6 +339,7 @@ public class BuddyListItemHandler : MonoBehaviour
 		// A payload of any type other than BuddyGameTableInfo throws InvalidCastException. A null
 		// payload only logs.
 		BuddyGameTableInfo TableInfoModel = (BuddyGameTableInfo) args;
+		if (GameController.Instance.currentBuddyListItem != this) return;
 
 		PlayerDataModel PlayerData =  PlayerConfig.GetPlayerData ();
 

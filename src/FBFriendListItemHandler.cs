@@ -43,6 +43,11 @@ public class FBFriendListItemHandler : MonoBehaviour
     /// nothing here lowers or resets it.
     /// </summary>
     public static int OnlinePlayerCount = 0;
+    /// <summary>
+    /// The row whose join button was pressed last; the table info reply reaches every row and only
+    /// this one answers it.
+    /// </summary>
+    static FBFriendListItemHandler JoinGameItem;
 
     void OnEnable()
     {
@@ -61,6 +66,7 @@ public class FBFriendListItemHandler : MonoBehaviour
     {
         Button_JoinGame.onClick.AddListener(() =>
         {
+            JoinGameItem = this;
             GetBuddyPlayedGameInfo();
         });
 
@@ -74,6 +80,9 @@ public class FBFriendListItemHandler : MonoBehaviour
         Button_SendChips.onClick.AddListener(() =>
         {
             FBFriendListHandler.Instance.chips_send_popuphandler.showSendChipsPopup();
+            // The popup's Send button is shared by every row; it sends for this row alone.
+            FBFriendListHandler.Instance.chips_send_popuphandler.Button_SendChips.onClick.RemoveAllListeners();
+            FBFriendListHandler.Instance.chips_send_popuphandler.Button_SendChips.onClick.AddListener(SendChips);
         });
 
         Button_Invite.onClick.AddListener(() =>
@@ -84,8 +93,6 @@ public class FBFriendListItemHandler : MonoBehaviour
             ProgressDialog.SetActive(true);
             InviteFriend();
         });
-
-        FBFriendListHandler.Instance.chips_send_popuphandler.Button_SendChips.onClick.AddListener(SendChips);
 
         FBFriendListHandler.Instance.chips_send_popuphandler.Button_Cancel.onClick.AddListener(() =>
         {
@@ -269,6 +276,7 @@ public class FBFriendListItemHandler : MonoBehaviour
         // A null argument takes the logging branch. An argument of another type makes the cast
         // throw.
         JsonData.JsonUtils.BuddyGameTableInfo TableInfoModel = (JsonData.JsonUtils.BuddyGameTableInfo)args;
+        if (JoinGameItem != this) return;
         PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
         if (TableInfoModel != null)
         {

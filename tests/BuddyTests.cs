@@ -64,6 +64,26 @@ namespace Tests
 		}
 
 		[Fact]
+		public void EachFacebookFriendsRowSendsChipsToAndJoinsThatFriend()
+		{
+			using (var t = new TestGame())
+			{
+				OpenBuddyList(t, ("getfblist.json", Stub("getfblist.json", "\"IsOnline\": \"True\" }", "\"IsOnline\": \"True\" }, { \"BuddyID\": \"2002\", \"BuddyImageURL\": \"\", \"BuddyName\": \"Sita M\", \"IsBlock\": \"false\", \"Score\": \"8000\", \"Level\": \"3\", \"IsOnline\": \"True\" }")));
+				t.Run("press BuddyListPopupHandler.Button_Friends");
+				t.Wait(1f);
+				t.Run("press FBFriendListItemHandler[0].Button_SendChips", "type ChipsSendPopupHandler.Text_ChipsValue 500", "press ChipsSendPopupHandler.Button_SendChips");
+				Assert.Equal(new[] { "Do you want to send 500 Chips to Ravi K?" }, Texts("YesNolPopupHandler.Text_YesNoMessage"));
+				Assert.Empty(Texts("ChipsSendPopupHandler.Text_ErrorLog"));
+				t.Run("press YesNolPopupHandler.Button_Yes");
+				Assert.Single(Sent("WebRpc buddygiftcoin"));
+				Assert.Single(Sent("WebRpc buddygiftcoin {\"FromUserId\":\"7\",\"ToUserId\":\"2001\",\"Coins\":\"500\""));
+				t.Run("press FBFriendListItemHandler[0].Button_JoinGame");
+				t.Wait(1f);
+				Assert.Equal(new[] { "Would You Like To Play Game With Your Buddy Ravi K" }, Texts("JoinGameBuddyHandler.Text_TableInfo_Title"));
+			}
+		}
+
+		[Fact]
 		public void RemovingABuddyAsksFirstAndUnblockingTakesOneFromTheBlockedTab()
 		{
 			using (var t = new TestGame())
@@ -74,7 +94,7 @@ namespace Tests
 				Assert.Empty(Sent("removeBuddy"));
 				t.Run("press RemoveCancelPopupHandler.Button_Remove");
 				t.Wait(1f);
-				Assert.NotEmpty(Sent("WebRpc addbuddy {\"UserID\":\"7\",\"BuddyID\":\"3001\",\"Message\":\"Asha Removed You from Buddy List.\",\"RequestType\":\"Buddy\",\"Action\":\"removeBuddy\""));
+				Assert.Single(Sent("WebRpc addbuddy {\"UserID\":\"7\",\"BuddyID\":\"3001\",\"Message\":\"Asha Removed You from Buddy List.\",\"RequestType\":\"Buddy\",\"Action\":\"removeBuddy\""));
 				var remove = Find<RemoveCancelPopupHandler>("RemoveCancelPopupHandler");
 				Assert.True(remove.Success_Dialog.activeSelf);
 				t.Run("press RemoveCancelPopupHandler.Button_Ok");
@@ -102,6 +122,22 @@ namespace Tests
 				t.Run("press BuddyListItemHandler[0].Button_Message", "press BuddyChatHandler.ChatMessage4", "press BuddyChatHandler.SendMessageButton");
 				Assert.Single(Sent("WebRpc addbuddy {\"UserID\":\"7\",\"BuddyID\":\"3001\",\"Message\":\"Nice Game\",\"RequestType\":\"Message\",\"Action\":\"Message\""));
 				Assert.False(Find<BuddyChatHandler>("BuddyChatHandler").gameObject.activeSelf);
+			}
+		}
+
+		[Fact]
+		public void ChipsSentFromTheLobbyGoToThePressedBuddyWithItsOwnOnlineState()
+		{
+			using (var t = new TestGame())
+			{
+				OpenBuddyList(t);
+				t.Run("press BuddyListItemHandler[1].Button_SendChips", "type ChipsSendPopupHandler.Text_ChipsValue 2000", "press ChipsSendPopupHandler.Button_SendChips", "press YesNolPopupHandler.Button_Yes");
+				Assert.Single(Sent("WebRpc buddygiftcoin"));
+				Assert.Single(Sent("WebRpc buddygiftcoin {\"FromUserId\":\"7\",\"ToUserId\":\"3002\",\"Coins\":\"2000\""));
+				Assert.DoesNotContain("RaiseEvent 67", t.Log);
+				t.Run("press ChipsSendPopupHandler.Button_Ok", "press BuddyListItemHandler[0].Button_SendChips", "type ChipsSendPopupHandler.Text_ChipsValue 2000", "press ChipsSendPopupHandler.Button_SendChips", "press YesNolPopupHandler.Button_Yes");
+				Assert.Single(Sent("WebRpc buddygiftcoin {\"FromUserId\":\"7\",\"ToUserId\":\"3001\",\"Coins\":\"2000\""));
+				Assert.Contains("RaiseEvent 67", t.Log);
 			}
 		}
 
@@ -154,6 +190,10 @@ namespace Tests
 				Assert.StartsWith("Your Buddy Kabir Playing On Private Table.", Texts("JoinGameBuddyHandler.Text_TableInfo_Detail").Single());
 				var join = Find<JoinGameBuddyHandler>("JoinGameBuddyHandler");
 				Assert.False(join.Button_Yes.gameObject.activeSelf);
+				t.Run("press JoinGameBuddyHandler.Button_No");
+				t.Run("press BuddyListItemHandler[0].Button_JoinGame");
+				t.Wait(1f);
+				Assert.StartsWith("Your Buddy Ravi Playing On Private Table.", Texts("JoinGameBuddyHandler.Text_TableInfo_Detail").Single());
 				t.Run("press JoinGameBuddyHandler.Button_No");
 
 				t.Server(("getbuddytableinfo.json", TableInfo("quickplay_table", "50001")));

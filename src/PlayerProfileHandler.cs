@@ -186,17 +186,18 @@ public class PlayerProfileHandler : MonoBehaviour {
 			// Kept in the field because setButtons reads this field, not its argument.
 			message = myStatics.ResponseMessage;
 			// Card names are assigned to BestHand's children in child order, one per child, and
-			// loaded from Resources "cards/<name>".
+			// loaded from Resources "cards/<name>"; children past the list's end keep their sprite.
 			List<string> cardList = myStatics.BestHand.SplitCommaSapratedValue ();
 			int i = 0;
 			foreach (Transform itemCard in BestHand.transform) {
+				if (i >= cardList.Count) break;
 				itemCard.GetComponent<Image>().sprite = Resources.Load<Sprite> ("cards/" + cardList [i++]);
 			}
 
 
 			// The buddy state is set before the block buttons.
 			SetAddBuddyButton_IsBuddy (myStatics.IsBuddy,myStatics.IsBlocked,myStatics.IsOpponentBlocked,myStatics.ResponseMessage,myStatics.UserId);
-			SetBlockButtonEnable (myStatics.IsBlocked);
+			if (myStatics.UserId != "1") SetBlockButtonEnable (myStatics.IsBlocked);
 
 		} else {
 			Debug.LogError(" Player Statics is NULL.");

@@ -80,9 +80,10 @@ public class photoandcoins : MonoBehaviour {
 			}
 			List<string> cardSerialist = CommonUtils.SplitCommaSapratedValue (myStatics.BestHand);
 			int index = 0;
-			// One sprite per child, in order; the list needs at least as many entries as there are
-			// children.
+			// One sprite per child, in order; children past the list's end (all of them for no best
+			// hand) keep their sprite.
 			foreach (Transform child in BestHand.transform) {
+				if (index >= cardSerialist.Count) break;
 				child.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("cards/" + cardSerialist [index++]);
 			}
 		} else {

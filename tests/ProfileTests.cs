@@ -34,6 +34,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void OwnProfileWithNoBestHandShowsThePackCard()
+		{
+			using (var t = new TestGame())
+			{
+				LobbyTests.EnterLobby(t, ("getplayerstatics.json", Stub("getplayerstatics.json", "\"BestHand\": \"3_14,2_14,1_14\"", "\"BestHand\": \"\"")));
+				t.Run("press ChooseGameSceneScript.PlayerImageButton");
+				t.Wait(1f);
+				Assert.True(((photoandcoins)Game.Find("photoandcoins")).PackCard.activeSelf);
+				Assert.DoesNotContain("ArgumentOutOfRangeException", t.Log);
+			}
+		}
+
+		[Fact]
 		public void ChosenAvatarIsSentAndTheRepliedImageBecomesThePlayersPicture()
 		{
 			using (var t = new TestGame())

@@ -101,9 +101,10 @@ namespace AssemblyCSharp
 				List<string> cards = CommonUtils.SplitCommaSapratedValue (myStatics.BestHand);
 				int i = 0;
 				// Each child of BestHand takes the card at the same index in the comma-separated
-				// list. The list needs at least as many entries as BestHand has children. For
-				// example, five children read cards[0] to cards[4].
+				// list; children past the list's end keep their sprite. For example, five children
+				// read cards[0] to cards[4].
 				foreach (Transform card in BestHand.transform) {
+					if (i >= cards.Count) break;
 					card.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("cards/" + cards [i++]);
 				}
 			} else {

@@ -128,10 +128,10 @@ public class FBController{
 			}
 
 
-			userData.Add("User_ID", ID);
-			userData.Add("User_FullName", FirstName + " " + LastName);
-			userData.Add("User_Email", Email);
-			userData.Add("User_Pic", ProfilePic);
+			userData["User_ID"] = ID;
+			userData["User_FullName"] = FirstName + " " + LastName;
+			userData["User_Email"] = Email;
+			userData["User_Pic"] = ProfilePic;
 			 FbUserFriendsDataRequest ();
 		}
 	}

@@ -35,6 +35,12 @@ namespace Tests
 				Assert.Equal("login_scene", Game.Scene);
 
 				FacebookSettings.User = "555|Asha Rao|asha@example.com";
+				t.Server(("CreateProfile.json", TestGame.Stub("CreateProfile.json", "\"AlreadyPlaying\": false, \"LogoutMsg\": \"\"", "\"AlreadyPlaying\": true, \"LogoutMsg\": \"Playing on another device\"")));
+				t.Run("press LoginSceneScript.FacebookLoginButton");
+				t.Wait(2f);
+				Assert.Equal("login_scene", Game.Scene);
+				// a second login on the same screen
+				t.Server(("CreateProfile.json", TestGame.Shipped("CreateProfile.json")));
 				t.Run("press LoginSceneScript.FacebookLoginButton");
 				t.Wait(2f);
 				Assert.True(Sent("\"Name\":\"Asha Rao\",\"IsGuest\":\"0\",\"Email\":\"asha@example.com\",\"Pic\":\"https://graph.facebook.com/555/picture"));

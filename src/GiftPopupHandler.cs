@@ -245,7 +245,7 @@ public class GiftPopupHandler : MonoBehaviour
             print("::::::::::::::::::__BUY FOR ALL_::::::::::::::::::::::::::::");
             reciversList = "ALL";
         }
-        else if (!IsBuyForTable && scoreValue >= Convert.ToDecimal(giftPriceOne.text))
+        else if (!IsBuyForTable && !String.IsNullOrEmpty(reciverPlayersId) && scoreValue >= Convert.ToDecimal(giftPriceOne.text))
         {
             scoreValue -= Convert.ToDecimal(giftPriceOne.text);
             GameController.Instance.updateScore("Points", scoreValue.ToString(), string.Empty);
@@ -259,12 +259,12 @@ public class GiftPopupHandler : MonoBehaviour
         }
         else
         {
-            //Chip Not available
+            //Chip Not available, or no player to buy for
             print("Dont have enough chips");
             return;
         }
         ClosePopup();
-		if (String.IsNullOrEmpty(reciverPlayersId)) {
+		if (String.IsNullOrEmpty(reciversList)) {
             return;
         }
         SendDetails sendobj = new SendDetails()

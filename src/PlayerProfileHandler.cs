@@ -198,7 +198,7 @@ public class PlayerProfileHandler : MonoBehaviour {
 
 			// The buddy state is set before the block buttons.
 			SetAddBuddyButton_IsBuddy (myStatics.IsBuddy,myStatics.IsBlocked,myStatics.IsOpponentBlocked,myStatics.ResponseMessage,myStatics.UserId);
-			SetBlockButtonEnable (myStatics.IsBlocked);
+			if (myStatics.UserId != "1") SetBlockButtonEnable (myStatics.IsBlocked);
 
 		} else {
 			Debug.LogError(" Player Statics is NULL.");

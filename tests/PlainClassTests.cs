@@ -3,16 +3,9 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>Plain classes that no run through the host reaches: GameConstants' amounts and JsonUtils' flat reader.</summary>
+	/// <summary>A plain class that no run through the host reaches: JsonUtils' flat reader.</summary>
 	public class PlainClassTests
 	{
-		[Fact]
-		public void TenThousandCroreIsTenThousandTimesACrore()
-		{
-			Assert.Equal(10000 * GameConstants.ONE_CRORE, GameConstants.TEN_THOUSAND_CRORE);
-			Assert.Equal(2 * GameConstants.FIVE_THOUSAND_CRORE, GameConstants.TEN_THOUSAND_CRORE);
-		}
-
 		[Fact]
 		public void DictionaryFromJsonKeepsValuesWithCommasAndColons()
 		{

@@ -14,7 +14,7 @@ public class RenderMesh : MonoBehaviour {
     void Start()
     {
         var mesh = GetComponent<MeshFilter>().sharedMesh;
-        var canvaRenderer = GetComponent<CanvasRenderer>();
+        var canvasRenderer = GetComponent<CanvasRenderer>();
         var vertices = mesh.vertices;
         var triangles = mesh.triangles;
         var normals = mesh.normals;
@@ -34,8 +34,8 @@ public class RenderMesh : MonoBehaviour {
                 uiVertex.Add(v);
             }
         }
-        canvaRenderer.Clear();
-        canvaRenderer.SetMaterial(material, null);
-        canvaRenderer.SetVertices(uiVertex);
+        canvasRenderer.Clear();
+        canvasRenderer.SetMaterial(material, null);
+        canvasRenderer.SetVertices(uiVertex);
     }
 }

@@ -186,10 +186,10 @@ public class ControllerHiLo : MonoBehaviour
         print("Entered Coroutine");
         // Child 0 of currentDeck is recycled as the next hidden card: folded sprite, reset
         // rotation, moved to nextDeck.
-        GameObject temp = UiManagerHiLo.ins.currentDeck.GetChild(0).gameObject;
-        temp.GetComponent<UnityEngine.UI.Image>().sprite = UiManagerHiLo.ins.foldedSprite;
-        temp.transform.eulerAngles = UiManagerHiLo.ins.nextCardRot;
-        temp.transform.SetParent(UiManagerHiLo.ins.nextDeck);
+        GameObject recycledCard = UiManagerHiLo.ins.currentDeck.GetChild(0).gameObject;
+        recycledCard.GetComponent<UnityEngine.UI.Image>().sprite = UiManagerHiLo.ins.foldedSprite;
+        recycledCard.transform.eulerAngles = UiManagerHiLo.ins.nextCardRot;
+        recycledCard.transform.SetParent(UiManagerHiLo.ins.nextDeck);
 
         // The stake was already deducted on submit, so this adds bet × totalTurns. For example, a
         // bet of 1000 with totalTurns 7 adds 7000.
@@ -217,10 +217,10 @@ public class ControllerHiLo : MonoBehaviour
         // 0.75 s move.
         if (canMoveNewCard)
         {
-            temp.SetActive(true);
-            temp.transform.position = UiManagerHiLo.ins.newCardOrigin.transform.position;
-            anim.MoveCardAnim(temp.transform, UiManagerHiLo.ins.newCard, temp.transform.position, 0.5f);
-            UiManagerHiLo.ins.cardNext = temp.GetComponent<UnityEngine.UI.Image>();
+            recycledCard.SetActive(true);
+            recycledCard.transform.position = UiManagerHiLo.ins.newCardOrigin.transform.position;
+            anim.MoveCardAnim(recycledCard.transform, UiManagerHiLo.ins.newCard, recycledCard.transform.position, 0.5f);
+            UiManagerHiLo.ins.cardNext = recycledCard.GetComponent<UnityEngine.UI.Image>();
             yield return new WaitForSeconds(0.75f);
             UiManagerHiLo.ins.up.interactable = true;
             UiManagerHiLo.ins.down.interactable = true;

@@ -216,7 +216,7 @@ public class ChoosePopScript : MonoBehaviour
 		// Type 1 is set for the non-weekly board here and 2 for the weekly one. Next, the three
 		// children under child index 2 are reset to hidden; the prefab must keep at least three
 		// children there, or GetChild throws.
-		GameConstants.LEADERBOARD_TYPE = 1; //ToLeader board type Now
+		GameConstants.LEADERBOARD_TYPE = GameConstants.LEADERBOARD_FRIENDLIST; //ToLeader board type Now
 		(_LeaderboardPopup.transform.GetChild (2)).gameObject.transform.GetChild (0).gameObject.SetActive (false);
 		(_LeaderboardPopup.transform.GetChild (2)).gameObject.transform.GetChild (1).gameObject.SetActive (false);
 		(_LeaderboardPopup.transform.GetChild (2)).gameObject.transform.GetChild (2).gameObject.SetActive (false);
@@ -228,7 +228,7 @@ public class ChoosePopScript : MonoBehaviour
 	{
 		// Type 2 is set before anything is activated, so the weekly board sees it when it is
 		// enabled. The same three-child layout under child index 2 is required here.
-		GameConstants.LEADERBOARD_TYPE = 2; //ToLeader board type Now
+		GameConstants.LEADERBOARD_TYPE = GameConstants.LEADERBOARD_WEEKLY; //ToLeader board type Now
 		gameObject.SetActive(true);
 		_LeaderboardPopup_Weekly.SetActive (false);
 		_LeaderboardPopup.SetActive (false);

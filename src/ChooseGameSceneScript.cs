@@ -965,9 +965,9 @@ public class ChooseGameSceneScript : BaseScene
     public void PrivateTableDataResponse(object sender, object args)
     {
         ChoosePopScripts.hidePrivateTablepopup();
-        JsonUtils.CreatePrivateTable GetScorePojos = (JsonUtils.CreatePrivateTable)args;
-        VLog.d("PrivateTable", GetScorePojos.TableName);
-        GameController.Instance.JoinPrivateGame(GameType.PRIVATE_TABLE, GetScorePojos.TableName, string.Empty, string.Empty, string.Empty, string.Empty, null, false, PrivateGameMode.NONE);
+        JsonUtils.CreatePrivateTable CreatedTable = (JsonUtils.CreatePrivateTable)args;
+        VLog.d("PrivateTable", CreatedTable.TableName);
+        GameController.Instance.JoinPrivateGame(GameType.PRIVATE_TABLE, CreatedTable.TableName, string.Empty, string.Empty, string.Empty, string.Empty, null, false, PrivateGameMode.NONE);
 
     }
     public void EnterCodeData(object sender, object args)
@@ -978,23 +978,23 @@ public class ChooseGameSceneScript : BaseScene
 
     public void EnterCodeDataResponse(object sender, object args)
     {
-        JsonUtils.RefrralCodeData GetScorePojos = (JsonUtils.RefrralCodeData)args;
-        if (GetScorePojos.Status.Equals("Invalid Referral Code"))
+        JsonUtils.RefrralCodeData CodeReply = (JsonUtils.RefrralCodeData)args;
+        if (CodeReply.Status.Equals("Invalid Referral Code"))
         {
-            this.PostNotification("InvalidCode", GetScorePojos);
+            this.PostNotification("InvalidCode", CodeReply);
         }
-        else if (GetScorePojos.Status.Equals("Already Redeemed"))
+        else if (CodeReply.Status.Equals("Already Redeemed"))
         {
-            this.PostNotification("AlreadyRedeem", GetScorePojos);
+            this.PostNotification("AlreadyRedeem", CodeReply);
         }
-        else if (GetScorePojos.Status.Equals("Redeemed"))
+        else if (CodeReply.Status.Equals("Redeemed"))
         {
-            this.PostNotification("SuccessRedeem", GetScorePojos);
+            this.PostNotification("SuccessRedeem", CodeReply);
             JsonUtils.CommonBonusPojo CommonBonusPojos = new JsonUtils.CommonBonusPojo();
-            CommonBonusPojos.BonusCoins = GetScorePojos.OfferCoins;
-            CommonBonusPojos.BonusHammer = GetScorePojos.OfferHammer;
-            CommonBonusPojos.TotalCoins = GetScorePojos.TotalCoins;
-            CommonBonusPojos.TotalHammer = GetScorePojos.TotalHammer;
+            CommonBonusPojos.BonusCoins = CodeReply.OfferCoins;
+            CommonBonusPojos.BonusHammer = CodeReply.OfferHammer;
+            CommonBonusPojos.TotalCoins = CodeReply.TotalCoins;
+            CommonBonusPojos.TotalHammer = CodeReply.TotalHammer;
             ChoosePopScripts.ShowBonusPopups(CommonBonusPojos);
             SoundManager.instance.StartAudioChipCollectSound();
         }
@@ -1002,19 +1002,19 @@ public class ChooseGameSceneScript : BaseScene
 
     public void SendInboxReadStatusData(object sender, object args)
     {
-        JsonUtils.InboxData GetScorePojos = (JsonUtils.InboxData)args;
-        GameController.Instance.UpdateInboxStatus(GetScorePojos.Id);
+        JsonUtils.InboxData InboxMessage = (JsonUtils.InboxData)args;
+        GameController.Instance.UpdateInboxStatus(InboxMessage.Id);
     }
 
     public void ReciveInboxResponseData(object sender, object args)
     {
         ChoosePopScripts.hideInboxPopup();
-        JsonUtils.RefrralCodeData GetScorePojos = (JsonUtils.RefrralCodeData)args;
+        JsonUtils.RefrralCodeData InboxReply = (JsonUtils.RefrralCodeData)args;
         JsonUtils.CommonBonusPojo CommonBonusPojos = new JsonUtils.CommonBonusPojo();
-        CommonBonusPojos.BonusCoins = GetScorePojos.OfferCoins;
-        CommonBonusPojos.BonusHammer = GetScorePojos.OfferHammer;
-        CommonBonusPojos.TotalCoins = GetScorePojos.TotalCoins;
-        CommonBonusPojos.TotalHammer = GetScorePojos.TotalHammer;
+        CommonBonusPojos.BonusCoins = InboxReply.OfferCoins;
+        CommonBonusPojos.BonusHammer = InboxReply.OfferHammer;
+        CommonBonusPojos.TotalCoins = InboxReply.TotalCoins;
+        CommonBonusPojos.TotalHammer = InboxReply.TotalHammer;
         ChoosePopScripts.ShowBonusPopups(CommonBonusPojos);
         SoundManager.instance.StartAudioChipCollectSound();
     }
@@ -1027,9 +1027,9 @@ public class ChooseGameSceneScript : BaseScene
     public void GetBonusData(object sender, object args)
     {
         isBonusGet = true;
-        JsonUtils.BonusData GetScorePojos = (JsonUtils.BonusData)args;
-        DateTime CurrentDate = DateTime.Parse(GetScorePojos.CurrentDate);
-        DateTime UpcomingDate = DateTime.Parse(GetScorePojos.UpComingRedeemOn);
+        JsonUtils.BonusData Bonus = (JsonUtils.BonusData)args;
+        DateTime CurrentDate = DateTime.Parse(Bonus.CurrentDate);
+        DateTime UpcomingDate = DateTime.Parse(Bonus.UpComingRedeemOn);
         if (CurrentDate < UpcomingDate)
         {
             isBonus = false;
@@ -1047,12 +1047,12 @@ public class ChooseGameSceneScript : BaseScene
 
     public void GetBonusRedeemData(object sender, object args)
     {
-        JsonUtils.BonusData GetScorePojos = (JsonUtils.BonusData)args;
+        JsonUtils.BonusData Bonus = (JsonUtils.BonusData)args;
         JsonUtils.CommonBonusPojo CommonBonusPojos = new JsonUtils.CommonBonusPojo();
-        CommonBonusPojos.BonusCoins = GetScorePojos.BonusCoins;
-        CommonBonusPojos.BonusHammer = GetScorePojos.BonusHammer;
-        CommonBonusPojos.TotalCoins = GetScorePojos.TotalCoins;
-        CommonBonusPojos.TotalHammer = GetScorePojos.TotalHammer;
+        CommonBonusPojos.BonusCoins = Bonus.BonusCoins;
+        CommonBonusPojos.BonusHammer = Bonus.BonusHammer;
+        CommonBonusPojos.TotalCoins = Bonus.TotalCoins;
+        CommonBonusPojos.TotalHammer = Bonus.TotalHammer;
         ChoosePopScripts.ShowBonusPopups(CommonBonusPojos);
         SoundManager.instance.StartAudioChipCollectSound();
     }
@@ -1082,8 +1082,8 @@ public class ChooseGameSceneScript : BaseScene
         while (true)
         {
 
-            TimeSpan test = end - Now;
-            string timeText = string.Format("{0:D2}:{1:D2}:{2:D2}", test.Hours, test.Minutes, test.Seconds);
+            TimeSpan remaining = end - Now;
+            string timeText = string.Format("{0:D2}:{1:D2}:{2:D2}", remaining.Hours, remaining.Minutes, remaining.Seconds);
             if (Now < end)
             {
                 isBonus = false;
@@ -1283,9 +1283,9 @@ public class ChooseGameSceneScript : BaseScene
     {
         JsonUtils.CommonUserData CommonUserDatas = PlayerConfig.GetCommonUserData();
         isBonusGet = true;
-        JsonUtils.BonusData GetScorePojos = CommonUserDatas.bonustime[0];
-        DateTime CurrentDate = DateTime.Parse(GetScorePojos.CurrentDate);
-        DateTime UpcomingDate = DateTime.Parse(GetScorePojos.UpComingRedeemOn);
+        JsonUtils.BonusData Bonus = CommonUserDatas.bonustime[0];
+        DateTime CurrentDate = DateTime.Parse(Bonus.CurrentDate);
+        DateTime UpcomingDate = DateTime.Parse(Bonus.UpComingRedeemOn);
         if (CurrentDate < UpcomingDate)
         {
             isBonus = false;
@@ -1332,8 +1332,8 @@ public class ChooseGameSceneScript : BaseScene
             ChoosePopScripts.ShowBlockPopup(GetScorePojos.SessionError);
         }        
        
-        JsonUtils.CommonUserDataPojo CommonUserDatass = PlayerConfig.GetCommonData();
-        JsonUtils.SignUpBenefit[] SignupBenefits = CommonUserDatass.signupbenefit;
+        JsonUtils.CommonUserDataPojo CommonData = PlayerConfig.GetCommonData();
+        JsonUtils.SignUpBenefit[] SignupBenefits = CommonData.signupbenefit;
         if (SignupBenefits != null && SignupBenefits.Length > 0 && GetScorePojos.Points.Length > (Convert.ToInt64(SignupBenefits[0].MaxCoinLength)) - 2)
         {
             DateTime getTime = Convert.ToDateTime((String.IsNullOrEmpty(PlayerConfig.GetLimitTime()) ? DateTime.Now.ToString() : PlayerConfig.GetLimitTime()));

@@ -86,7 +86,7 @@ public class SettingsPopup : MonoBehaviour
 
         btnClose.onClick.AddListener(HideSettingPopup);
 
-		btnAboutUs.onClick.AddListener(ShowAnoutPopup);
+		btnAboutUs.onClick.AddListener(ShowAboutPopup);
 
 		btnSupport.onClick.AddListener(ShowSupportPopup);
 
@@ -242,7 +242,7 @@ public class SettingsPopup : MonoBehaviour
 
 
 
-	void ShowAnoutPopup(){
+	void ShowAboutPopup(){
 		SoundManager.instance.StartAudioClickSound();
 		this.gameObject.SetActive(false);
 

@@ -19,15 +19,15 @@ public class AvtarImageScript : MonoBehaviour {
 	/// The highlight shows only when this avatar's URL exactly equals the player's current
 	/// ProfilePicUrl. The image then loads.
 	/// </summary>
-	public void SetDetailOfOffer(JsonUtils.AvtarPojo plane){
+	public void SetDetailOfOffer(JsonUtils.AvtarPojo avatar){
 		
 		PlayerDataModel PlayerInfo = PlayerConfig.GetPlayerData ();
-		if (PlayerInfo.ProfilePicUrl.Equals(plane.Image)){
+		if (PlayerInfo.ProfilePicUrl.Equals(avatar.Image)){
 			HightLight.SetActive (true);
 		}else {
 			HightLight.gameObject.SetActive (false);
 		}
-		StartCoroutine (CommonUtils.SetImageFromURL (plane.Image, AvtarImage, false, null));
+		StartCoroutine (CommonUtils.SetImageFromURL (avatar.Image, AvtarImage, false, null));
 	}
 
 } // END CLASS

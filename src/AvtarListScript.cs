@@ -26,7 +26,7 @@ public class AvtarListScript : MonoBehaviour
 	public const string GetAvtarList = "GetAvtarList";
 	int columCount = 3;
 	List<GameObject> list= new List<GameObject>();
-	List<string> PurchageListlist= new List<string>();
+	List<string> AvatarUrls= new List<string>();
 
 
 	/// <summary>
@@ -63,7 +63,7 @@ public class AvtarListScript : MonoBehaviour
 
 		if(list.Count>0){
 				
-			PurchageListlist.Clear();
+			AvatarUrls.Clear();
 			for(int i =0 ; i < list.Count;i++){
 				GameObject go = list [i];
 				Destroy (go);
@@ -74,14 +74,14 @@ public class AvtarListScript : MonoBehaviour
 
 		JsonUtils.CommonUserData DataCollection = PlayerConfig.GetCommonUserData ();
 
-		JsonData.JsonUtils.AvtarPojo[] Li = DataCollection.AvatarImage;
+		JsonData.JsonUtils.AvtarPojo[] Avatars = DataCollection.AvatarImage;
 
-		for (int i = 0 ; i < Li.Length; i++) {
-			PurchageListlist.Add (Li [i].Image);
+		for (int i = 0 ; i < Avatars.Length; i++) {
+			AvatarUrls.Add (Avatars [i].Image);
 		}
 			
 
-		itemCount = Li.Length;
+		itemCount = Avatars.Length;
 
 
 		for (int i = 0; i < itemCount; i++)
@@ -89,12 +89,12 @@ public class AvtarListScript : MonoBehaviour
 			GameObject inGameObj= Instantiate(CellPrefab);
 			// The lambda captures this cell's own AvtarPojo, so each button reports the avatar it
 			// was built for.
-			AddListenerToButton(inGameObj, Li[i]);
+			AddListenerToButton(inGameObj, Avatars[i]);
 			// Passing false keeps the prefab's local layout instead of preserving its world
 			// position.
 			inGameObj.transform.SetParent(this.gameObject.transform, false);
-			AvtarImageScript foo = inGameObj.GetComponent<AvtarImageScript> ();
-			foo.SetDetailOfOffer(Li[i]);
+			AvtarImageScript cellScript = inGameObj.GetComponent<AvtarImageScript> ();
+			cellScript.SetDetailOfOffer(Avatars[i]);
 			list.Add (inGameObj);
 
 		}

@@ -9,13 +9,13 @@ public class BuySpecialOffer : MonoBehaviour
     public Text OldChip;
     public Text NewChip;
     
-    public void SetDetailOfOffer(GetBuyPlan plane)
+    public void SetDetailOfOffer(GetBuyPlan plan)
     {
        
-        Price.text = "Rs. " + plane.PlanPrice;
+        Price.text = "Rs. " + plan.PlanPrice;
         // Coins and TotalCoins are shown exactly as given, with no number formatting.
-        OldChip.text = plane.Coins;
-        NewChip.text = plane.TotalCoins;
+        OldChip.text = plan.Coins;
+        NewChip.text = plan.TotalCoins;
         
     }
    

@@ -127,9 +127,9 @@ public class CreatePrivateTable : MonoBehaviour
     /// Each button needs a Text as child 0 and an Image as child 1. True marks CheckButton as
     /// selected, and false marks UnCheckButton.
     /// </summary>
-    public void ButtonCheckUncheck(GameObject CheckButton, GameObject UnCheckButton  ,bool IsSlowGame)//used for Blind chall and game mode
+    public void ButtonCheckUncheck(GameObject CheckButton, GameObject UnCheckButton  ,bool IsCheckButtonSelected)//used for Blind chall and game mode
     {
-        if (IsSlowGame)
+        if (IsCheckButtonSelected)
         {
 
 

@@ -62,12 +62,12 @@ public class GetRenraDexTableList : BaseScene
             list.Add(go);
         }
     }
-    public void AddListenerToButton(GameObject obj, int possition, RenraDexTable TableList)
+    public void AddListenerToButton(GameObject obj, int possition, RenraDexTable Table)
     {
         obj.GetComponent<Button>().onClick.AddListener(
-            delegate { OnClickedButton(possition, TableList); return; });
+            delegate { OnClickedButton(possition, Table); return; });
     }
-    private void OnClickedButton(int i, RenraDexTable TableList)
+    private void OnClickedButton(int i, RenraDexTable Table)
     {
         Debug.Log("Clicked Button: " + i);
         AssemblyCSharp.GameType gt = GameController.Instance.TypeOfGame;
@@ -81,15 +81,15 @@ public class GetRenraDexTableList : BaseScene
             gameMode = GameType.HUKUM;
         }
         
-        GameController.Instance.JoinPrivateGame(gameMode, TableList.TableName, TableList.InitialBet, TableList.MaxBet, TableList.MaxPot, TableList.Id, TableList.GameType, false, PrivateGameMode.NONE);
+        GameController.Instance.JoinPrivateGame(gameMode, Table.TableName, Table.InitialBet, Table.MaxBet, Table.MaxPot, Table.Id, Table.GameType, false, PrivateGameMode.NONE);
         TableModel tableData = new TableModel();
-        tableData.TableId = TableList.TableName;
-        tableData.BootAmount = TableList.InitialBet;
-        tableData.MaxPot = TableList.MaxPot;
-        tableData.MaxChal = TableList.MaxBet;
+        tableData.TableId = Table.TableName;
+        tableData.BootAmount = Table.InitialBet;
+        tableData.MaxPot = Table.MaxPot;
+        tableData.MaxChal = Table.MaxBet;
         JsonFx.Json.JsonWriter writer = new JsonFx.Json.JsonWriter();
-        string myObject = writer.Write(tableData);
-        PlayerPrefs.SetString("Playontabledata", myObject);
+        string json = writer.Write(tableData);
+        PlayerPrefs.SetString("Playontabledata", json);
 
 
     }

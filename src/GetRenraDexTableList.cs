@@ -53,7 +53,7 @@ public class GetRenraDexTableList : BaseScene
 
         for (int i = 0; i < data.Count; i++)
         {
-            GameObject go = (GameObject)Instantiate(TableView);
+            GameObject go = Instantiate(TableView);
             go.transform.SetParent(gameObject.transform, false);
             SetTableData info = go.GetComponent<SetTableData>();
             int index = this.list.Count % 2;

@@ -14,8 +14,8 @@ public class PrivateTablePopupScript : MonoBehaviour {
 	void Start () {
 		HideMessage ();
 		btnClose.onClick.AddListener (HidePrivateTablePopup);
-		EnterButton.onClick.AddListener (new UnityEngine.Events.UnityAction (EnterinTable));
-		CreateButton.onClick.AddListener (new UnityEngine.Events.UnityAction (CreaterTable));
+		EnterButton.onClick.AddListener (EnterinTable);
+		CreateButton.onClick.AddListener (CreaterTable);
 	}
 	/// <summary>
 	/// Observer is added on enable and removed on disable so a hidden popup never reacts to an

@@ -31,8 +31,8 @@ public class SliderHandler : MonoBehaviour
         PotValue = 8192;
         SliderBar.minValue = 0;  //Set the min slider value to 0
         SliderBar.maxValue = 16;  //Set the max slider value to 16
-        TextInitialBootBetValue.text = CommonUtils.getCoinsInWord(Convert.ToDecimal(IntialBootAmount)) + "/" + CommonUtils.getCoinsInWord(Convert.ToDecimal(MaxBetValue));
-        TextPotValue.text = CommonUtils.getCoinsInWord(Convert.ToDecimal(PotValue)).ToString();
+        TextInitialBootBetValue.text = CommonUtils.getCoinsInWord(IntialBootAmount) + "/" + CommonUtils.getCoinsInWord(MaxBetValue);
+        TextPotValue.text = CommonUtils.getCoinsInWord(PotValue);
     }
 
     /// <summary>
@@ -53,8 +53,8 @@ public class SliderHandler : MonoBehaviour
             MaxBetValue = MaxBetValue * 2;
             PotValue = PotValue * 2;
         }
-        TextInitialBootBetValue.text = CommonUtils.getCoinsInWord(Convert.ToDecimal(IntialBootAmount)) + "/" + CommonUtils.getCoinsInWord(Convert.ToDecimal(MaxBetValue));
-        TextPotValue.text = CommonUtils.getCoinsInWord(Convert.ToDecimal(PotValue)).ToString();
+        TextInitialBootBetValue.text = CommonUtils.getCoinsInWord(IntialBootAmount) + "/" + CommonUtils.getCoinsInWord(MaxBetValue);
+        TextPotValue.text = CommonUtils.getCoinsInWord(PotValue);
     }
 
 }

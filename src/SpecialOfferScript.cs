@@ -99,7 +99,7 @@ public class SpecialOfferScript : MonoBehaviour
 
 		for (int i = 0; i < itemCount; i++)
 		{
-			GameObject newObj = Instantiate(prefeb) as GameObject;
+			GameObject newObj = Instantiate(prefeb);
 			AddListenerToButton(newObj, i);
 			newObj.transform.SetParent(gameObject.transform,false);
 

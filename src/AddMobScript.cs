@@ -189,8 +189,6 @@ public class AddMobScript : BaseScene
     /// </summary>
     public IEnumerator TimeDemo(DateTime Now, DateTime end)
     {
-        float Diff = 0 ;
-        TimeSpan span = TimeSpan.FromSeconds(Diff);
         while (true)
         {
 
@@ -211,9 +209,7 @@ public class AddMobScript : BaseScene
             
 
             yield return null;
-            var elapsed = Time.deltaTime;
-            span = TimeSpan.FromSeconds(elapsed);
-            Now = Now.Add(span);
+            Now = Now.Add(TimeSpan.FromSeconds(Time.deltaTime));
         }
     }
 

@@ -1077,8 +1077,6 @@ public class ChooseGameSceneScript : BaseScene
     }
     public IEnumerator TimeDemo(DateTime Now, DateTime end)
     {
-        float Diff = 0.0f;
-        TimeSpan span = System.TimeSpan.FromSeconds(Diff);
         while (true)
         {
 
@@ -1097,9 +1095,7 @@ public class ChooseGameSceneScript : BaseScene
                 GetBonusImg.gameObject.SetActive(true);
             }
             yield return null;
-            double elapsed = UnityEngine.Time.deltaTime;
-            span = System.TimeSpan.FromSeconds(elapsed);
-            Now = Now.Add(span);
+            Now = Now.Add(TimeSpan.FromSeconds(Time.deltaTime));
         }
 
     }
@@ -1384,8 +1380,7 @@ public class ChooseGameSceneScript : BaseScene
 
     private void GetPlayerStaticsData(object sender, object args)
     {
-        JsonUtils.PlayerStatics GetStaticData = new JsonUtils.PlayerStatics();
-        GetStaticData = (JsonUtils.PlayerStatics)args;
+        JsonUtils.PlayerStatics GetStaticData = (JsonUtils.PlayerStatics)args;
         photoandcoins.Instance.SetProfileStaticsData(GetStaticData);
     }
     public void NotificationReceived(object sender, object args)

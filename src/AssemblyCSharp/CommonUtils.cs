@@ -62,8 +62,7 @@ namespace AssemblyCSharp
         /// </summary>
         public static String getCoinsInWord(this decimal amount)
         {
-            var text = String.Empty;
-            text = amount.ToString();
+            var text = amount.ToString();
             if (text.Length > 7)
             {
                 text = text.Substring(0, text.Length - 6);
@@ -94,7 +93,6 @@ namespace AssemblyCSharp
 
             path = path + "/" + hashString;
 
-            var query = path;
 
 
 
@@ -103,8 +101,7 @@ namespace AssemblyCSharp
 
             bool isTemp = false;
 
-            bool fileExists = false;
-            fileExists = System.IO.File.Exists(path);
+            bool fileExists = System.IO.File.Exists(path);
 
             if (fileExists && !Application.isEditor)
             {
@@ -120,7 +117,7 @@ namespace AssemblyCSharp
 
             if (fileExists && !Application.isEditor)
             {
-                url = "file://" + query;
+                url = "file://" + path;
                 www = new WWW(url);
             }
             else

@@ -80,11 +80,9 @@ namespace AssemblyCSharp
 		//Get Player Sound Configration
 		public static int GetSoundata ()
 		{
-			int IsSound = 1;
 			// Sound, notification and vibration all read as 1 when never saved, so a fresh install
 			// starts with them on.
-			IsSound = PlayerPrefs.GetInt (KEY_PLAYER_SOUND, 1);
-			return IsSound;
+			return PlayerPrefs.GetInt (KEY_PLAYER_SOUND, 1);
 		}
 		/// <summary>
 		/// Mind the casing: GetNotificationdata reads this int switch, while GetNotificationData
@@ -92,9 +90,7 @@ namespace AssemblyCSharp
 		/// </summary>
 		public static int GetNotificationdata ()
 		{
-			int IsNotification = 1;
-			IsNotification = PlayerPrefs.GetInt (KEY_PLAYER_NOTIFICATION, 1);
-			return IsNotification;
+			return PlayerPrefs.GetInt (KEY_PLAYER_NOTIFICATION, 1);
 		}
 		
 		//Save Player Notification Configration
@@ -112,9 +108,8 @@ namespace AssemblyCSharp
 		
 		//Get Player Vibration Configration
 		public static int GetVibrationData ()
-		{   int IsVibrate=1; // Default Value
-            IsVibrate = PlayerPrefs.GetInt (KEY_PLAYER_VIBRATION,1);
-			return IsVibrate;
+		{
+			return PlayerPrefs.GetInt (KEY_PLAYER_VIBRATION,1);
 		}
 
 		public static void SaveDeviceTone(string DeviceToken)
@@ -125,9 +120,7 @@ namespace AssemblyCSharp
 
 		public static string GetDeviceToken()
 		{
-			string deviceToken=string.Empty;
-			deviceToken = PlayerPrefs.GetString(KEY_DEVICE_TOKEN);
-			return deviceToken;
+			return PlayerPrefs.GetString(KEY_DEVICE_TOKEN);
 		}
 		//Save player personlize Messages like hello man,wish good luck.
 		public static void SaveMessageData (JsonUtils.ChattingMessagemain DataModel)
@@ -200,10 +193,9 @@ namespace AssemblyCSharp
 		
 		//Get Bot Availabilioty  Configration
 		public static int GetBotAvailabilioty ()
-		{   int IsVibrate=0; // Default Value
+		{
 			// Defaults to 0 when never saved, unlike the other switches, which default to 1.
-			IsVibrate = PlayerPrefs.GetInt (KEY_BOT_NOT_AVAILABLE,0);
-			return IsVibrate;
+			return PlayerPrefs.GetInt (KEY_BOT_NOT_AVAILABLE,0);
 		}
 		
 		//save iap json data
@@ -275,11 +267,9 @@ namespace AssemblyCSharp
 		//get limit time
 		public static string GetLimitTime ()
 		{
-			string result=string.Empty;
 			// Stored as a plain string. An empty string comes back when nothing was saved, so
 			// callers must handle that before parsing.
-			result = PlayerPrefs.GetString (KEY_COIN_LIMIT);
-			return result;
+			return PlayerPrefs.GetString (KEY_COIN_LIMIT);
 		}
 
 		//save video ads time
@@ -292,9 +282,7 @@ namespace AssemblyCSharp
 		//get video ads time
 		public static string GetVideoAddTime ()
 		{
-			string result=string.Empty;
-			result = PlayerPrefs.GetString (KEY_ADD_TIME);
-			return result;
+			return PlayerPrefs.GetString (KEY_ADD_TIME);
 		}
 		
 		//save notifications

@@ -164,19 +164,19 @@ namespace AssemblyCSharp
 		{
 			// Table rules go through JsonFx, not JsonUtility like the other models. getTableRules
 			// reads them back with JsonFx, so both sides must change together.
-			JsonWriter TableInfo = new JsonWriter();
-			string JsonString = TableInfo.Write(tableRules);
+			JsonWriter Writer = new JsonWriter();
+			string JsonString = Writer.Write(tableRules);
 			PlayerPrefs.SetString(KEY_TABLE_RULES, JsonString);
 			PlayerPrefs.Save();
 		}
 
 		public static TableRules getTableRules()
 		{
-			JsonReader jsonInfo = new JsonReader();
+			JsonReader Reader = new JsonReader();
 			string JsonData = PlayerPrefs.GetString(KEY_TABLE_RULES);
 			if (!string.IsNullOrEmpty(JsonData))
 			{
-				TableRules result = jsonInfo.Read<TableRules>(JsonData);
+				TableRules result = Reader.Read<TableRules>(JsonData);
 				return result;
 			}
 			else
@@ -185,9 +185,9 @@ namespace AssemblyCSharp
 			}
 		}
 		//Save Bot Availabiltiy.
-		public static void SaveBotAvailabilioty (int IsVibrate)
+		public static void SaveBotAvailabilioty (int IsBotNotAvailable)
 		{
-			PlayerPrefs.SetInt (KEY_BOT_NOT_AVAILABLE, IsVibrate);
+			PlayerPrefs.SetInt (KEY_BOT_NOT_AVAILABLE, IsBotNotAvailable);
 			PlayerPrefs.Save ();
 		}
 		

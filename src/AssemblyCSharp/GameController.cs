@@ -125,7 +125,7 @@ namespace AssemblyCSharp
 		{
 			PhotonInstance.Connect2Server (null,null);
 		}
-		public void UserLogin(string Password,string KeYDoAction,string UserName)
+		public void UserLogin(string Password,string DoAction,string UserName)
 		{
 			string UniqueDeviceIdentifier = SystemInfo.deviceUniqueIdentifier;
 			string PlatformName = string.Empty;
@@ -151,7 +151,7 @@ namespace AssemblyCSharp
 				{"DeviceId", UniqueDeviceIdentifier},
 				{"DeviceType", PlatformName},
 				{"FacebookId", string.Empty},
-				{"DoAction", KeYDoAction},
+				{"DoAction", DoAction},
 				{"DeviceToken",PlayerConfig.GetDeviceToken()},
 				{"Ip", Network.player.ipAddress}
 			};
@@ -159,7 +159,7 @@ namespace AssemblyCSharp
 			PhotonInstance.WebRPC("createguestprofile",SentData);
 		}
 
-		public void GuestLogin(string Name,string Firstname,string LastName,string Email,string Password,string KeYDoAction,string UserName)
+		public void GuestLogin(string Name,string Firstname,string LastName,string Email,string Password,string DoAction,string UserName)
 		{
 			string UniqueDeviceIdentifier = SystemInfo.deviceUniqueIdentifier;
 			string PlatformName = string.Empty;
@@ -184,7 +184,7 @@ namespace AssemblyCSharp
 				{"DeviceId", UniqueDeviceIdentifier},
 				{"DeviceType", PlatformName},
 				{"FacebookId", PlayerModel.FacebookID},
-				{"DoAction", KeYDoAction},
+				{"DoAction", DoAction},
 				{"DeviceToken",PlayerConfig.GetDeviceToken()},
 				{"Ip", Network.player.ipAddress}
 			};

@@ -48,19 +48,19 @@ namespace AssemblyCSharp
             base.StartCoroutine(this.GetBonus());
             this.Login.onClick.AddListener(delegate()
             {
-                string text = this.LogInUsername.text;
-                string text2 = this.LogInPassWord.text;
+                string userName = this.LogInUsername.text;
+                string password = this.LogInPassWord.text;
                 string eventname = "LoginUser";
                 // Reset before validation so a failed Facebook attempt doesn't leave the flag set
                 // for a username login.
                 GameConstants.IsLoginWithFacebook = false;
-                if (this.ValidateUserData(true, text, text2, null, null, null))
+                if (this.ValidateUserData(true, userName, password, null, null, null))
                 {
                     SoundManager.instance.StartAudioClickSound();
                     this.ChooseSIgnup.Hidepoup();
                     this.OverlayInstance.ShowProgres();
                     // Argument order is password, event name, then username.
-                    this.GameControllerInstance.UserLogin(text2, eventname, text);
+                    this.GameControllerInstance.UserLogin(password, eventname, userName);
                 }
                 else
                 {

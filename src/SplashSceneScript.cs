@@ -36,9 +36,9 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
 		  LandScapeAutoRotaionAllow();
           string appVertion=Application.version;
           AssemblyCSharp.VLog.d(new string[]{StringLoggingExtensions.Colored("version",Colors.blue),appVertion});
-          // -1 is SleepTimeout.NeverSleep. It keeps the screen on for the rest of the session, not
+          // NeverSleep keeps the screen on for the rest of the session, not
           // only on this scene.
-          Screen.sleepTimeout=-1;
+          Screen.sleepTimeout=SleepTimeout.NeverSleep;
           OneSignal.StartInit("YOUR_ONESIGNAL_APP_ID").HandleNotificationOpened(HandleNotificationOpened).HandleNotificationReceived(HandleNotificationReceived).EndInit();
 
           StartCoroutine (AnimateLoadingProgress ());// To Play Bottom Animation

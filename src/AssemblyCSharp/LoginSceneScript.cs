@@ -40,8 +40,8 @@ namespace AssemblyCSharp
 
         private void Start()
         {
-            // -1 is SleepTimeout.NeverSleep, so the screen stays on while the scene is open.
-            Screen.sleepTimeout = -1;
+            // The screen stays on while the scene is open.
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
             this.MessageText.text = string.Empty;
             this.GameControllerInstance = GameController.Instance;
             this.GameControllerInstance.AttachScene(this);

@@ -238,7 +238,6 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
         
         AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::Data Received :::::::" + message});
 
-        Dictionary<string,object> jsonData= payload.additionalData;
         Dictionary<string,object> additionalData = payload.additionalData;
         string LogoutValue=null;
         string GetNotification=null;
@@ -276,7 +275,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
         
         if(ResponceData!=null){
             // The whole additionalData dictionary is serialized, not only the BuddyGift value.
-            JsonString=Facebook.MiniJSON.Json.Serialize(jsonData);
+            JsonString=Facebook.MiniJSON.Json.Serialize(additionalData);
             AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::SplashScene::::::::::::ResponceData.PostNotification(TeenPattiSceneScript.Chips_NotificationReceived, JsonString);:::::::::::::::::::::"+JsonString});
             ResponceData.PostNotification("NotificationReceived", JsonString);
         }

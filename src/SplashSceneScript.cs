@@ -240,7 +240,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
 
         Dictionary<string,object> additionalData = payload.additionalData;
         string LogoutValue=null;
-        string GetNotification=null;
+        string NotificationValue=null;
         object ResponceData=null;
         string JsonString=null;
         foreach(var detail in additionalData) {
@@ -251,7 +251,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
                 LogoutValue=detail.Value.ToString();
             }
             else if(detail.Key=="Notification"){
-                GetNotification = detail.Value.ToString();
+                NotificationValue = detail.Value.ToString();
             }
             else if(detail.Key=="BuddyGift"){
                 ResponceData=detail.Value;
@@ -285,7 +285,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
             AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::logout.PostNotification(ChooseGameSceneScript.UpdateUserScore);"});
             LogoutValue.PostNotification("UpdateUserScore");    
         }
-        if(!System.String.IsNullOrEmpty(GetNotification) && GetNotification.Equals("true")){ // Get notification from push and automatically call the notification get API
+        if(!System.String.IsNullOrEmpty(NotificationValue) && NotificationValue.Equals("true")){ // Get notification from push and automatically call the notification get API
             AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::GetNotificationCount :: Call When get Push Notification"});
             AssemblyCSharp.GameController.Instance.GetNotificationCount();
         }

@@ -48,7 +48,6 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
           // ServerConnected and ServerDisconnected below are reached through this attachment.
           GameControllerInstance.AttachScene(this);// Attach Current Scene With Game conttroller for Photon Call back
 
-		  string IpAddress=Network.player.ipAddress;
       }
 
 	private void LandScapeAutoRotaionAllow()

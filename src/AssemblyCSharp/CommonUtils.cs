@@ -99,7 +99,6 @@ namespace AssemblyCSharp
             var is_downloaded = false;
             WWW www;
 
-            bool isTemp = false;
 
             bool fileExists = System.IO.File.Exists(path);
 

@@ -629,7 +629,6 @@ namespace AssemblyCSharp
 			PhotonInstance.WebRPC ("redeemvideobonus", SentData);
 		}
 #endregion
-		static Action ry = null;
 		void JoinGame(bool CreateRoom,bool IsBuddyJoin=false)
 		{
 			NotificationExtensions.PostNotification (this, "ShowPopup");
@@ -1090,7 +1089,6 @@ namespace AssemblyCSharp
 
 			GameType TypeOfGame=GameController.Instance.TypeOfGame;
 			PrivateGameMode GameMode=GameController.Instance.TypeOfPrivate;
-			GameSpeedMode Mode=GameController.Instance.ModeOfSpeed;
 			if (PhotonNetwork.room != null) 
 			{
 				PhotonInstance.IsReadyToCreateRoom = false;

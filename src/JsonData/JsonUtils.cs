@@ -25,7 +25,7 @@ namespace JsonData
 			//commas are used as splitter
 			string[]mapArray=jsonString.Split(",".ToCharArray());
 			// Capacity equals the number of comma fragments, at least one per entry.
-			Dictionary<string ,string> jsonDictionary=new Dictionary<string, string>(@mapArray.Length);
+			Dictionary<string ,string> jsonDictionary=new Dictionary<string, string>(mapArray.Length);
 			for (int i = 0; i < mapArray.Length; i++)
 			{
 				string valKeyPair=mapArray[i];

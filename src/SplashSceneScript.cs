@@ -36,9 +36,9 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
 		  LandScapeAutoRotaionAllow();
           string appVertion=Application.version;
           AssemblyCSharp.VLog.d(new string[]{StringLoggingExtensions.Colored("version",Colors.blue),appVertion});
-          // -1 is SleepTimeout.NeverSleep. It keeps the screen on for the rest of the session, not
+          // NeverSleep keeps the screen on for the rest of the session, not
           // only on this scene.
-          Screen.sleepTimeout=-1;
+          Screen.sleepTimeout=SleepTimeout.NeverSleep;
           OneSignal.StartInit("YOUR_ONESIGNAL_APP_ID").HandleNotificationOpened(HandleNotificationOpened).HandleNotificationReceived(HandleNotificationReceived).EndInit();
 
           StartCoroutine (AnimateLoadingProgress ());// To Play Bottom Animation
@@ -48,7 +48,6 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
           // ServerConnected and ServerDisconnected below are reached through this attachment.
           GameControllerInstance.AttachScene(this);// Attach Current Scene With Game conttroller for Photon Call back
 
-		  string IpAddress=Network.player.ipAddress;
       }
 
 	private void LandScapeAutoRotaionAllow()
@@ -238,10 +237,9 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
         
         AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::Data Received :::::::" + message});
 
-        Dictionary<string,object> jsonData= payload.additionalData;
         Dictionary<string,object> additionalData = payload.additionalData;
         string LogoutValue=null;
-        string GetNotification=null;
+        string NotificationValue=null;
         object ResponceData=null;
         string JsonString=null;
         foreach(var detail in additionalData) {
@@ -252,7 +250,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
                 LogoutValue=detail.Value.ToString();
             }
             else if(detail.Key=="Notification"){
-                GetNotification = detail.Value.ToString();
+                NotificationValue = detail.Value.ToString();
             }
             else if(detail.Key=="BuddyGift"){
                 ResponceData=detail.Value;
@@ -276,7 +274,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
         
         if(ResponceData!=null){
             // The whole additionalData dictionary is serialized, not only the BuddyGift value.
-            JsonString=Facebook.MiniJSON.Json.Serialize(jsonData);
+            JsonString=Facebook.MiniJSON.Json.Serialize(additionalData);
             AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::SplashScene::::::::::::ResponceData.PostNotification(TeenPattiSceneScript.Chips_NotificationReceived, JsonString);:::::::::::::::::::::"+JsonString});
             ResponceData.PostNotification("NotificationReceived", JsonString);
         }
@@ -286,7 +284,7 @@ public class SplashSceneScript : AssemblyCSharp.BaseScene
             AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::logout.PostNotification(ChooseGameSceneScript.UpdateUserScore);"});
             LogoutValue.PostNotification("UpdateUserScore");    
         }
-        if(!System.String.IsNullOrEmpty(GetNotification) && GetNotification.Equals("true")){ // Get notification from push and automatically call the notification get API
+        if(!System.String.IsNullOrEmpty(NotificationValue) && NotificationValue.Equals("true")){ // Get notification from push and automatically call the notification get API
             AssemblyCSharp.VLog.d(new string[]{"SplashSceneScript:::::GetNotificationCount :: Call When get Push Notification"});
             AssemblyCSharp.GameController.Instance.GetNotificationCount();
         }

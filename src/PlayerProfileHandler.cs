@@ -163,10 +163,9 @@ public class PlayerProfileHandler : MonoBehaviour {
 	/// <param name="args">Arguments.</param>
 	void GetPlayerStaticsData(System.Object sender, System.Object args)
 	{
-		JsonUtils.PlayerStatics myStats = new JsonUtils.PlayerStatics ();
 		// args must be a PlayerStatics or the cast throws. A null args passes the cast and reaches
 		// the null branch below.
-		myStats = (JsonUtils.PlayerStatics)args;
+		JsonUtils.PlayerStatics myStats = (JsonUtils.PlayerStatics)args;
 		SetProfileStaticsData (myStats);
 	}
 	/// <summary>

@@ -92,9 +92,8 @@ public class photoandcoins : MonoBehaviour {
 	}
 
 	private void GetPlayerStaticsData(object sender, object args){
-		JsonUtils.PlayerStatics retStatics = new JsonUtils.PlayerStatics ();
 		// Payloads other than PlayerStatics or null throw here.
-		retStatics = (JsonUtils.PlayerStatics)args;
+		JsonUtils.PlayerStatics retStatics = (JsonUtils.PlayerStatics)args;
 		this.SetProfileStaticsData (retStatics);
 	}
 }

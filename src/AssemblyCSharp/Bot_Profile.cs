@@ -76,8 +76,7 @@ namespace AssemblyCSharp
 
 		void GetPlayerStaticsData(object sender, object args)
 		{
-			PlayerStatics PlayerStaticsmodel = new PlayerStatics ();
-			PlayerStaticsmodel = (PlayerStatics)args;
+			PlayerStatics PlayerStaticsmodel = (PlayerStatics)args;
 			SetProfileData (PlayerStaticsmodel);
 		}
 

@@ -154,8 +154,6 @@ public class BuddyListItemHandler : MonoBehaviour
 	//SEND MESSAGE 
 	void SendMessage(string Message)
 	{
-		RaiseEventOptions raiseEventOptions = new RaiseEventOptions { Receivers = ReceiverGroup.All };
-
 		PlayerDataModel PlayerData =  PlayerConfig.GetPlayerData ();
 
 		AddBuddyRequest messageObj = new AddBuddyRequest ();
@@ -377,8 +375,6 @@ public class BuddyListItemHandler : MonoBehaviour
 
 	void InviteFriend()
 	{
-		RaiseEventOptions raiseEventOptions = new RaiseEventOptions { Receivers = ReceiverGroup.All };
-
 		PlayerDataModel PlayerData =  PlayerConfig.GetPlayerData ();
 
 		AddBuddyRequest InviteObj = new AddBuddyRequest ();

@@ -63,9 +63,6 @@ public class FBController{
 	void AuthCallback (ILoginResult result) {
 		if (FB.IsLoggedIn) 
 		{
-			// AccessToken class will have session details
-			var aToken = Facebook.Unity.AccessToken.CurrentAccessToken;
-
 			FB.API ("/me?fields=id,first_name,last_name,email", HttpMethod.GET, FBAPICallback);
 		} 
 		else 
@@ -167,7 +164,6 @@ public class FBController{
 	}
 	void FbUserFriendsDataRequest()
 	{
-		Facebook.Unity.AccessToken aToken = Facebook.Unity.AccessToken.CurrentAccessToken;
 		FB.API("/me/friends?limit=5000,fields=id,name", HttpMethod.GET, GetFbUserFriendsData);
 	}
 	void GetFbUserFriendsData(IResult result) {

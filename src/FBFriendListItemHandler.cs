@@ -112,9 +112,6 @@ public class FBFriendListItemHandler : MonoBehaviour
 
     private void SendMessage(string Message)
     {
-        RaiseEventOptions reo = new RaiseEventOptions();
-        reo.Receivers = ReceiverGroup.All;
-
         PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
 
         JsonData.JsonUtils.AddBuddyRequest AddBuddyRequest = new JsonData.JsonUtils.AddBuddyRequest();
@@ -309,10 +306,6 @@ public class FBFriendListItemHandler : MonoBehaviour
     //Invite Buddy To Join Game
     private void InviteFriend()
     {
-
-        RaiseEventOptions reo = new RaiseEventOptions();
-        reo.Receivers = ReceiverGroup.All;
-
         PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
 
         JsonData.JsonUtils.AddBuddyRequest AddBuddyRequest = new JsonData.JsonUtils.AddBuddyRequest();

@@ -252,8 +252,6 @@ public class GiftPopupHandler : MonoBehaviour
             PlayerController me = tpcontroller.PlayerContainer.GetMePlayer();
             me.SetScore(scoreValue);
 
-            var idPlayer = reciverPlayersId;
-
             print("::::::::::::::::::__BUY FOR" + reciverPlayersId + "_::::::::::::::::::::::::::::");
             reciversList = reciverPlayersId;
         }

@@ -210,11 +210,6 @@ public class PlayerProfileHandler : MonoBehaviour {
 	/// </summary>
 	public void AddBuddyRequest()
 	{
-		RaiseEventOptions raiseEventOptions = new RaiseEventOptions
-		{
-			Receivers = ReceiverGroup.All
-		};
-
 		PlayerDataModel playerData = PlayerConfig.GetPlayerData ();
 		JsonUtils.AddBuddyRequest buddyRequest = new JsonUtils.AddBuddyRequest ();
 		buddyRequest.UserID = playerData.UserID;

@@ -106,7 +106,7 @@ public class DealerListHandler : MonoBehaviour {
 
 		foreach (DealerList _DealerList in dealerList) 
 		{
-			GameObject item = Instantiate(DealerImagePrefeb) as GameObject;
+			GameObject item = Instantiate(DealerImagePrefeb);
 			item.transform.SetParent(DealerImageParent.transform, false);
 
 			item.GetComponent<DealerListItemHandler>().SetItemValue(_DealerList);

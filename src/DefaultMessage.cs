@@ -74,7 +74,7 @@ public class DefaultMessage: MonoBehaviour {
 		{
 			if (!string.IsNullOrEmpty(ProductList[i].Message)){
 
-				GameObject MessageCell = (GameObject)Instantiate(CellPrefab);
+				GameObject MessageCell = Instantiate(CellPrefab);
 				AddListenerToButton(MessageCell,i,ProductList[i]);
 				MessageCell.transform.SetParent(this.gameObject.transform,false);
 				DefaultMessageText tokenScript = MessageCell.GetComponent<DefaultMessageText>();

@@ -112,7 +112,7 @@ public class FBFriendListHandler : MonoBehaviour
         int i = 0;
         foreach (JsonData.JsonUtils.FBFriendList item in _BuddyList.data)
         {
-            GameObject _Item = Instantiate(FBFriendPrefeb) as GameObject;
+            GameObject _Item = Instantiate(FBFriendPrefeb);
             _Item.transform.SetParent(FBFriendParent.transform, false);
             _Item.GetComponent<FBFriendListItemHandler>().SetItemValue(item);
 

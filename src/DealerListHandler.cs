@@ -102,7 +102,7 @@ public class DealerListHandler : MonoBehaviour {
 		// The payload must be a List<DealerList>, otherwise the cast throws.
 		List<DealerList> dealerList = (List<DealerList>) args; 
 
-		int i = 00;
+		int i = 0;
 
 		foreach (DealerList _DealerList in dealerList) 
 		{

@@ -40,7 +40,7 @@ public class DefaultMessage: MonoBehaviour {
 	public void Generatelist()
 	{
 		JsonUtils.CommonUserDataPojo commonData=PlayerConfig.GetCommonData();
-		JsonUtils.ChattingMessage []ProductList=commonData.chatmessages;
+		JsonUtils.ChattingMessage []MessageList=commonData.chatmessages;
 		if(list.Count > 0)
 		{
 			PurchageListlist.Clear();
@@ -50,7 +50,7 @@ public class DefaultMessage: MonoBehaviour {
 				Destroy(obj);                                
 			}
 		}
-		itemCount=ProductList.Length;
+		itemCount=MessageList.Length;
 		// Fewer than five items use a fixed height of 720. Otherwise the height is 130 per row in
 		// one column, so 8 messages give 1040. The count includes empty messages, which get no
 		// cell.
@@ -72,13 +72,13 @@ public class DefaultMessage: MonoBehaviour {
 
 		for (int i = 0; i <itemCount ; i++) 
 		{
-			if (!string.IsNullOrEmpty(ProductList[i].Message)){
+			if (!string.IsNullOrEmpty(MessageList[i].Message)){
 
 				GameObject MessageCell = Instantiate(CellPrefab);
-				AddListenerToButton(MessageCell,i,ProductList[i]);
+				AddListenerToButton(MessageCell,i,MessageList[i]);
 				MessageCell.transform.SetParent(this.gameObject.transform,false);
-				DefaultMessageText tokenScript = MessageCell.GetComponent<DefaultMessageText>();
-				tokenScript.SetMessageText(ProductList[i],i);
+				DefaultMessageText messageText = MessageCell.GetComponent<DefaultMessageText>();
+				messageText.SetMessageText(MessageList[i],i);
 				list.Add(MessageCell);
 			}
 		}

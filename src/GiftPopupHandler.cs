@@ -109,8 +109,8 @@ public class GiftPopupHandler : MonoBehaviour
         {
             setDataCall = false;
             JsonFx.Json.JsonWriter writer = new JsonFx.Json.JsonWriter();
-            string myObject = writer.Write(args);
-            listGifts = JsonUtility.FromJson<GiftDataItemList>(myObject);
+            string giftListJson = writer.Write(args);
+            listGifts = JsonUtility.FromJson<GiftDataItemList>(giftListJson);
             foreach (GiftDataList giftDataList in listGifts.list)
             {
                 GameObject obj = Instantiate(PrefabGiftType);
@@ -233,8 +233,8 @@ public class GiftPopupHandler : MonoBehaviour
 
     public void BuyGift(bool IsBuyForTable)
     {
-        PlayerDataModel playerInfoa = PlayerConfig.GetPlayerData();
-        decimal scoreValue = Convert.ToDecimal(playerInfoa.Score);
+        PlayerDataModel playerData = PlayerConfig.GetPlayerData();
+        decimal scoreValue = Convert.ToDecimal(playerData.Score);
         string reciversList = String.Empty;
         if (IsBuyForTable && scoreValue >= Convert.ToDecimal(giftPriceAll.text))
         {

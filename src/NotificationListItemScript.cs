@@ -12,7 +12,7 @@ public class NotificationListItemScript : MonoBehaviour {
 	/// Possition is zero-based; adding one numbers the list from 1, so item 0 shows "1. " before
 	/// its message.
 	/// </summary>
-	public void SetDetailOfOffer(JsonData.JsonUtils.InboxData plane,int Possition){
-		Message.text = ((Possition+1) + ". ") + plane.Msg;
+	public void SetDetailOfOffer(JsonData.JsonUtils.InboxData inboxData,int Possition){
+		Message.text = ((Possition+1) + ". ") + inboxData.Msg;
 	}
 }

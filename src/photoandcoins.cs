@@ -78,13 +78,13 @@ public class photoandcoins : MonoBehaviour {
 			} else {
 				this.PackCard.SetActive (false);
 			}
-			List<string> cardSerialist = CommonUtils.SplitCommaSapratedValue (myStatics.BestHand);
+			List<string> cards = CommonUtils.SplitCommaSapratedValue (myStatics.BestHand);
 			int index = 0;
 			// One sprite per child, in order; children past the list's end (all of them when no
 			// best hand is recorded) keep their sprite.
 			foreach (Transform child in BestHand.transform) {
-				if (index < cardSerialist.Count)
-					child.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("cards/" + cardSerialist [index++]);
+				if (index < cards.Count)
+					child.GetComponent<Image> ().sprite = Resources.Load<Sprite> ("cards/" + cards [index++]);
 			}
 		} else {
 			Debug.LogError (" Player Statics is NULL.");

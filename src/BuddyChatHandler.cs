@@ -23,7 +23,7 @@ public class BuddyChatHandler : MonoBehaviour
     public Button ChatMessage7;
     public Button ChatMessage8;
     public Text Text_MessageList;
-    private Action<string> SendMsgButton;
+    private Action<string> SendMessageAction;
 
     void OnEnable()
     {
@@ -36,17 +36,17 @@ public class BuddyChatHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// A null BuddyMessage opens the popup without replacing the shown history. SendMsgButton
+    /// A null BuddyMessage opens the popup without replacing the shown history. SendMessageAction
     /// replaces any callback from an earlier opening.
     /// </summary>
-    public void showChatPopup(Action<string> SendMsgButton, BuddyMessagesArray BuddyMessage = null)
+    public void showChatPopup(Action<string> SendMessageAction, BuddyMessagesArray BuddyMessage = null)
     {
         if(BuddyMessage!=null)
         {
             SetMessage(BuddyMessage);
         }
 
-        this.SendMsgButton = SendMsgButton;
+        this.SendMessageAction = SendMessageAction;
         gameObject.SetActive(true);
     }
 
@@ -98,7 +98,7 @@ public class BuddyChatHandler : MonoBehaviour
         SendMessageButton.onClick.AddListener(()=>{
             // The callback receives the raw input text, which may be empty. The popup hides after
             // sending.
-            SendMsgButton(MessageInput.text);
+            SendMessageAction(MessageInput.text);
             HidePopup();
         });
 

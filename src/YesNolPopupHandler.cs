@@ -10,7 +10,7 @@ public class YesNolPopupHandler : MonoBehaviour
     public GameObject ProgressDialog;
     public LoginOverlay ProgressDialogHandler;
     public Button Button_Yes, Button_No, Button_Ok;
-    System.Action AcceptSendChips, DeclineSendChips,SuccessOkButton;
+    System.Action AcceptAction, DeclineAction,SuccessOkButton;
 
     bool IsCallForDealer;
 
@@ -38,7 +38,7 @@ public class YesNolPopupHandler : MonoBehaviour
         Button_Yes.onClick.AddListener(() => {
             // showYesNoPopup must run first, because the callbacks are called without a null
             // check. The popup stays open until success, HidePopup or CloseAllDialog.
-            AcceptSendChips();
+            AcceptAction();
             // Dealer-change confirmations skip the progress overlay.
             if (!IsCallForDealer)
             {
@@ -48,13 +48,13 @@ public class YesNolPopupHandler : MonoBehaviour
         });
 
         Button_No.onClick.AddListener(() => {
-            DeclineSendChips();
+            DeclineAction();
             HidePopup();
         });
        
     }
 
-   public void showYesNoPopup(string Title,string Message, System.Action _AcceptSendChips, System.Action _DeclineSendChips,bool IsCallFromChangeDealer=false)
+   public void showYesNoPopup(string Title,string Message, System.Action _AcceptAction, System.Action _DeclineAction,bool IsCallFromChangeDealer=false)
     {
         IsCallForDealer = IsCallFromChangeDealer;
         Success_Dialog.SetActive(false);
@@ -67,8 +67,8 @@ public class YesNolPopupHandler : MonoBehaviour
             Text_YesNoTitle.text = Title;
         }        
         // Each call replaces both callbacks, so only the most recent pair fires.
-        AcceptSendChips = _AcceptSendChips;
-        DeclineSendChips = _DeclineSendChips;        
+        AcceptAction = _AcceptAction;
+        DeclineAction = _DeclineAction;        
     }    
 
     public void HidePopup()

@@ -102,11 +102,11 @@ public class DealerListHandler : MonoBehaviour {
 		// The payload must be a List<DealerList>, otherwise the cast throws.
 		List<DealerList> dealerList = (List<DealerList>) args; 
 
-		int i = 00;
+		int i = 0;
 
 		foreach (DealerList _DealerList in dealerList) 
 		{
-			GameObject item = Instantiate(DealerImagePrefeb) as GameObject;
+			GameObject item = Instantiate(DealerImagePrefeb);
 			item.transform.SetParent(DealerImageParent.transform, false);
 
 			item.GetComponent<DealerListItemHandler>().SetItemValue(_DealerList);

@@ -1682,7 +1682,7 @@ namespace AssemblyCSharp
 						}
 					}
 					break;
-				case 70:
+				case (int)PhotonEventCodes.CHANGE_DEALER_RESPONCE_EVENT:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::data\n", eventcode, PhotonEventCodes.CHANGE_DEALER_RESPONCE_EVENT, DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
 					JsonUtils.DealerData M70 = reader.Read<JsonUtils.DealerData>((string)content);
 					decimal CurrentScore = Convert.ToDecimal(M70.DealerCoins);//Current User Score
@@ -1703,7 +1703,7 @@ namespace AssemblyCSharp
 					TableController.DealerChangeOnSuccess(M70.DealerUrl);
 					this.PostNotification("dealer_change_success", M70);
 					break;
-				case 71:
+				case (int)PhotonEventCodes.DEALER_TIP_RESPONCE_EVENT:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}::::data\n", eventcode, PhotonEventCodes.DEALER_TIP_RESPONCE_EVENT, DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
 					JsonUtils.DealerTip M71 = reader.Read<JsonUtils.DealerTip>((string)content);
 					decimal setScore = Convert.ToDecimal(M71.UserScore);
@@ -1729,7 +1729,7 @@ namespace AssemblyCSharp
 					JsonUtils.PrivateMsg M77 = reader.Read<JsonUtils.PrivateMsg>((string)content);
 					TableController.ShowPrivateMessage(M77.Position, M77.Message);
 					break;
-				case 74:
+				case (int)PhotonEventCodes.FORCE_SIDE_SHOW:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::data\n", eventcode, PhotonEventCodes.FORCE_SIDE_SHOW, DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
 					TableController.SideShowFromView.SetActive(false);
 					TableController.Check();

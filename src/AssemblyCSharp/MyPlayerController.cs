@@ -71,7 +71,7 @@ namespace AssemblyCSharp
         {
             CardShowRunning = true;
             HideSeeCardsButton();
-            ChaalType = 1;
+            ChaalType = (int)PlayerChaalType.seen;
             StartSeeCardAnimation();
         }
         /// <summary>
@@ -80,7 +80,7 @@ namespace AssemblyCSharp
         public override void SeeCardJoker()
         {
             HideSeeCardsButton();
-            ChaalType = 1;
+            ChaalType = (int)PlayerChaalType.seen;
             StartSeeCardJokerAnimation();
         }
         // * Object Sender and Object args passed to match method signature for the event Notification center 

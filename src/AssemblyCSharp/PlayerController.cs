@@ -1284,14 +1284,14 @@ namespace AssemblyCSharp
 		public virtual void SeeCard ()
 		{
 			ShowCardsSeenObject ();
-			ChaalType = 1;
+			ChaalType = (int)PlayerChaalType.seen;
 			StartSeenCardAnimation ();
 		}
 
 		public virtual void SeeCardJoker ()
 		{
 			ShowCardsSeenObject ();
-			ChaalType = 1;
+			ChaalType = (int)PlayerChaalType.seen;
 			StartSeenCardAnimation ();
 		}
 
@@ -1388,11 +1388,11 @@ namespace AssemblyCSharp
 					// Other seats show the seen mark instead.
 					if ((this is MyPlayerController) == true && User.ActorDetail.UserId == PlayerConfig.GetPlayerData ().UserID) {
 						HideSeeCardsButton ();
-						ChaalType = 1;
+						ChaalType = (int)PlayerChaalType.seen;
 						ShowCardsValues ();
 					} else {
 						ShowCardsSeenObject ();
-						ChaalType = 1;
+						ChaalType = (int)PlayerChaalType.seen;
 					}
 				} else {
 					if (this is MyPlayerController) {
@@ -1428,17 +1428,17 @@ namespace AssemblyCSharp
 			PlayerScore.text = CommonUtils.getCoinsInWord(Chips);
 			PlayerName.text = Name;
 
-			if (ChaalType == 1) {
+			if (ChaalType == (int)PlayerChaalType.seen) {
 				ShowCardsSeenObject ();
 			}
-			if (PlayerType == 1) {
+			if (PlayerType == (int)Enumeration.PlayerType.PACK) {
 				ShowPackObject ();
 
 				DisabledState PlayerDisState = gameObject.GetComponent<DisabledState> ();
 				PlayerDisState.DeActiveState ();
 			}
 
-			if (PlayerType == 2) {
+			if (PlayerType == (int)Enumeration.PlayerType.WAITING_FOR_CHAAL) {
 				DisabledState PlayerDisState = gameObject.GetComponent<DisabledState> ();
 				PlayerDisState.DeActiveState ();
 			}

@@ -223,7 +223,7 @@ namespace AssemblyCSharp
             PlayerController Player = PlayerContainer.Get(PlayerPosition);
 			Player.GetComponent<DisabledState>().DeActiveState();
                      
-			Player.PlayerType = 1;
+			Player.PlayerType = (int)PlayerState.pack;
             Player.ResetCardImages();
 
 

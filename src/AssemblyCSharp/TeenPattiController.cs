@@ -589,10 +589,10 @@ namespace AssemblyCSharp
 			if (Player.PlayerData.UserID != PlayerConfig.GetPlayerData().UserID)
 			{
 				Player.ShowCardsSeenObject();
-				Player.ChaalType = 1;
+				Player.ChaalType = (int)PlayerChaalType.seen;
 				return;
 			}
-			Player.ChaalType = 1;
+			Player.ChaalType = (int)PlayerChaalType.seen;
 
 			if (GameType == GameType.JOKER_TABLE)
 				Player.SeeCardJoker();

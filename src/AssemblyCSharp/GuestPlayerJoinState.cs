@@ -180,7 +180,7 @@ public class GuestPlayerJoinState : BaseGameState {
         TableController.ShowNextGameGuestMessage ();
         TableController.ShowFooterview();
         TableController.ShowChatButton ();
-        TableController.ShowGameLimitView((decimal)Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
+        TableController.ShowGameLimitView(Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
 
     }
 
@@ -292,7 +292,7 @@ public class GuestPlayerJoinState : BaseGameState {
                     PlayerContainer.AddGuestPlayer(data.Position, data.ActorNr);
                     if (data.ActorNr == myPhotonID)
                     {
-                        TableController.ShowGameLimitView((decimal)Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
+                        TableController.ShowGameLimitView(Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
                     }
                 }
                 else if (data.ActorDetail.PlayerState != null && data.ActorDetail.PlayerState.Equals("Pack"))
@@ -300,7 +300,7 @@ public class GuestPlayerJoinState : BaseGameState {
                     PlayerContainer.AddPackPlayer(data.Position, data.ActorNr);
                     if (data.ActorNr == myPhotonID)
                     {
-                        TableController.ShowGameLimitView((decimal)Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
+                        TableController.ShowGameLimitView(Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
                     }
                 }
 

@@ -631,7 +631,7 @@ namespace AssemblyCSharp
 
             decimal Chaal = Convert.ToDecimal(ChaalAmount);
 
-            int MyChaalType = (int)this.PlayerContainer.Get(PlayerPosition).ChaalType;
+            int MyChaalType = this.PlayerContainer.Get(PlayerPosition).ChaalType;
 
             Debug.Log(("################ChaalButtonClick:::::1" + DateTime.Now).Colored(Colors.red));
             Controller.PlayChaalOnPlayers(Chaal, MyChaalType);

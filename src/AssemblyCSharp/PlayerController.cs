@@ -626,7 +626,7 @@ namespace AssemblyCSharp
 
             while (true) {
 				ElapsedTime += 1f;
-				var Scale = Convert.ToSingle (1f / AnimTime * ElapsedTime);
+				var Scale = 1f / AnimTime * ElapsedTime;
 				// The fill drains from 1 to 0. A start value at or past AnimTime ends the loop
 				// after one tick.
 				WaveView.fillAmount = (1 - Scale);

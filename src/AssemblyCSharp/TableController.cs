@@ -430,7 +430,7 @@ namespace AssemblyCSharp
                 MaxPotText.text = CommonUtils.getCoinsInWord(MaxPot);
             }
             MaxBlindText.text = CommonUtils.getCoinsInWord(MaxBlindLimit);
-            BootAmountText.text = CommonUtils.getCoinsInWord((decimal)BootAmount);
+            BootAmountText.text = CommonUtils.getCoinsInWord(BootAmount);
             // A zero boot amount is still displayed; it is only logged.
             if (BootAmount == 0L)
             {
@@ -711,8 +711,8 @@ namespace AssemblyCSharp
         {
             if (!string.IsNullOrEmpty(Chips))
             {
-                TableChips.text = CommonUtils.getCoinsInWord((decimal)long.Parse(Chips));
-                TableChipsValue = (decimal)Convert.ToInt64(Chips);
+                TableChips.text = CommonUtils.getCoinsInWord(long.Parse(Chips));
+                TableChipsValue = Convert.ToInt64(Chips);
                 if (TableChipsValue > 0m)
                 {
                     PotPanel.ShowPot();
@@ -728,7 +728,7 @@ namespace AssemblyCSharp
         {
             if (!string.IsNullOrEmpty(Chips))
             {
-                TableChips.text = CommonUtils.getCoinsInWord((decimal)long.Parse(Chips));
+                TableChips.text = CommonUtils.getCoinsInWord(long.Parse(Chips));
                 UpdatedPotValue = Chips;
             }
         }
@@ -860,7 +860,7 @@ namespace AssemblyCSharp
             {
                 float t = Time.time - StartTime;
                 Object.transform.position = Vector3.Lerp(Source3, Target3, t);
-                double TimeValue = Math.Round((double)t, 1);
+                double TimeValue = Math.Round(t, 1);
                 if (Object.transform.position == Target3 || TimeValue == 1d)
                 {
                     Object.transform.position = Target3;

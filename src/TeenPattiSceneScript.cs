@@ -110,8 +110,7 @@ public class TeenPattiSceneScript : MonoBehaviour
         TeenPattiController Controller = GetComponent<TeenPattiController>();
         if (Controller != null)
         {
-            GameType state = Controller.GameType;
-            switch (state)
+            switch (Controller.GameType)
             {
                 case GameType.PRIVATE_TABLE:
 

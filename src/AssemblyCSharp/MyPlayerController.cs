@@ -174,12 +174,11 @@ namespace AssemblyCSharp
 
         public void HukumcardWinningAnim(int Hukumnumber)
         {
-            int HukumValue = Hukumnumber;
             for (int i = 0; i < Cards.Length; i++)
             {
                 // Every matching card is outlined and scaled. AddComponent adds a new Outline on
                 // each call.
-                if (Cards[i].cardNumber == HukumValue)
+                if (Cards[i].cardNumber == Hukumnumber)
                 {
                     switch (i)
                     {

@@ -758,16 +758,13 @@ namespace AssemblyCSharp
             PlayerController player = this.PlayerContainer.Get(PlayerPosition);
             if (player != null)
             {
-                var hammer = player.Hammers;
-                if (hammer < 15)
+                if (player.Hammers < 15)
                     return;
             }
             AllowButtonClick = false;
             // call the deduction of hammer
 
-            var val = player.Hammers;
-            var newVal = val - 15;
-            player.SetHammers(newVal);
+            player.SetHammers(player.Hammers - 15);
 
             decimal Chaal = this.TableController.GetCurrentChaal();
             int MyChaalType = this.PlayerContainer.Get(PlayerPosition).ChaalType;

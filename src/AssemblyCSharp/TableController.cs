@@ -926,18 +926,17 @@ namespace AssemblyCSharp
             prefab.transform.position = source.transform.position;
             prefab.transform.rotation = source.transform.rotation;
             prefab.transform.SetParent(gameObject.transform, false);
-            GameObject clone = prefab;
-            Color color = clone.GetComponent<Image>().color;
+            Color color = prefab.GetComponent<Image>().color;
             color.a = alpha;
-            clone.GetComponent<Image>().color = color;
+            prefab.GetComponent<Image>().color = color;
             float time = 0.4f;
             float i = 0f;
             float rate = 1f / time;
             while (i < 1f)
             {
                 i += Time.deltaTime * rate;
-                clone.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
-                clone.transform.Rotate(0f, 0f, -angle);
+                prefab.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
+                prefab.transform.Rotate(0f, 0f, -angle);
                 yield return null;
             }
             if (angle == 0f)

@@ -624,8 +624,7 @@ namespace AssemblyCSharp
 				Transform gift = giftParent.GetChild(i);
 				if (!string.IsNullOrEmpty(senddata.Url))
 				{
-					var img = senddata.Url;
-					StartCoroutine(animationsGift(gift, startPos, endPos, list[0], img));
+					StartCoroutine(animationsGift(gift, startPos, endPos, list[0], senddata.Url));
 				}
 			}
 		}
@@ -1748,8 +1747,7 @@ namespace AssemblyCSharp
 
 					break;
 				case 46:
-					var strContent46 = (string)content;
-					this.PostNotification("CARD_MREG_ENABLE_EVENT", strContent46);
+					this.PostNotification("CARD_MREG_ENABLE_EVENT", (string)content);
 					break;
 				case (int)PhotonEventCodes.GAME_START_TIMER_MESSAGE:
 					var strContent38 = content.ToString().Replace("\"", string.Empty);
@@ -1774,8 +1772,7 @@ namespace AssemblyCSharp
 
 		public PlayerController GetPlayerController(string UserId)
 		{
-			var xdata = GetComponent<TeenPattiController>();
-			PlayerController controller = xdata.PlayerContainer.GetAllAvailablePlayers()
+			PlayerController controller = GetComponent<TeenPattiController>().PlayerContainer.GetAllAvailablePlayers()
 				.Where(x => x.PlayerData.UserID == UserId).Select(x => x).FirstOrDefault();
 			return controller;
 		}

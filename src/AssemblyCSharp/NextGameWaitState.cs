@@ -12,7 +12,7 @@ namespace AssemblyCSharp
     {
         bool bTimerComplete = false;
 
-        float ss;
+        float ElapsedTime;
         int CountMessage;
 
         public NextGameWaitState()
@@ -30,13 +30,13 @@ namespace AssemblyCSharp
 
         IEnumerator WaitForNextGame()
         {
-            yield return StartCoroutine(t_Timer());
+            yield return StartCoroutine(PrepareNextGame());
         }
 
-        IEnumerator t_Timer()
+        IEnumerator PrepareNextGame()
         {
 
-            Test();
+            ResetTable();
 
             this.TableController.ShowNextGameMessage();
 
@@ -65,7 +65,7 @@ namespace AssemblyCSharp
         /// Resets the container, table and game, then each seat. Every seat returns to blind with
         /// PreviousChaal -1, which SetChaalAmount reads as no previous bet.
         /// </summary>
-        void Test()
+        void ResetTable()
         {
             this.PlayerContainer.Reset();
             this.TableController.Reset();
@@ -197,11 +197,11 @@ namespace AssemblyCSharp
         void Update()
         {
 
-            ss += Time.deltaTime;
-            if (ss > 4f )
+            ElapsedTime += Time.deltaTime;
+            if (ElapsedTime > 4f )
             {
 
-                ss = 0;
+                ElapsedTime = 0;
 
             }
 
@@ -209,7 +209,7 @@ namespace AssemblyCSharp
 
         public IEnumerator Countdown()
         {
-            ss = ss + Time.deltaTime;
+            ElapsedTime = ElapsedTime + Time.deltaTime;
             yield return new WaitForSeconds(4.3f);
             bTimerComplete = true;
         }

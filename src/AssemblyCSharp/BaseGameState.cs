@@ -193,14 +193,14 @@ namespace AssemblyCSharp
 				PController.PhotonID = PhotonID;
 				PController.IsPlayer = true;
 
-				ExitGames.Client.Photon.Hashtable plyrprop = PPlayer.customProperties;
+				ExitGames.Client.Photon.Hashtable playerProperties = PPlayer.customProperties;
 				// The "profile" property holds the player model as JSON. Without it, the name and
 				// score panels are still shown but no data is set.
-				string fbid = (string)plyrprop ["profile"];
-				VLog.d (this.GetType().Name.Colored(Colors.darkblue) + ":::::PlayerJoin Game ::::::::::::::::::::::::" + fbid);
+				string profileJson = (string)playerProperties ["profile"];
+				VLog.d (this.GetType().Name.Colored(Colors.darkblue) + ":::::PlayerJoin Game ::::::::::::::::::::::::" + profileJson);
 				PlayerContainer.Get (PlayerPos).Show ();
-				if (!string.IsNullOrEmpty (fbid)) {
-					PlayerDataModel PlayerModel = JsonUtility.FromJson< PlayerDataModel> (fbid);
+				if (!string.IsNullOrEmpty (profileJson)) {
+					PlayerDataModel PlayerModel = JsonUtility.FromJson< PlayerDataModel> (profileJson);
 					PController.SetData (PlayerModel);
 
 

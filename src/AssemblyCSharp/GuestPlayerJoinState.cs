@@ -393,8 +393,8 @@ public class GuestPlayerJoinState : BaseGameState {
             PhotonPlayer gotPlayer = PhotonPlayer.Find(PhotonID);
             if (gotPlayer != null)
             {
-                ExitGames.Client.Photon.Hashtable role = gotPlayer.customProperties;
-                string json = (string)role["profile"];
+                ExitGames.Client.Photon.Hashtable playerProperties = gotPlayer.customProperties;
+                string json = (string)playerProperties["profile"];
 
                 // With an empty profile the seat is left as the reset loop set it, and only a log
                 // line is written.
@@ -423,8 +423,8 @@ public class GuestPlayerJoinState : BaseGameState {
                 int MyId = PhotonNetwork.player.ID;
                 // For an actor not in the room: the sit-here panel shows if the local player holds
                 // no active seat, and the invite button shows otherwise.
-                var otherPlayer = PlayerContainer.GetActivePlayers().Where(r => (r.PhotonID == MyId) == true).FirstOrDefault();
-                if (otherPlayer == null)
+                var mySeat = PlayerContainer.GetActivePlayers().Where(r => (r.PhotonID == MyId) == true).FirstOrDefault();
+                if (mySeat == null)
                     PlayerController.ShowSitHerePanel();
                 else
                     PlayerController.ShowInvite();

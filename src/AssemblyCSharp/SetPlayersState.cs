@@ -86,9 +86,9 @@ namespace AssemblyCSharp
                     int MyId = PhotonNetwork.player.ID;
                     // Sit-here is offered only while the local player is not seated among the
                     // active players; otherwise the seat offers an invite.
-                    var v = PlayerContainer.GetActivePlayers().Where(r => r.PhotonID == MyId).FirstOrDefault();
+                    var mySeat = PlayerContainer.GetActivePlayers().Where(r => r.PhotonID == MyId).FirstOrDefault();
 
-                    if (v == null)
+                    if (mySeat == null)
                     {
                         PlayerController.ShowSitHerePanel(); //show sit here
                     }

@@ -1423,8 +1423,8 @@ namespace AssemblyCSharp
 					var currentState = this.CurrentState;
 					PhotonUserData UserData = reader.Read<PhotonUserData>((string)content);
 					Debug.Log("UserData.ActrNr::::" + UserData.ActorNr);
-					JsonWriter writer1 = new JsonWriter();
-					string Json = writer1.Write(PlayerContainer);
+					JsonWriter writer = new JsonWriter();
+					string Json = writer.Write(PlayerContainer);
 					Debug.Log(StringLoggingExtensions.Colored("PlayerContainersData is ########" + Json, Colors.red));
 
 					if (!PlayerContainer.ContainsPhotonID(UserData.ActorNr))
@@ -1504,8 +1504,8 @@ namespace AssemblyCSharp
 				case (int)PhotonEventCodes.PACK_WINNER_EVENT:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}::::data\n", eventcode, PhotonEventCodes.PACK_WINNER_EVENT, DateTime.Now.ToString("HH:mm:ss")), Colors.green)
 					, string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					CardWinner WinnerData1 = reader.Read<CardWinner>((string)content);
-					Game.WinnerPosition = WinnerData1.Position;
+					CardWinner PackWinner = reader.Read<CardWinner>((string)content);
+					Game.WinnerPosition = PackWinner.Position;
 					Game.WinResion = "All Fold";
 					ChangeState<WinnerState>();
 					break;
@@ -1523,16 +1523,16 @@ namespace AssemblyCSharp
 					PlayerLeft(LeftPlayer.ActorNr);
 					break;
 				case (int)PhotonEventCodes.STANDUP_EVENT:
-					PhotonUserData LeftPlayer1 = reader.Read<PhotonUserData>((string)content);
-					PlayerLeft(LeftPlayer1.ActorNr);
+					PhotonUserData StoodUpPlayer = reader.Read<PhotonUserData>((string)content);
+					PlayerLeft(StoodUpPlayer.ActorNr);
 					Debug.Log("My id after anyone standup :::::" + PlayerContainer.GetMePlayer().PlayerData.PhotonID +
 						"##### userId is::::: " + PlayerContainer.GetMePlayer().PlayerData.UserID + "Global position is" + PlayerContainer.GetMePlayer().GlobalPosition);
 					break;
 				case (int)PhotonEventCodes.PLAYER_STATUS_CHANGE:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::::data\n", eventcode, PhotonEventCodes.PLAYER_STATUS_CHANGE, DateTime.Now.ToString("HH:mm:ss")), Colors.green)
 					, string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					var vidata = this.CurrentState;
-					if (!(vidata is HiddenState || vidata is NextGameWaitState))
+					var statusState = this.CurrentState;
+					if (!(statusState is HiddenState || statusState is NextGameWaitState))
 					{
 						PhotonUserData PlayerBackgroundStatus = reader.Read<PhotonUserData>((string)content);
 						PlayerController controllerBackground = PlayerContainer.Get(PlayerBackgroundStatus.Position);
@@ -1542,8 +1542,8 @@ namespace AssemblyCSharp
 				case (int)PhotonEventCodes.PLAYER_KICK:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::data\n", eventcode, PhotonEventCodes.PLAYER_KICK, DateTime.Now.ToString("HH:mm:ss")), Colors.green)
 					, string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					List<PhotonUserData> ReadUserData1 = reader.Read<List<PhotonUserData>>((string)content);
-					foreach (PhotonUserData data in ReadUserData1)
+					List<PhotonUserData> KickedPlayers = reader.Read<List<PhotonUserData>>((string)content);
+					foreach (PhotonUserData data in KickedPlayers)
 					{
 						int photonId = PhotonNetwork.player.ID;
 						if (photonId == data.ActorNr)
@@ -1630,7 +1630,7 @@ namespace AssemblyCSharp
 					break;
 				case 65:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::data\n", eventcode, "ADD_BUDDY_REQUEST_EVENT", DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					JsonUtils.AddBuddyResponse M65 = reader.Read<JsonUtils.AddBuddyResponse>((string)content);
+					JsonUtils.AddBuddyResponse buddyRequest = reader.Read<JsonUtils.AddBuddyResponse>((string)content);
 					int isShow = 1;
 					if (Application.loadedLevelName == "choose_scene")
 					{
@@ -1639,53 +1639,53 @@ namespace AssemblyCSharp
 					else if (Application.loadedLevelName == "TeenPattiGamePlay")
 					{
 						TableController.ShowNextGameMessage();
-						TableController.SetWaitMessage(M65.Message);
+						TableController.SetWaitMessage(buddyRequest.Message);
 						this.PostNotification("GameNotification_OnGameBoard", isShow);
 					}
 					break;
 				case 66:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}::::data\n", eventcode, "ADD_BUDDY_REQUEST_ACCEPT_EVENT", DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					JsonUtils.AddBuddyResponse M66 = reader.Read<JsonUtils.AddBuddyResponse>((string)content);
+					JsonUtils.AddBuddyResponse buddyAccept = reader.Read<JsonUtils.AddBuddyResponse>((string)content);
 					if (Application.loadedLevelName == "choose_scene")
 					{
 					}
 					else if (Application.loadedLevelName == "TeenPattiGamePlay")
 					{
 						TableController.ShowNextGameMessage();
-						TableController.SetWaitMessage(M66.Message);
+						TableController.SetWaitMessage(buddyAccept.Message);
 					}
 					break;
 				case 37:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::data\n", eventcode, "CHIPS_RECEIVED_FROM_FRIEND_EVENT", DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					JsonUtils.TransferChips_RPC_GET M37_DATA = reader.Read<JsonUtils.TransferChips_RPC_GET>((string)content);
-					if (M37_DATA != null)
+					JsonUtils.TransferChips_RPC_GET chipsTransfer = reader.Read<JsonUtils.TransferChips_RPC_GET>((string)content);
+					if (chipsTransfer != null)
 					{
-						decimal Coins = Convert.ToInt32(M37_DATA.FromUserCoin);
-						decimal CoinsFromUser = Convert.ToInt32(M37_DATA.ToUserCoin);
-						PlayerController playerController1 = GetPlayerController(M37_DATA.ToUserId);
-						PlayerController playerController2 = GetPlayerController(M37_DATA.FromUserId);
-						if (playerController1 != null)
+						decimal Coins = Convert.ToInt32(chipsTransfer.FromUserCoin);
+						decimal CoinsFromUser = Convert.ToInt32(chipsTransfer.ToUserCoin);
+						PlayerController toPlayer = GetPlayerController(chipsTransfer.ToUserId);
+						PlayerController fromPlayer = GetPlayerController(chipsTransfer.FromUserId);
+						if (toPlayer != null)
 						{
-							playerController1.SetScore(Coins);
+							toPlayer.SetScore(Coins);
 							/*Chips Received From Friend*/
-							if (playerController1 is MyPlayerController)
+							if (toPlayer is MyPlayerController)
 							{
 								PlayerDataModel PlayerData = PlayerConfig.GetPlayerData();
 								PlayerData.Score = Coins.ToString();
 								PlayerConfig.SavePlayerData(PlayerData);
 							}
 						}
-						if (playerController2 != null)
+						if (fromPlayer != null)
 						{
-							playerController2.SetScore(CoinsFromUser);
+							fromPlayer.SetScore(CoinsFromUser);
 						}
 					}
 					break;
 				case (int)PhotonEventCodes.CHANGE_DEALER_RESPONCE_EVENT:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::data\n", eventcode, PhotonEventCodes.CHANGE_DEALER_RESPONCE_EVENT, DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					JsonUtils.DealerData M70 = reader.Read<JsonUtils.DealerData>((string)content);
-					decimal CurrentScore = Convert.ToDecimal(M70.DealerCoins);//Current User Score
-					PlayerController controller = GetPlayerController(M70.UserId);
+					JsonUtils.DealerData dealerData = reader.Read<JsonUtils.DealerData>((string)content);
+					decimal CurrentScore = Convert.ToDecimal(dealerData.DealerCoins);//Current User Score
+					PlayerController controller = GetPlayerController(dealerData.UserId);
 					if (controller != null)
 					{
 						if (controller is MyPlayerController)
@@ -1698,15 +1698,15 @@ namespace AssemblyCSharp
 						TableController.ShowNextGameMessage();
 						TableController.SetWaitMessage(controller.Name + " requested for change the dealer.");
 					}
-					PlayerConfig.SaveTableDealer(M70.DealerUrl);
-					TableController.DealerChangeOnSuccess(M70.DealerUrl);
-					this.PostNotification("dealer_change_success", M70);
+					PlayerConfig.SaveTableDealer(dealerData.DealerUrl);
+					TableController.DealerChangeOnSuccess(dealerData.DealerUrl);
+					this.PostNotification("dealer_change_success", dealerData);
 					break;
 				case (int)PhotonEventCodes.DEALER_TIP_RESPONCE_EVENT:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}::::data\n", eventcode, PhotonEventCodes.DEALER_TIP_RESPONCE_EVENT, DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					JsonUtils.DealerTip M71 = reader.Read<JsonUtils.DealerTip>((string)content);
-					decimal setScore = Convert.ToDecimal(M71.UserScore);
-					PlayerController controllerTip = GetPlayerController(M71.UserId);
+					JsonUtils.DealerTip dealerTip = reader.Read<JsonUtils.DealerTip>((string)content);
+					decimal setScore = Convert.ToDecimal(dealerTip.UserScore);
+					PlayerController controllerTip = GetPlayerController(dealerTip.UserId);
 					if (controllerTip != null)
 					{
 						if (controllerTip is MyPlayerController)
@@ -1715,9 +1715,9 @@ namespace AssemblyCSharp
 							PlayerData.Score = setScore.ToString();
 							PlayerConfig.SavePlayerData(PlayerData);
 						}
-						if (!string.IsNullOrEmpty(M71.TipAmount))
+						if (!string.IsNullOrEmpty(dealerTip.TipAmount))
 						{
-							StartCoroutine(controllerTip.MoveTipView(Convert.ToDecimal(M71.TipAmount)));
+							StartCoroutine(controllerTip.MoveTipView(Convert.ToDecimal(dealerTip.TipAmount)));
 							TableController.ShowDealerMessageView(controllerTip.Name + " thank you for tip");
 						}
 						controllerTip.SetScore(setScore);
@@ -1725,8 +1725,8 @@ namespace AssemblyCSharp
 					break;
 				case (int)PhotonEventCodes.PRIVATE_MESSAGE_RESPONCE_EVENT:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}::::data\n", eventcode, PhotonEventCodes.PRIVATE_MESSAGE_RESPONCE_EVENT, DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
-					JsonUtils.PrivateMsg M77 = reader.Read<JsonUtils.PrivateMsg>((string)content);
-					TableController.ShowPrivateMessage(M77.Position, M77.Message);
+					JsonUtils.PrivateMsg privateMessage = reader.Read<JsonUtils.PrivateMsg>((string)content);
+					TableController.ShowPrivateMessage(privateMessage.Position, privateMessage.Message);
 					break;
 				case (int)PhotonEventCodes.FORCE_SIDE_SHOW:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::data\n", eventcode, PhotonEventCodes.FORCE_SIDE_SHOW, DateTime.Now.ToString("HH:mm:ss")), Colors.green), string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.red) : (string)content, Colors.green));
@@ -1750,20 +1750,20 @@ namespace AssemblyCSharp
 					this.PostNotification("CARD_MREG_ENABLE_EVENT", (string)content);
 					break;
 				case (int)PhotonEventCodes.GAME_START_TIMER_MESSAGE:
-					var strContent38 = content.ToString().Replace("\"", string.Empty);
+					var timerMessage = content.ToString().Replace("\"", string.Empty);
 					if (!(GameInitiateTimer))
 					{
 						StopCoroutine(coGameTimer);
 					}
 					TableController.HideNextGameMessage();
 					TableController.ShowNextGameMessage();
-					TableController.SetWaitMessage(strContent38);
+					TableController.SetWaitMessage(timerMessage);
 					break;
 				case (int)PhotonEventCodes.UPDATE_POT_VALUE:
 					Debug.Log(StringLoggingExtensions.Colored(StringLoggingExtensions.Colored(string.Format(GetType().Name + " Event Code::{0}:::{1}:::{2}:::data\n", eventcode, PhotonEventCodes.UPDATE_POT_VALUE, DateTime.Now.ToString("HH:mm:ss")), Colors.blue)
 					, string.IsNullOrEmpty((string)content) ? StringLoggingExtensions.Colored("Server Responce as Null Data Please Check responce!", Colors.blue) : (string)content, Colors.blue));
-					JsonUtils.PotValueData Data39 = reader.Read<JsonUtils.PotValueData>((string)content);
-					TableController.UpdatePotValue(Data39.PotValue);
+					JsonUtils.PotValueData potData = reader.Read<JsonUtils.PotValueData>((string)content);
+					TableController.UpdatePotValue(potData.PotValue);
 					break;
 			}
 		}

@@ -1121,7 +1121,7 @@ namespace AssemblyCSharp
 			DummyPlayerPlace.SetActive(false);
 
 			this.PlayerData = PlayerData;
-			var predecimalString = Convert.ToDecimal(PlayerData.Score);
+			var Score = Convert.ToDecimal(PlayerData.Score);
 
 
 			// An empty or null Difference counts as zero, and "0" is written back into PlayerData.
@@ -1129,7 +1129,7 @@ namespace AssemblyCSharp
 				PlayerData.Difference = "0";
 			}
 			decimal Difference = Convert.ToDecimal(PlayerData.Difference);
-			decimal NewBal = predecimalString - Difference;
+			decimal NewBal = Score - Difference;
 			// The balance is Score minus Difference, with the fraction dropped by cutting the text
 			// at the point. Score 1250.75 and Difference 250 give 1000.75, which is shown and
 			// stored as 1000; -3.5 would become -3.

@@ -920,23 +920,23 @@ namespace AssemblyCSharp
         /// Travel lasts 0.4 seconds, at a rate of 2.5 per second. The ring turns by angle degrees
         /// every frame, so its spin speed depends on frame rate.
         /// </summary>
-        private IEnumerator moveBorderDiagonal(GameObject prefab, GameObject source, GameObject target, float alpha, float angle)
+        private IEnumerator moveBorderDiagonal(GameObject ring, GameObject source, GameObject target, float alpha, float angle)
         {
             Transform targetTransfer = target.transform;
-            prefab.transform.position = source.transform.position;
-            prefab.transform.rotation = source.transform.rotation;
-            prefab.transform.SetParent(gameObject.transform, false);
-            Color color = prefab.GetComponent<Image>().color;
+            ring.transform.position = source.transform.position;
+            ring.transform.rotation = source.transform.rotation;
+            ring.transform.SetParent(gameObject.transform, false);
+            Color color = ring.GetComponent<Image>().color;
             color.a = alpha;
-            prefab.GetComponent<Image>().color = color;
+            ring.GetComponent<Image>().color = color;
             float time = 0.4f;
             float i = 0f;
             float rate = 1f / time;
             while (i < 1f)
             {
                 i += Time.deltaTime * rate;
-                prefab.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
-                prefab.transform.Rotate(0f, 0f, -angle);
+                ring.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
+                ring.transform.Rotate(0f, 0f, -angle);
                 yield return null;
             }
             if (angle == 0f)

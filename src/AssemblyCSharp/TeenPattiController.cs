@@ -514,10 +514,10 @@ namespace AssemblyCSharp
 			photonView.RPC("PlayChaal", PhotonTargets.All, ChaalValue.ToString(), ChaalType);
 		}
 
-		IEnumerator animationsGift(Transform gift, Vector3 startPos, Vector3 endPos, PlayerController p, string urlTest)
+		IEnumerator animationsGift(Transform gift, Vector3 startPos, Vector3 endPos, PlayerController p, string url)
 		{
 			gift.GetComponent<Image>().sprite = null;
-			StartCoroutine(CommonUtils.SetImageFromURL(urlTest, gift.GetComponent<Image>(), false));
+			StartCoroutine(CommonUtils.SetImageFromURL(url, gift.GetComponent<Image>(), false));
 			while (gift.GetComponent<Image>().sprite == null)
 			{
 				yield return null;
@@ -783,10 +783,10 @@ namespace AssemblyCSharp
 		[PunRPC]
 		public void SideShowAcceptRpc()
 		{
-			var CurrentState2 = this.CurrentState;
-			if (CurrentState2 is SideShowState)
+			var CurrentState = this.CurrentState;
+			if (CurrentState is SideShowState)
 			{
-				((SideShowState)CurrentState2).SideShowAccepted();
+				((SideShowState)CurrentState).SideShowAccepted();
 			}
 		}
 
@@ -794,10 +794,10 @@ namespace AssemblyCSharp
 		public void SideShowRejectRpc(bool IsDeclineByUser)
 		{
 			Debug.Log("SideShowRejectRpc(bool IsDeclineByUser):::::::::::#######################" + IsDeclineByUser);
-			var CurrentState2 = this.CurrentState;
-			if (CurrentState2 is SideShowState)
+			var CurrentState = this.CurrentState;
+			if (CurrentState is SideShowState)
 			{
-				((SideShowState)CurrentState2).SideShowRejected(IsDeclineByUser);
+				((SideShowState)CurrentState).SideShowRejected(IsDeclineByUser);
 			}
 		}
 		[PunRPC]
@@ -840,10 +840,10 @@ namespace AssemblyCSharp
 		[PunRPC]
 		public void HammerWinnerRpc(int WinnerPosition)
 		{
-			var CurrentState2 = this.CurrentState;
-			if (CurrentState2 is HammerState)
+			var CurrentState = this.CurrentState;
+			if (CurrentState is HammerState)
 			{
-				((HammerState)CurrentState2).ShowWinner(WinnerPosition);
+				((HammerState)CurrentState).ShowWinner(WinnerPosition);
 			}
 		}
 		#endregion
@@ -1056,11 +1056,11 @@ namespace AssemblyCSharp
 
 		public void SendSideShowAcceptEvent(int FromPosition, int ToPosition)
 		{
-			SideShowData FromApiRequest = new SideShowData();
-			FromApiRequest.from = FromPosition;
-			FromApiRequest.to = ToPosition;
+			SideShowData positions = new SideShowData();
+			positions.from = FromPosition;
+			positions.to = ToPosition;
 			JsonWriter writer = new JsonWriter();
-			string data = writer.Write(FromApiRequest);
+			string data = writer.Write(positions);
 
 			RaiseEventOptions raiseEventOption = new RaiseEventOptions();
 			raiseEventOption.Receivers = ReceiverGroup.All;
@@ -1072,11 +1072,11 @@ namespace AssemblyCSharp
 
 		public void SendHammerEndEvent(int FromPosition, int ToPosition)
 		{
-			SideShowData FromApiRequest = new SideShowData();
-			FromApiRequest.from = FromPosition;
-			FromApiRequest.to = ToPosition;
+			SideShowData positions = new SideShowData();
+			positions.from = FromPosition;
+			positions.to = ToPosition;
 			JsonWriter writer = new JsonWriter();
-			string data = writer.Write(FromApiRequest);
+			string data = writer.Write(positions);
 
 			RaiseEventOptions raiseEventOption = new RaiseEventOptions();
 			raiseEventOption.Receivers = ReceiverGroup.All;
@@ -1214,10 +1214,10 @@ namespace AssemblyCSharp
 				string Room = GameController.Instance.RoomName;
 				if (!string.IsNullOrEmpty(Room))
 				{
-					var IsRoom = Room.Split('_');
-					if (IsRoom.Length == 2)
+					var nameArray = Room.Split('_');
+					if (nameArray.Length == 2)
 					{
-						TableController.SetInviteCode(IsRoom[1]);
+						TableController.SetInviteCode(nameArray[1]);
 					}
 				}
 			}

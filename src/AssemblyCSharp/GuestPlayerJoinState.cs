@@ -180,7 +180,7 @@ public class GuestPlayerJoinState : BaseGameState {
         TableController.ShowNextGameGuestMessage ();
         TableController.ShowFooterview();
         TableController.ShowChatButton ();
-        TableController.ShowGameLimitView((decimal)Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
+        TableController.ShowGameLimitView(Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
 
     }
 
@@ -292,7 +292,7 @@ public class GuestPlayerJoinState : BaseGameState {
                     PlayerContainer.AddGuestPlayer(data.Position, data.ActorNr);
                     if (data.ActorNr == myPhotonID)
                     {
-                        TableController.ShowGameLimitView((decimal)Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
+                        TableController.ShowGameLimitView(Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
                     }
                 }
                 else if (data.ActorDetail.PlayerState != null && data.ActorDetail.PlayerState.Equals("Pack"))
@@ -300,7 +300,7 @@ public class GuestPlayerJoinState : BaseGameState {
                     PlayerContainer.AddPackPlayer(data.Position, data.ActorNr);
                     if (data.ActorNr == myPhotonID)
                     {
-                        TableController.ShowGameLimitView((decimal)Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
+                        TableController.ShowGameLimitView(Game.MaxBlind, Game.MaxChaal, Game.BootAmount, Game.MaxPot);
                     }
                 }
 
@@ -393,8 +393,8 @@ public class GuestPlayerJoinState : BaseGameState {
             PhotonPlayer gotPlayer = PhotonPlayer.Find(PhotonID);
             if (gotPlayer != null)
             {
-                ExitGames.Client.Photon.Hashtable role = gotPlayer.customProperties;
-                string json = (string)role["profile"];
+                ExitGames.Client.Photon.Hashtable playerProperties = gotPlayer.customProperties;
+                string json = (string)playerProperties["profile"];
 
                 // With an empty profile the seat is left as the reset loop set it, and only a log
                 // line is written.
@@ -423,8 +423,8 @@ public class GuestPlayerJoinState : BaseGameState {
                 int MyId = PhotonNetwork.player.ID;
                 // For an actor not in the room: the sit-here panel shows if the local player holds
                 // no active seat, and the invite button shows otherwise.
-                var otherPlayer = PlayerContainer.GetActivePlayers().Where(r => (r.PhotonID == MyId) == true).FirstOrDefault();
-                if (otherPlayer == null)
+                var mySeat = PlayerContainer.GetActivePlayers().Where(r => (r.PhotonID == MyId) == true).FirstOrDefault();
+                if (mySeat == null)
                     PlayerController.ShowSitHerePanel();
                 else
                     PlayerController.ShowInvite();

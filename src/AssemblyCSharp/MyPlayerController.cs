@@ -71,7 +71,7 @@ namespace AssemblyCSharp
         {
             CardShowRunning = true;
             HideSeeCardsButton();
-            ChaalType = 1;
+            ChaalType = (int)PlayerChaalType.seen;
             StartSeeCardAnimation();
         }
         /// <summary>
@@ -80,7 +80,7 @@ namespace AssemblyCSharp
         public override void SeeCardJoker()
         {
             HideSeeCardsButton();
-            ChaalType = 1;
+            ChaalType = (int)PlayerChaalType.seen;
             StartSeeCardJokerAnimation();
         }
         // * Object Sender and Object args passed to match method signature for the event Notification center 
@@ -174,12 +174,11 @@ namespace AssemblyCSharp
 
         public void HukumcardWinningAnim(int Hukumnumber)
         {
-            int HukumValue = Hukumnumber;
             for (int i = 0; i < Cards.Length; i++)
             {
                 // Every matching card is outlined and scaled. AddComponent adds a new Outline on
                 // each call.
-                if (Cards[i].cardNumber == HukumValue)
+                if (Cards[i].cardNumber == Hukumnumber)
                 {
                     switch (i)
                     {

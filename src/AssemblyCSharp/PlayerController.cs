@@ -626,7 +626,7 @@ namespace AssemblyCSharp
 
             while (true) {
 				ElapsedTime += 1f;
-				var Scale = Convert.ToSingle (1f / AnimTime * ElapsedTime);
+				var Scale = 1f / AnimTime * ElapsedTime;
 				// The fill drains from 1 to 0. A start value at or past AnimTime ends the loop
 				// after one tick.
 				WaveView.fillAmount = (1 - Scale);
@@ -1121,7 +1121,7 @@ namespace AssemblyCSharp
 			DummyPlayerPlace.SetActive(false);
 
 			this.PlayerData = PlayerData;
-			var predecimalString = Convert.ToDecimal(PlayerData.Score);
+			var Score = Convert.ToDecimal(PlayerData.Score);
 
 
 			// An empty or null Difference counts as zero, and "0" is written back into PlayerData.
@@ -1129,7 +1129,7 @@ namespace AssemblyCSharp
 				PlayerData.Difference = "0";
 			}
 			decimal Difference = Convert.ToDecimal(PlayerData.Difference);
-			decimal NewBal = predecimalString - Difference;
+			decimal NewBal = Score - Difference;
 			// The balance is Score minus Difference, with the fraction dropped by cutting the text
 			// at the point. Score 1250.75 and Difference 250 give 1000.75, which is shown and
 			// stored as 1000; -3.5 would become -3.
@@ -1284,14 +1284,14 @@ namespace AssemblyCSharp
 		public virtual void SeeCard ()
 		{
 			ShowCardsSeenObject ();
-			ChaalType = 1;
+			ChaalType = (int)PlayerChaalType.seen;
 			StartSeenCardAnimation ();
 		}
 
 		public virtual void SeeCardJoker ()
 		{
 			ShowCardsSeenObject ();
-			ChaalType = 1;
+			ChaalType = (int)PlayerChaalType.seen;
 			StartSeenCardAnimation ();
 		}
 
@@ -1388,11 +1388,11 @@ namespace AssemblyCSharp
 					// Other seats show the seen mark instead.
 					if ((this is MyPlayerController) == true && User.ActorDetail.UserId == PlayerConfig.GetPlayerData ().UserID) {
 						HideSeeCardsButton ();
-						ChaalType = 1;
+						ChaalType = (int)PlayerChaalType.seen;
 						ShowCardsValues ();
 					} else {
 						ShowCardsSeenObject ();
-						ChaalType = 1;
+						ChaalType = (int)PlayerChaalType.seen;
 					}
 				} else {
 					if (this is MyPlayerController) {
@@ -1428,17 +1428,17 @@ namespace AssemblyCSharp
 			PlayerScore.text = CommonUtils.getCoinsInWord(Chips);
 			PlayerName.text = Name;
 
-			if (ChaalType == 1) {
+			if (ChaalType == (int)PlayerChaalType.seen) {
 				ShowCardsSeenObject ();
 			}
-			if (PlayerType == 1) {
+			if (PlayerType == (int)Enumeration.PlayerType.PACK) {
 				ShowPackObject ();
 
 				DisabledState PlayerDisState = gameObject.GetComponent<DisabledState> ();
 				PlayerDisState.DeActiveState ();
 			}
 
-			if (PlayerType == 2) {
+			if (PlayerType == (int)Enumeration.PlayerType.WAITING_FOR_CHAAL) {
 				DisabledState PlayerDisState = gameObject.GetComponent<DisabledState> ();
 				PlayerDisState.DeActiveState ();
 			}

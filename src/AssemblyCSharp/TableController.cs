@@ -430,7 +430,7 @@ namespace AssemblyCSharp
                 MaxPotText.text = CommonUtils.getCoinsInWord(MaxPot);
             }
             MaxBlindText.text = CommonUtils.getCoinsInWord(MaxBlindLimit);
-            BootAmountText.text = CommonUtils.getCoinsInWord((decimal)BootAmount);
+            BootAmountText.text = CommonUtils.getCoinsInWord(BootAmount);
             // A zero boot amount is still displayed; it is only logged.
             if (BootAmount == 0L)
             {
@@ -711,8 +711,8 @@ namespace AssemblyCSharp
         {
             if (!string.IsNullOrEmpty(Chips))
             {
-                TableChips.text = CommonUtils.getCoinsInWord((decimal)long.Parse(Chips));
-                TableChipsValue = (decimal)Convert.ToInt64(Chips);
+                TableChips.text = CommonUtils.getCoinsInWord(long.Parse(Chips));
+                TableChipsValue = Convert.ToInt64(Chips);
                 if (TableChipsValue > 0m)
                 {
                     PotPanel.ShowPot();
@@ -728,7 +728,7 @@ namespace AssemblyCSharp
         {
             if (!string.IsNullOrEmpty(Chips))
             {
-                TableChips.text = CommonUtils.getCoinsInWord((decimal)long.Parse(Chips));
+                TableChips.text = CommonUtils.getCoinsInWord(long.Parse(Chips));
                 UpdatedPotValue = Chips;
             }
         }
@@ -860,7 +860,7 @@ namespace AssemblyCSharp
             {
                 float t = Time.time - StartTime;
                 Object.transform.position = Vector3.Lerp(Source3, Target3, t);
-                double TimeValue = Math.Round((double)t, 1);
+                double TimeValue = Math.Round(t, 1);
                 if (Object.transform.position == Target3 || TimeValue == 1d)
                 {
                     Object.transform.position = Target3;
@@ -920,24 +920,23 @@ namespace AssemblyCSharp
         /// Travel lasts 0.4 seconds, at a rate of 2.5 per second. The ring turns by angle degrees
         /// every frame, so its spin speed depends on frame rate.
         /// </summary>
-        private IEnumerator moveBorderDiagonal(GameObject prefab, GameObject source, GameObject target, float alpha, float angle)
+        private IEnumerator moveBorderDiagonal(GameObject ring, GameObject source, GameObject target, float alpha, float angle)
         {
             Transform targetTransfer = target.transform;
-            prefab.transform.position = source.transform.position;
-            prefab.transform.rotation = source.transform.rotation;
-            prefab.transform.SetParent(gameObject.transform, false);
-            GameObject clone = prefab;
-            Color color = clone.GetComponent<Image>().color;
+            ring.transform.position = source.transform.position;
+            ring.transform.rotation = source.transform.rotation;
+            ring.transform.SetParent(gameObject.transform, false);
+            Color color = ring.GetComponent<Image>().color;
             color.a = alpha;
-            clone.GetComponent<Image>().color = color;
+            ring.GetComponent<Image>().color = color;
             float time = 0.4f;
             float i = 0f;
             float rate = 1f / time;
             while (i < 1f)
             {
                 i += Time.deltaTime * rate;
-                clone.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
-                clone.transform.Rotate(0f, 0f, -angle);
+                ring.transform.position = Vector3.Lerp(source.transform.position, targetTransfer.position, i);
+                ring.transform.Rotate(0f, 0f, -angle);
                 yield return null;
             }
             if (angle == 0f)
